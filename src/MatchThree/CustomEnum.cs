@@ -1,0 +1,18 @@
+namespace MatchThree {
+    public enum BackgroundBoardType
+    {
+        Square = 0,
+        HorizonalHexa = 1,
+        VerticalHexa = 2,
+        Triangle = 3,
+        Mask = 4,
+    }
+
+    /// <summary>
+    /// None is 0, so a default ball carries no special.
+    /// </summary>
+    public enum BallSpecial
+    {
+        None = 0, Timer = 1, Bomb = 2, Rainbow = 3
+    }
+}

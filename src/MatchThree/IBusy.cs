@@ -1,0 +1,5 @@
+namespace MatchThree {
+    public interface IBusy {
+        bool IsBusy();
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no members yet; nothing depends on it.
+/// </summary>
+public class MyExtension
+{
+    
+}
