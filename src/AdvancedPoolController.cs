@@ -3,5 +3,5 @@ public enum AdvancedPoolItemType { Text, Image, Particle, Anim, SpriteRenderer }
 /// Time is 0, so an unset despawn type means Time, not None.
 /// </summary>
 public enum AdvancedPoolItemDespawnType {
-    Time, AnimOut, Destroy, None, Custom
+    Time, AnimOut, Destroy, None, Custom, Auto
 }

@@ -6,13 +6,6 @@ using UnityEngine;
 namespace MatchThree
 
 {
-    /// <summary>
-    /// True and False apply to bool properties, and the rest apply to int properties.
-    /// </summary>
-    public enum MyEnumCondition
-    {
-        True, False, Equal, GreaterOrEqual, LessOrEqual, Greater, Less
-    }
    public class ActiveBindingComponent : ViewComponent
    {
       

@@ -8,7 +8,6 @@ using UnityEngine.UI;
 using uFrame.Attributes;
 using uFrame.MVVM.Bindings;
 using uFrame.MVVM.Services;
-using UF_ViewService;
 namespace MatchThree {
     /// <summary>
     /// The overrides only call base, so behaviour matches BallShootLevelRootBase.

@@ -9,7 +9,6 @@ using UnityEngine.UI;
 using uFrame.Attributes;
 using uFrame.MVVM.Bindings;
 using uFrame.MVVM.Services;
-using UF_ViewService;
 namespace MatchThree {
     /// <summary>
     /// Level-select root view for this mode. It adds its view-model type and passes

@@ -9,7 +9,6 @@ using UnityEngine.UI;
 using uFrame.Attributes;
 using uFrame.MVVM.Bindings;
 using uFrame.MVVM.Services;
-using UF_ViewService;
 namespace MatchThree {
     /// <summary>
     /// Background view base. The hidden fields seed the view model, and BS_BgMoveIn and

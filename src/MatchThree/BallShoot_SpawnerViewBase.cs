@@ -9,7 +9,6 @@ using UnityEngine.UI;
 using uFrame.Attributes;
 using uFrame.MVVM.Bindings;
 using uFrame.MVVM.Services;
-using UF_ViewService;
 namespace MatchThree {
     /// <summary>
     /// View base for the ball spawner. The hidden fields below seed the view model in

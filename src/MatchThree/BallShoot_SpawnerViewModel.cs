@@ -405,7 +405,7 @@ namespace MatchThree {
             MyAudioControllerService.Instance.Play(SoundEnum.BoardFinish);
             Busy = true;
 
-            float lastInterval = CurrentBalls.ToList().Last().Interval;
+            float lastInterval = CurrentBalls.Count > 0 ? CurrentBalls.Last().Interval : 0f;
 
 
             float bonusInterval = Path.BallInterval * 1.5f;

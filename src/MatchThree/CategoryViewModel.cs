@@ -2,7 +2,6 @@ namespace MatchThree
 
 {
     using UniRx;
-    using UnityEditor;
     using UnityEngine;
     using uFrame.MVVM;
     using uFrame.Kernel;

@@ -5,7 +5,6 @@ namespace MatchThree
     using System.Linq;
     using System;
     using UniRx;
-    using UnityEditor;
     using UnityEngine;
     using uFrame.MVVM;
     using uFrame.Kernel;

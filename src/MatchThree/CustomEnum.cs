@@ -9,10 +9,10 @@ namespace MatchThree {
     }
 
     /// <summary>
-    /// None is 0, so a default ball carries no special.
+    /// None is 0, so a default ball carries no special; Normal names the same plain ball.
     /// </summary>
     public enum BallSpecial
     {
-        None = 0, Timer = 1, Bomb = 2, Rainbow = 3
+        None = 0, Timer = 1, Bomb = 2, Rainbow = 3, Normal = None
     }
 }

@@ -10,7 +10,6 @@ using UnityEngine.UI;
 using MatchThree;
 using MatchThree;
 using MatchThree;
-using brarofen.database;
 using UnityEngine.EventSystems;
 using uFrame.MVVM;
 

@@ -58,7 +58,7 @@ namespace MatchThree {
         [UnityEngine.SerializeField()]
         [UFGroup("View Model Properties")]
         [UnityEngine.HideInInspector()]
-        public MatchThree.LevelBase _LevelDescriptor;
+        public LevelBase _LevelDescriptor;
         
         [UnityEngine.SerializeField()]
         [UFGroup("View Model Properties")]
@@ -201,7 +201,7 @@ namespace MatchThree {
         /// <summary>
         /// Samples CalculateOnPauseBusy once per Update, so the property is pushed every frame.
         /// </summary>
-        protected virtual UniRx.IObservable<bool> GetOnPauseBusyObservable() {
+        protected virtual System.IObservable<bool> GetOnPauseBusyObservable() {
             return this.UpdateAsObservable().Select(p => CalculateOnPauseBusy());
         }
         

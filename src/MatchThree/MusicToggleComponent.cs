@@ -7,7 +7,6 @@ using uFrame.MVVM.Services;
 using uFrame.MVVM.ViewModels;
 using uFrame.Attributes;
 using uFrame.IOC;
-using SampleClassLibrary;
 // Technologies namespaces
 using uFrame.MVVM.Bindings;
 using uFrame.MVVM;

@@ -10,7 +10,6 @@ namespace MatchThree
 	using uFrame.MVVM.ViewModels;
 	using uFrame.Attributes;
 	using uFrame.IOC;
-	using SampleClassLibrary;
 // Technologies namespaces
 	using uFrame.MVVM.Bindings;
 	using uFrame.MVVM;

@@ -11,7 +11,6 @@ namespace MatchThree
     using uFrame.MVVM.ViewModels;
     using uFrame.Attributes;
     using uFrame.IOC;
-    using SampleClassLibrary;
 // Technologies namespaces
     using System.Threading;
     using uFrame.MVVM.Bindings;

@@ -5,7 +5,6 @@ namespace MatchThree
     using UnityEngine.Advertisements;
     using uFrame.MVVM.Services;
     using uFrame.IOC;
-    using SampleClassLibrary;
     using uFrame.Kernel;
     using uFrame.Attributes;
     /// <summary>

@@ -8,7 +8,6 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using MatchThree;
-using brarofen.database;
 using UnityEngine.EventSystems;
 using uFrame.MVVM;
 

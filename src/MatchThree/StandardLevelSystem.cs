@@ -68,8 +68,8 @@ namespace MatchThree
         }
 
         /// <summary>
-        /// Next and Previous move only when the cached neighbour exists; Current never changes
-        /// anything and just reports whether a current level is set.
+        /// Next and Previous move only when the cached neighbour exists; Current and Replay never
+        /// change anything and just report whether a current level is set.
         /// </summary>
         public override bool SetCurrentLevel(LevelDirection levelDirection)
         {
@@ -91,7 +91,7 @@ namespace MatchThree
                 }
                 return false;
             }
-            if (levelDirection == LevelDirection.Current)
+            if (levelDirection == LevelDirection.Current || levelDirection == LevelDirection.Replay)
             {
                 if (CurrentLevel != null)
                 {

@@ -1,0 +1,46 @@
+namespace MatchThree
+{
+    using System.Collections.Generic;
+    using UniRx;
+    using UnityEngine;
+    using uFrame.MVVM;
+    using uFrame.Kernel;
+
+
+    /// <summary>
+    /// Generated base for the leaderboard root; it has no properties or commands.
+    /// </summary>
+    public class LeaderBoardRootViewModelBase : ViewModel
+    {
+
+        public LeaderBoardRootViewModelBase(IEventAggregator aggregator) :
+                base(aggregator)
+        {
+        }
+
+        public override void Bind()
+        {
+            base.Bind();
+        }
+
+        public override void Read(ISerializerStream stream)
+        {
+            base.Read(stream);
+        }
+
+        public override void Write(ISerializerStream stream)
+        {
+            base.Write(stream);
+        }
+
+        protected override void FillCommands(List<ViewModelCommandInfo> list)
+        {
+            base.FillCommands(list);
+        }
+
+        protected override void FillProperties(List<ViewModelPropertyInfo> list)
+        {
+            base.FillProperties(list);
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using UnityEngine.SceneManagement;
+
+namespace MatchThree.Scenes
+{
+    /// <summary>
+    /// The scenes of the build, registered by name with their builders (Unity's build settings).
+    /// </summary>
+    public static class SceneList
+    {
+        public static void RegisterAll()
+        {
+        }
+    }
+}

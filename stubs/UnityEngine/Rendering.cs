@@ -1,0 +1,238 @@
+// Stand-in for UnityEngine's rendering, asset and media types, kept as data (no renderer, no GPU, no audio):
+// Sprite, Texture/Texture2D (LoadImage reads PNG/JPEG sizes), TextAsset, Renderer, SpriteRenderer, LineRenderer,
+// Material, Shader, ParticleSystem, Animator, AudioSource, Canvas, CanvasGroup, WWW (local files only),
+// Resources and Gizmos.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+
+namespace UnityEngine
+{
+    public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+
+    public class Texture : Object
+    {
+        public virtual int width { get; protected set; }
+        public virtual int height { get; protected set; }
+    }
+
+    public class Texture2D : Texture
+    {
+        public TextureFormat format { get; private set; }
+        public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
+        public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain)
+        {
+            this.width = width; this.height = height; format = textureFormat;
+        }
+
+        // Takes the size of an encoded PNG or JPEG image; false (texture unchanged) when the data is neither.
+        public bool LoadImage(byte[] data)
+        {
+            if (data == null) return false;
+            if (data.Length >= 24 && data[0] == 0x89 && data[1] == 'P' && data[2] == 'N' && data[3] == 'G')
+            {
+                width = BigEndian(data, 16, 4); height = BigEndian(data, 20, 4);
+                format = TextureFormat.ARGB32;
+                return true;
+            }
+            if (data.Length >= 4 && data[0] == 0xFF && data[1] == 0xD8)
+            {
+                for (int i = 2; i + 9 < data.Length;)
+                {
+                    if (data[i] != 0xFF) { i++; continue; }
+                    byte m = data[i + 1];
+                    if (m >= 0xC0 && m <= 0xCF && m != 0xC4 && m != 0xC8 && m != 0xCC)
+                    {
+                        height = BigEndian(data, i + 5, 2); width = BigEndian(data, i + 7, 2);
+                        format = TextureFormat.RGB24;
+                        return true;
+                    }
+                    i += 2 + BigEndian(data, i + 2, 2);
+                }
+            }
+            return false;
+        }
+        static int BigEndian(byte[] d, int at, int n) { int v = 0; for (int i = 0; i < n; i++) v = (v << 8) | d[at + i]; return v; }
+
+        // There is no frame buffer or GPU copy in the headless stand-in: these keep the texture as it is.
+        public void ReadPixels(Rect source, int destX, int destY) { }
+        public void Apply() { }
+    }
+
+    public class Sprite : Object
+    {
+        public Texture2D texture { get; private set; }
+        public Rect rect { get; private set; }
+        public Vector2 pivot { get; private set; }
+        public float pixelsPerUnit { get; private set; }
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) =>
+            new Sprite { texture = texture, rect = rect, pivot = pivot, pixelsPerUnit = pixelsPerUnit, name = texture != null ? texture.name : "" };
+    }
+
+    public class TextAsset : Object
+    {
+        readonly byte[] _bytes;
+        public TextAsset() : this("") { }
+        public TextAsset(string text) { _bytes = Encoding.UTF8.GetBytes(text ?? ""); }
+        public TextAsset(byte[] bytes) { _bytes = bytes ?? new byte[0]; }
+        public byte[] bytes => _bytes;
+        public string text => Encoding.UTF8.GetString(_bytes);
+    }
+
+    public class Shader : Object
+    {
+        public static Shader Find(string name) => new Shader { name = name };
+    }
+
+    public class Material : Object
+    {
+        public Shader shader { get; set; }
+        public Material(Shader shader) { this.shader = shader; name = shader != null ? shader.name : ""; }
+    }
+
+    public class Renderer : Component
+    {
+        static readonly List<string> SortingLayers = new List<string> { "Default" };
+        string _layerName = "Default";
+        public bool enabled { get; set; } = true;
+        public Material material { get; set; }
+        public int sortingOrder { get; set; }
+        public string sortingLayerName
+        {
+            get => _layerName;
+            set { _layerName = value ?? "Default"; if (!SortingLayers.Contains(_layerName)) SortingLayers.Add(_layerName); }
+        }
+        public int sortingLayerID
+        {
+            get => SortingLayers.IndexOf(_layerName);
+            set => _layerName = value >= 0 && value < SortingLayers.Count ? SortingLayers[value] : "Default";
+        }
+    }
+
+    public class SpriteRenderer : Renderer
+    {
+        public Sprite sprite { get; set; }
+        public Color color { get; set; } = Color.white;
+    }
+
+    public class LineRenderer : Renderer
+    {
+        Vector3[] _positions = new Vector3[0];
+        public Color startColor { get; set; } = Color.white;
+        public Color endColor { get; set; } = Color.white;
+        public float startWidth { get; set; } = 1f;
+        public float endWidth { get; set; } = 1f;
+        public bool useWorldSpace { get; set; } = true;
+        public int positionCount
+        {
+            get => _positions.Length;
+            set => Array.Resize(ref _positions, Math.Max(0, value));
+        }
+        public void SetPosition(int index, Vector3 position)
+        {
+            if (index < 0 || index >= _positions.Length) { Debug.LogError("LineRenderer.SetPosition index out of bounds!"); return; }
+            _positions[index] = position;
+        }
+    }
+
+    public class ParticleSystem : Component
+    {
+        float _duration = 5f;
+        MinMaxGradient _startColor = Color.white;
+        bool _playing;
+
+        public MainModule main => new MainModule(this);
+        public bool isPlaying => _playing;
+        public void Play() { foreach (var p in GetComponentsInChildren<ParticleSystem>(true)) p._playing = true; }
+
+        public struct MainModule
+        {
+            readonly ParticleSystem _ps;
+            internal MainModule(ParticleSystem ps) { _ps = ps; }
+            public float duration { get => _ps._duration; set => _ps._duration = value; }
+            public MinMaxGradient startColor { get => _ps._startColor; set => _ps._startColor = value; }
+        }
+
+        public struct MinMaxGradient
+        {
+            public Color color;
+            public MinMaxGradient(Color color) { this.color = color; }
+            public static implicit operator MinMaxGradient(Color color) => new MinMaxGradient(color);
+        }
+    }
+
+    public class Animator : Behaviour
+    {
+        readonly Dictionary<string, bool> _bools = new Dictionary<string, bool>();
+        public void SetBool(string name, bool value) => _bools[name] = value;
+        public bool GetBool(string name) => _bools.TryGetValue(name, out var v) && v;
+    }
+
+    public class AudioSource : Behaviour { }
+
+    public enum RenderMode { ScreenSpaceOverlay = 0, ScreenSpaceCamera = 1, WorldSpace = 2 }
+
+    public class Canvas : Behaviour
+    {
+        public RenderMode renderMode { get; set; } = RenderMode.ScreenSpaceOverlay;
+        public Camera worldCamera { get; set; }
+        public int sortingOrder { get; set; }
+    }
+
+    public class CanvasGroup : Behaviour
+    {
+        public float alpha { get; set; } = 1f;
+        public bool blocksRaycasts { get; set; } = true;
+        public bool interactable { get; set; } = true;
+    }
+
+    // Reads local files at once ("file://path", and Android's "jar:file://...!/assets/NAME" from streamingAssetsPath);
+    // there is no network, so other addresses end with an error.
+    public class WWW : CustomYieldInstruction, IDisposable
+    {
+        public WWW(string url)
+        {
+            this.url = url;
+            bytes = new byte[0];
+            string path = null;
+            int jar = url.IndexOf("!/assets/", StringComparison.Ordinal);
+            if (url.StartsWith("jar:", StringComparison.Ordinal) && jar >= 0)
+                path = Path.Combine(Application.streamingAssetsPath, url.Substring(jar + "!/assets/".Length));
+            else if (url.StartsWith("file://", StringComparison.Ordinal)) path = new Uri(url).LocalPath;
+            if (path == null) error = "Cannot connect to destination host";
+            else if (!File.Exists(path)) error = "Couldn't open file " + path;
+            else bytes = File.ReadAllBytes(path);
+            isDone = true;
+        }
+        public string url { get; }
+        public bool isDone { get; }
+        public byte[] bytes { get; }
+        public string error { get; }
+        public string text => Encoding.UTF8.GetString(bytes);
+        public override bool keepWaiting => !isDone;
+        public void Dispose() { }
+    }
+
+    public static class Resources
+    {
+        // Every live object of the type, inactive ones included.
+        public static T[] FindObjectsOfTypeAll<T>() where T : Object
+        {
+            var list = new List<T>();
+            foreach (var go in Engine.AllGameObjects)
+            {
+                if (go is T g) list.Add(g);
+                list.AddRange(go.GetComponents<T>());
+            }
+            return list.ToArray();
+        }
+    }
+
+    // Editor scene-view drawing; there is no scene view in the headless player.
+    public static class Gizmos
+    {
+        public static void DrawSphere(Vector3 center, float radius) { }
+    }
+}
