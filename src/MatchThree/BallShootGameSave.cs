@@ -1,13 +1,10 @@
-using System;
-using System.Globalization;
-using System.Reflection;
-using System.Text;
 using UnityEngine;
+using uFrame.Serialization;
 
 namespace MatchThree
 {
     /// <summary>
-    /// Keeps the stats in PlayerPrefs under PlayerPrefKey, as "Field=value" pairs separated by ';'.
+    /// Keeps the stats in PlayerPrefs under PlayerPrefKey, written through an ISerializerStream.
     /// The level is not written, since it refers to the scene's paths; it stays on the object.
     /// </summary>
     public class BallShootGameSave : BallShootGameSaveBase
@@ -25,21 +22,9 @@ namespace MatchThree
         /// </summary>
         public override void Load()
         {
-            if (!PlayerPrefs.HasKey(PlayerPrefKey))
-            {
-                BaseStats = null;
-                return;
-            }
-            var stats = new BallShootGameSaveStats();
-            foreach (var pair in PlayerPrefs.GetString(PlayerPrefKey).Split(';'))
-            {
-                var at = pair.IndexOf('=');
-                if (at <= 0) continue;
-                var field = typeof(BallShootGameSaveStats).GetField(pair.Substring(0, at), BindingFlags.Public | BindingFlags.Instance);
-                if (field == null) continue;
-                field.SetValue(stats, Convert.ChangeType(pair.Substring(at + 1), field.FieldType, CultureInfo.InvariantCulture));
-            }
-            BaseStats = stats;
+            BaseStats = PlayerPrefs.HasKey(PlayerPrefKey)
+                ? new JsonStream(PlayerPrefs.GetString(PlayerPrefKey)).DeserializeObject<BallShootGameSaveStats>("Stats")
+                : null;
         }
 
         /// <summary>
@@ -52,13 +37,9 @@ namespace MatchThree
                 PlayerPrefs.DeleteKey(PlayerPrefKey);
                 return;
             }
-            var text = new StringBuilder();
-            foreach (var field in BaseStats.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
-            {
-                if (text.Length > 0) text.Append(';');
-                text.Append(field.Name).Append('=').Append(Convert.ToString(field.GetValue(BaseStats), CultureInfo.InvariantCulture));
-            }
-            PlayerPrefs.SetString(PlayerPrefKey, text.ToString());
+            var stream = new JsonStream();
+            stream.SerializeObject("Stats", BaseStats);
+            PlayerPrefs.SetString(PlayerPrefKey, stream.Save());
         }
 
         public override void Delete()

@@ -9,6 +9,10 @@ namespace MatchThree.Scenes
     {
         public static void RegisterAll()
         {
+            SceneManager.Register("KernelScene", KernelSceneLayout.Build);
+            SceneManager.Register("IntroScene", IntroSceneLayout.Build);
+            SceneManager.Register("MainMenuScene", MainMenuSceneLayout.Build);
+            SceneManager.Register("ServiceTestScene", ServiceTestSceneLayout.Build);
         }
     }
 }

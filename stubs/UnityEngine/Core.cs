@@ -482,9 +482,19 @@ namespace UnityEngine
                     }
             }
         }
+        // While a scene is being built, Awake/OnEnable wait until all of its objects and fields are set, as in a scene load.
+        static List<Component> _deferred;
+        public static void BeginDeferredActivation() => _deferred = _deferred ?? new List<Component>();
+        public static void EndDeferredActivation()
+        {
+            var list = _deferred;
+            _deferred = null;
+            if (list != null) foreach (var c in list) if (!c._destroyed) Activate(c);
+        }
         internal static void Activate(Component c)
         {
             if (!(c is Behaviour b) || !c.gameObject.activeInHierarchy) return;
+            if (_deferred != null) { if (!_deferred.Contains(c)) _deferred.Add(c); return; }
             if (!b._awoken) { b._awoken = true; Send(b, "Awake"); }
             if (b.enabled && !b._onEnabled && !b._destroyed && b.gameObject.activeInHierarchy) { b._onEnabled = true; Send(b, "OnEnable"); }
         }

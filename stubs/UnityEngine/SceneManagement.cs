@@ -153,9 +153,10 @@ namespace UnityEngine.SceneManagement
             var saved = BuildingScene;
             BuildingScene = name;
             Sync();
+            Engine.BeginDeferredActivation();
             try { _builders[name](); }
             catch (Exception e) { Debug.LogException(e); }
-            finally { BuildingScene = saved; }
+            finally { BuildingScene = saved; Engine.EndDeferredActivation(); }
             if (!_loaded.Contains(name)) _loaded.Add(name);
             if (mode == LoadSceneMode.Single || !_loaded.Contains(_active)) _active = name;
             Sync();
