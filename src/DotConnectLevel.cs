@@ -54,7 +54,7 @@ public class DotConnectLevel : LevelBase
 
 	public int ConvertToIndex(int col, int row)
 	{
-		return (col) * nCols + (row);
+		return row * nCols + col;
 	}
 
 	public bool MapFinish()
