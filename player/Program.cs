@@ -4,6 +4,7 @@ using System;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
@@ -35,9 +36,10 @@ public static class Player
         switch (parts[0])
         {
             case "click" when parts.Length == 2:
-                var button = UnityEngine.Object.FindObjectsOfType<Button>().FirstOrDefault(b => b.name == parts[1] && b.interactable);
-                if (button == null) return "no active button " + parts[1];
-                button.onClick.Invoke();
+                var target = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>()
+                    .FirstOrDefault(b => b.name == parts[1] && b is IPointerClickHandler && !(b is Selectable s && !s.interactable));
+                if (target == null) return "no active button " + parts[1];
+                ExecuteEvents.Execute(target.gameObject, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
                 Engine.Step();
                 return "clicked " + parts[1];
             case "press" when parts.Length == 3:

@@ -126,7 +126,10 @@ namespace MatchThree
 
         public override void UltilitiesShareRequestHandler(UltilitiesShareRequest data)
         {
-
+            Publish(new ScreenDebugLog()
+            {
+                Message = "Share " + data.Caption + ": " + data.Message + " (" + data.Texture.width + "x" + data.Texture.height + ")"
+            });
         }
 
         static IEnumerator DoCapture(IObserver<Texture2D> observer, CancellationToken cancellationToken)

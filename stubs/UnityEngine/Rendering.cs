@@ -141,11 +141,9 @@ namespace UnityEngine
     {
         float _duration = 5f;
         MinMaxGradient _startColor = Color.white;
-        bool _playing;
 
         public MainModule main => new MainModule(this);
-        public bool isPlaying => _playing;
-        public void Play() { foreach (var p in GetComponentsInChildren<ParticleSystem>(true)) p._playing = true; }
+        public void Play() { }
 
         public struct MainModule
         {
@@ -167,7 +165,6 @@ namespace UnityEngine
     {
         readonly Dictionary<string, bool> _bools = new Dictionary<string, bool>();
         public void SetBool(string name, bool value) => _bools[name] = value;
-        public bool GetBool(string name) => _bools.TryGetValue(name, out var v) && v;
     }
 
     public class AudioSource : Behaviour { }

@@ -51,6 +51,12 @@ namespace UnityEngine.Events
         protected void RemoveCall(Delegate d) => _runtime.List.Remove(d);
         protected void AddPersistentCall(Delegate d) { if (d != null) _persistent.Add(d); }
         protected List<Delegate> Calls() => _persistent.Concat(_runtime.List).ToList();
+        // As in Unity, a listener that throws is logged and the others still run.
+        protected void Run(Action call)
+        {
+            try { call(); }
+            catch (Exception e) { Debug.LogException(e); }
+        }
         public void RemoveAllListeners() => _runtime.List.Clear();
     }
 
@@ -61,7 +67,7 @@ namespace UnityEngine.Events
         public void RemoveListener(UnityAction call) => RemoveCall(call);
         // Stand-in API for scene builders: a listener that Instantiate copies along with the event.
         public void AddPersistentListener(UnityAction call) => AddPersistentCall(call);
-        public void Invoke() { foreach (UnityAction c in Calls()) c(); }
+        public void Invoke() { foreach (UnityAction c in Calls()) Run(() => c()); }
     }
 
     [Serializable]
@@ -70,7 +76,7 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction<T0> call) => AddCall(call);
         public void RemoveListener(UnityAction<T0> call) => RemoveCall(call);
         public void AddPersistentListener(UnityAction<T0> call) => AddPersistentCall(call);
-        public void Invoke(T0 arg0) { foreach (UnityAction<T0> c in Calls()) c(arg0); }
+        public void Invoke(T0 arg0) { foreach (UnityAction<T0> c in Calls()) Run(() => c(arg0)); }
     }
 }
 

@@ -212,9 +212,11 @@ namespace uFrame.Kernel
             else if (!_waiting.Contains(c)) _waiting.Add(c);
         }
 
+        // The kernel outlives scene changes: a single-mode load keeps it and its services.
         void Awake()
         {
             if (Instance == null) Instance = this;
+            DontDestroyOnLoad(gameObject);
         }
 
         void OnDestroy()

@@ -265,8 +265,10 @@ namespace uFrame.MVVM.Bindings
                     added?.Invoke(childView);
                 }
 
+            // View first: the scene's views stand for the collection; items already in it get no new view.
             int i = 0;
-            foreach (var item in new List<T>(collection)) Add(item as ViewModel, i++);
+            if (!viewFirst)
+                foreach (var item in new List<T>(collection)) Add(item as ViewModel, i++);
 
             var subscription = ObservableExtensions.Subscribe(collection, e =>
             {
