@@ -20,7 +20,10 @@ namespace MatchThree.Scenes
         const float CanvasScale = 10f / 1280f;
         static readonly string[] Colours = { "red", "green", "blue", "yellow", "purple", "orange" };
 
-        /// <summary>Kernel scene: the effect pools of AdvancedPoolManager (items cloned into containers at the origin).</summary>
+        /// <summary>
+        /// Kernel scene: the effect pools of AdvancedPoolManager (items cloned into containers at the origin). The game
+        /// service keeps its inspector defaults.
+        /// </summary>
         public static void BuildKernelParts(BallShootGameService game, AdvancedPoolManager pools)
         {
             var templates = Obj("_PoolPrefabs", pools.transform);
@@ -84,7 +87,8 @@ namespace MatchThree.Scenes
             cam.orthographic = true;
             cam.orthographicSize = 5f;
 
-            // View prefabs: templates under an inactive holder, registered by their view-model type.
+            // View prefabs: templates under an inactive holder, registered by their view-model type. (Gunners are scene
+            // objects, see BuildBoard; the guide-line dot is the GuideLine's ItemPrefab.)
             var prefabs = Obj("_PlayPrefabs", sceneRoot);
             prefabs.SetActive(false);
             var ballPrefab = BuildBall("Ball", prefabs.transform);
@@ -93,7 +97,6 @@ namespace MatchThree.Scenes
             uFrame.MVVM.Services.ViewService.RegisterPrefab(BuildBackground(prefabs.transform));
             var dot = Obj("Dot", prefabs.transform).AddComponent<GuidLineItem>();
             dot.gameObject.AddComponent<SpriteRenderer>().sprite = Art("dot");
-            uFrame.MVVM.Services.ViewService.RegisterPrefab(BuildGunner("Gunner", prefabs.transform, dot).gameObject);
 
             var play = MainMenuSceneLayout.Screen<PlayScreenView>("PlayScreen", screens, true);
 
@@ -218,17 +221,13 @@ namespace MatchThree.Scenes
             view.FireAnimator = fire;
             view.TimerSprite = Art("timer");
             view.BombSprite = Art("bomb");
-            view.BaseRainbowSprite = Art("rainbow");
-            view.RainbowSpecularSprite = Art("rainbow-specular");
             view.RainbowSpining = new BallSpiningSprite { Sprites = new List<Sprite> { Art("rainbow-0"), Art("rainbow-1") } };
             view.BaseSprites = new Sprite[Colours.Length];
-            view.SpecularSprites = new Sprite[Colours.Length];
             view.PatternSprites = new List<BallSpiningSprite>();
             view.ParticleColors = new List<Color> { new Color(1, 0, 0), new Color(0, 1, 0), new Color(0, 0, 1), new Color(1, 1, 0), new Color(0.6f, 0.2f, 0.8f), new Color(1f, 0.5f, 0f) };
             for (int c = 0; c < Colours.Length; c++)
             {
                 view.BaseSprites[c] = Art("ball-" + Colours[c]);
-                view.SpecularSprites[c] = Art("specular-" + Colours[c]);
                 view.PatternSprites.Add(new BallSpiningSprite { Sprites = new List<Sprite> { Art("pattern-" + Colours[c]) } });
             }
             // Combo pop-ups: a text per chain colour and a value per combo count (0..5).
@@ -287,7 +286,6 @@ namespace MatchThree.Scenes
             var rotate = Obj("RotatePoint", go.transform);
             Obj("Gun", rotate.transform).AddComponent<SpriteRenderer>().sprite = Art("gun");
             var current = Obj("CurrentBall", go.transform);
-            var firing = Obj("FiringBall", go.transform);
             var balls = Obj("Balls", go.transform);
 
             var next = BuildBall("NextBall", go.transform);
@@ -300,7 +298,6 @@ namespace MatchThree.Scenes
             guide.ItemPrefab = dot;
             guide.Items = new List<GuidLineItem>();
             guide.ItemsParent = Obj("Dots", guide.transform).transform;
-            guide.ItemSize = 0.1f;
             guide.ItemDistance = 0.4f;
 
             var hand = Obj("HandHint", go.transform);
@@ -314,7 +311,6 @@ namespace MatchThree.Scenes
             view.RotatePoint = rotate.transform;
             view.RotatePointShadow = shadow.transform;
             view.CurrentBallParent = current.transform;
-            view.FiringBallParent = firing.transform;
             view.GuideLine = guide;
             view.HandIntruction = handAnim;
             view.BugAnimation = bug;
