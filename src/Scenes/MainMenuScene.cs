@@ -138,11 +138,23 @@ namespace MatchThree.Scenes
             var sound = Toggle("SoundToggle", service.transform);
             sound.transform.localPosition = new Vector3(0, 100);
             Label("Label", sound.transform, "Sound");
+            OnOffIcons(sound);
             sound.gameObject.AddComponent<SoundToggleComponent>();
             var music = Toggle("MusicToggle", service.transform);
             music.transform.localPosition = new Vector3(0, -100);
             Label("Label", music.transform, "Music");
+            OnOffIcons(music);
             music.gameObject.AddComponent<MusicToggleComponent>();
+        }
+
+        /// <summary>
+        /// On/off icons of a setting toggle (uFrameToggle); the toggle's component sets them to its value when it binds.
+        /// </summary>
+        static void OnOffIcons(Toggle toggle)
+        {
+            var icons = toggle.gameObject.AddComponent<uFrameToggle>();
+            icons.IsOn = Ui("On", toggle.transform, 40, 40, -80).gameObject.AddComponent<Image>();
+            icons.IsOff = Ui("Off", toggle.transform, 40, 40, -80).gameObject.AddComponent<Image>();
         }
 
         static void BuildInstruction(Transform screens)
