@@ -162,6 +162,9 @@ namespace MatchThree
             // Clearing these disposables stops the running gameplay subscriptions before the
             // gunner is turned off.
             BaseGameService.GamePlayDisposables.Clear();
+            // The round is over: a ball reaching the end no longer loses again (the extra life's
+            // move-back and the next start set it playing again).
+            viewModel.IsPlaying = false;
             var gameBoard = viewModel as BallShoot_GameBoardViewModel;
             gameBoard.Gunner.ExecuteBS_TurnOff();
             foreach (var spawner in gameBoard.Spawners)

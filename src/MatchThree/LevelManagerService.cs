@@ -415,6 +415,21 @@ namespace MatchThree
         {
         }
 
+        /// <summary>
+        /// An endless group's button (EndlessPlayGroup): the endless level system plays that group
+        /// from the first level of its first category.
+        /// </summary>
+        public override void PlayExternalCategoryCommnadHandler(PlayExternalCategoryCommnad data)
+        {
+            base.PlayExternalCategoryCommnadHandler(data);
+            if (data.CategoryGroup == null || this.EndlessLevelSystem == null) return;
+            this.EndlessLevelSystem.CategoryGroups = new List<CategoryGroup> { data.CategoryGroup };
+            this.EndlessLevelSystem.Init();
+            this.CurrentLevelSystem = this.EndlessLevelSystem;
+            if (this.EndlessLevelSystem.SetCurrentLevel(0, 0, 0))
+                this.PlayLevel(LevelDirection.Current);
+        }
+
 
         /// <summary>
         /// Linear search over all groups; returns null when no view model matches both ids.

@@ -46,6 +46,19 @@ namespace MatchThree.Scenes
             Set(group, "_CategoriesParent", groupObject);
             Set(group, "_CategoriesViewFirst", true);
 
+            // The arcade group's button: EndlessPlayGroup with the group (the kernel's endless categories) on its object.
+            var endless = Button("PlayEndless", categoryPanel, "Arcade");
+            endless.transform.localPosition = new Vector3(0, -520);
+            var endlessGroup = endless.gameObject.AddComponent<CategoryGroup>();
+            var arcade = LevelManagerService.Instance != null ? LevelManagerService.Instance.EndlessCategoryGroups[0] : null;
+            if (arcade != null)
+            {
+                endlessGroup.Name = arcade.Name;
+                endlessGroup.IsEndless = true;
+                endlessGroup.Categories = new List<CategoryBase>(arcade.Categories);
+            }
+            endless.gameObject.AddComponent<EndlessPlayGroup>().Button = endless;
+
             var categoryScreen = MainMenuSceneLayout.Screen<CategorySelectScreenView>("CategorySelectScreen", screens, false);
             MainMenuSceneLayout.HomeBackButtons(categoryScreen);
             categoryPanel.SetParent(categoryScreen.transform, false);

@@ -187,8 +187,8 @@ namespace MatchThree.Scenes
 
         /// <summary>
         /// PopupManager with its popups under the canvas. The popups are "WinPopup", "GameOverPopup",
-        /// "OfferExtraLifePopup", "PausePopup", "CategoryUnlockPopup", "RateUsPopup" (each a PopupItem with a GAui and a
-        /// CanvasGroup); the play screen adds its buttons to the game ones (find them under the canvas by name).
+        /// "OfferExtraLifePopup", "CategoryUnlockPopup", "RateUsPopup" (each a PopupItem with a GAui and a CanvasGroup);
+        /// the play screen adds its buttons to the game ones (PlayLayout.BuildGameButtons) and has its own pause panel.
         /// </summary>
         static void BuildPopups(Transform canvas, AppConfigurationManager config)
         {
@@ -211,7 +211,6 @@ namespace MatchThree.Scenes
             Popup("WinPopup", container, PopupEnum.Win, "You win!", close: false);
             Popup("GameOverPopup", container, PopupEnum.GameOver, "Game over", close: false);
             Popup("OfferExtraLifePopup", container, PopupEnum.OfferExtraLife, "Watch a video for an extra life?", close: false);
-            Popup("PausePopup", container, PopupEnum.Pause, "Paused", close: false);
 
             var unlock = Popup("CategoryUnlockPopup", container, PopupEnum.CategoryUnlock, null, close: true);
             var controller = unlock.gameObject.AddComponent<UnlockPopupController>();

@@ -108,7 +108,69 @@ namespace MatchThree.Scenes
 
             var board = BuildBoard(game, dot);
             root._Board = board;
+            // GameRootBaseController asks for a positive limit (it logs an error otherwise). The ball-shoot game counts
+            // no moves, so this move limit is never reached: a level ends on its target score or at the hole.
+            root._LimitType = LimitType.Move;
+            root._nLimit = 999;
             BuildHud(game, root);
+            BuildGameButtons(canvas, screens, root);
+        }
+
+        /// <summary>
+        /// The game's buttons on the main menu and on the game popups (built by MainMenuSceneLayout), calling the game
+        /// root view's commands: the menu's Play (new arcade game) and Continue (the saved one), Next/Replay/Levels after
+        /// a won level, Replay (level) or New game (arcade) and Home after a lost one, Yes/No on the extra-life offer.
+        /// Buttons listed in LevelMode/EndlessMode show only in that play mode.
+        /// </summary>
+        static void BuildGameButtons(Transform canvas, Transform screens, BallShoot_GameRootView root)
+        {
+            var menu = screens.Find("MenuScreen");
+            menu.Find("Play").GetComponent<Button>().onClick.AddPersistentListener(() => root.ExecuteBS_CustomContinue(true));
+            var resume = MainMenuSceneLayout.NavButton("Continue", menu, SubScreenState.Play);
+            resume.transform.localPosition = new Vector3(0, 420);
+            resume.onClick.AddPersistentListener(() => root.ExecuteBS_CustomContinue(false));
+
+            var popups = canvas.Find("PopupUI/Popups");
+            var win = popups.Find("WinPopup");
+            var over = popups.Find("GameOverPopup");
+            // The game root's UI binding: Next plays the next level of the category, Replay the same level; the Win popup
+            // shows Next while the category has another level and Category after its last one.
+            var bind = root.gameObject.AddComponent<GameRootBaseBindUIComponent>();
+            bind.PauseButtons = new List<Button>();
+            bind.ResumeButtons = new List<Button>();
+            bind.ClearButtons = new List<Button>();
+            bind.HintButtons = new List<Button>();
+            bind.NextButtons = new List<Button> { PopupButton("Next", win, 0, "Next") };
+            bind.ReplayButtons = new List<Button> { PopupButton("WinReplay", win, -1, "Replay"), PopupButton("Replay", over, 0, "Replay") };
+            bind.Win_NextButton = bind.NextButtons[0].gameObject;
+            bind.Win_CategoryButton = CloseTo("WinCategory", win, 0, "Category", SubScreenState.Category);
+            root.LevelMode.Add(bind.ReplayButtons[0].gameObject);
+            root.LevelMode.Add(bind.ReplayButtons[1].gameObject);
+            root.LevelMode.Add(CloseTo("WinLevels", win, -2, "Levels", SubScreenState.Level));
+
+            root.EndlessMode.Add(PopupButton("NewGame", over, 0, "New game", () => root.ExecuteBS_CustomContinue(true)).gameObject);
+            CloseTo("GameOverHome", over, -1, "Home", SubScreenState.Home);
+
+            var offer = popups.Find("OfferExtraLifePopup");
+            PopupButton("Yes", offer, 0, "Yes", () => root.ExecuteBS_OfferAdsRespond(true));
+            PopupButton("No", offer, -1, "No", () => root.ExecuteBS_OfferAdsRespond(false));
+        }
+
+        static Button PopupButton(string name, Transform popup, int row, string label, UnityAction onClick = null)
+        {
+            var button = Button(name, popup, label);
+            button.transform.localPosition = new Vector3(0, -100 + 110 * row);
+            if (onClick != null) button.onClick.AddPersistentListener(onClick);
+            return button;
+        }
+
+        /// <summary>The popup's Close button (PopupItem closes the popup with it), going to a menu screen.</summary>
+        static GameObject CloseTo(string name, Transform popup, int row, string label, SubScreenState screen)
+        {
+            var button = MainMenuSceneLayout.NavButton(name, popup, screen, label);
+            button.transform.localPosition = new Vector3(0, -100 + 110 * row);
+            popup.GetComponent<PopupItem>().Close = button;
+            return button.gameObject;
         }
 
         static BallShoot_GameBoardView BuildBoard(Transform game, GuidLineItem dot)
@@ -180,21 +242,36 @@ namespace MatchThree.Scenes
             hintBinding.PropertyName = "HintCount";
             hintBinding.DisplayFormat = "Hints {0}";
 
+            // The pause toggle is on while the state is Pause: a tap pauses or resumes, and the pause panel (a linked
+            // GAuiReactiveToggle) moves in and out with it; while it moves the toggle is busy, and the game root drops
+            // pause and resume requests (OnPauseBusy).
             var pause = Button("Pause", hud, "Pause");
             pause.transform.localPosition = new Vector3(300, 590);
             var toggle = pause.gameObject.AddComponent<ReactiveToggleBindingComponent>();
             toggle.PropertyName = "State";
             toggle.Conditon = MyEnumCondition.Match;
-            toggle.MatchValue = "Play";
-            toggle.Toggles = new List<ReactiveToggle>();
+            toggle.MatchValue = "Pause";
+            toggle.Toggles = new List<ReactiveToggle> { BuildPausePanel(game, root) };
             toggle.Img = pause.GetComponent<Image>();
-            toggle.OnSprite = Art("pause");
-            toggle.OffSprite = Art("resume");
+            toggle.OnSprite = Art("resume");
+            toggle.OffSprite = Art("pause");
             toggle.OnEvent = new UnityEvent();
-            toggle.OnEvent.AddPersistentListener(() => root.ExecuteGameRoot_Pause());
+            toggle.OnEvent.AddPersistentListener(() => root.ExecuteGameRoot_Resume());
             toggle.OffEvent = new UnityEvent();
-            toggle.OffEvent.AddPersistentListener(() => root.ExecuteGameRoot_Resume());
+            toggle.OffEvent.AddPersistentListener(() => root.ExecuteGameRoot_Pause());
             root.PauseReactive = toggle;
+        }
+
+        /// <summary>The panel shown while the game is paused: Resume, Replay (level mode) and Home.</summary>
+        static ReactiveToggle BuildPausePanel(Transform game, BallShoot_GameRootView root)
+        {
+            var panel = Ui("PausePanel", game, 600, 600);
+            panel.gameObject.AddComponent<GAui>();
+            Label("Text", panel, "Paused").transform.localPosition = new Vector3(0, 200);
+            PopupButton("Resume", panel, 1, "Resume", root.ExecuteGameRoot_Resume);
+            root.LevelMode.Add(PopupButton("PauseReplay", panel, 0, "Replay", root.ExecuteGameRoot_Replay).gameObject);
+            MainMenuSceneLayout.NavButton("PauseHome", panel, SubScreenState.Home, "Home").transform.localPosition = new Vector3(0, -210);
+            return panel.gameObject.AddComponent<GAuiReactiveToggle>();
         }
 
         /// <summary>A ball: collider on layer "Ball", body (base, pattern, specular), special icon and bomb fire.</summary>
