@@ -6,9 +6,10 @@ using UnityEngine;
 namespace MatchThree
 {
     /// <summary>
-    /// Sound and music switches and the volume, kept in PlayerPrefs. There is no audio output
-    /// here: a played sound or the music starting and stopping is written to the log.
-    /// Turning MusicEnable off stops the music and turning it on starts it again.
+    /// Sound and music switches and the volume: the PlayerPrefPropertiesManager's properties for
+    /// their keys, so they are kept in PlayerPrefs and shared with any PlayerPrefToggle on them.
+    /// There is no audio output here: a played sound or the music starting and stopping is written
+    /// to the log. Turning MusicEnable off stops the music and turning it on starts it again.
     /// </summary>
     public class MyAudioControllerService : SystemServiceMonoBehavior
     {
@@ -35,33 +36,26 @@ namespace MatchThree
         void Awake()
         {
             Instance = this;
-            CreateProperties();
         }
 
         /// <summary>
-        /// Reads the stored values (on by default, full volume) and writes every later change back.
+        /// Takes the properties on first use (after every Awake, so the manager has read them).
         /// </summary>
         private void CreateProperties()
         {
             if (_soundEnableProperty != null)
                 return;
-            _soundEnableProperty = new P<bool>();
-            _musicEnableProperty = new P<bool>();
-            _volumeProperty = new P<float>();
-            _soundEnableProperty.Value = PlayerPrefsX.GetBool(SoundEnableKey, true);
-            _musicEnableProperty.Value = PlayerPrefsX.GetBool(MusicEnableKey, true);
-            _volumeProperty.Value = PlayerPrefs.GetFloat(VolumeKey, 1f);
-
-            _soundEnableProperty.Subscribe(value => PlayerPrefsX.SetBool(SoundEnableKey, value));
+            var prefs = PlayerPrefPropertiesManager.Instance;
+            _soundEnableProperty = prefs.GetBooleanProperty(SoundEnableKey);
+            _musicEnableProperty = prefs.GetBooleanProperty(MusicEnableKey);
+            _volumeProperty = prefs.GetFloatProperty(VolumeKey);
             _musicEnableProperty.Subscribe(value =>
             {
-                PlayerPrefsX.SetBool(MusicEnableKey, value);
                 if (value)
                     PlayMusic();
                 else
                     StopMusic();
             });
-            _volumeProperty.Subscribe(value => PlayerPrefs.SetFloat(VolumeKey, value));
         }
 
         public override void Setup()

@@ -156,6 +156,7 @@ namespace MatchThree
         public PlayerPrefsBooleanItem(string key, bool defaultValue)
         {
             Key = key;
+            Default = defaultValue;
             Property = new P<bool>();
             Property.Value = PlayerPrefsX.GetBool(key, defaultValue);
             Property.Subscribe(value => { PlayerPrefsX.SetBool(key, value); });

@@ -30,7 +30,11 @@ namespace MatchThree.Scenes
             Add<AdsManagerService>("AdsManagerService", services);
             Add<MyGameService>("MyGameService", services);
             Add<MySocialService>("MySocialService", services);
-            Add<PlayerPrefPropertiesManager>("PlayerPrefPropertiesManager", services);
+            // The settings kept in PlayerPrefs: sound and music on, full volume (the audio service uses these).
+            var prefs = Add<PlayerPrefPropertiesManager>("PlayerPrefPropertiesManager", services);
+            prefs.BooleanItems.Add(new PlayerPrefsBooleanItem(MyAudioControllerService.SoundEnableKey, true));
+            prefs.BooleanItems.Add(new PlayerPrefsBooleanItem(MyAudioControllerService.MusicEnableKey, true));
+            prefs.FloatItems.Add(new PlayerPrefsFloatItem { Key = MyAudioControllerService.VolumeKey, Default = 1f });
             var pools = Add<AdvancedPoolManager>("AdvancedPoolManager", services);
             pools.Pools = new System.Collections.Generic.List<AdvancePoolItemPool>();
             PlayLayout.BuildKernelParts(game, pools);

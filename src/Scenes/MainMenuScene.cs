@@ -123,6 +123,14 @@ namespace MatchThree.Scenes
             quit.onClick.AddPersistentListener(customQuit.CustomApplicationQuit);
             quit.onClick.AddPersistentListener(() => menuView.StartCoroutine(menuView.AppQuit()));
 
+            // Quick sound and music switches on the menu, over the same PlayerPrefs keys as the audio service.
+            foreach (var (name, key, x) in new[] { ("MenuSound", MyAudioControllerService.SoundEnableKey, -200f), ("MenuMusic", MyAudioControllerService.MusicEnableKey, 200f) })
+            {
+                var toggle = Toggle(name, t);
+                toggle.transform.localPosition = new Vector3(x, 520);
+                toggle.gameObject.AddComponent<PlayerPrefToggle>().Key = key;
+            }
+
             var serviceTest = Button("ServiceTest", t, "Service test");
             serviceTest.transform.localPosition = new Vector3(0, -520);
             serviceTest.gameObject.AddComponent<Bellalin.SceneTransitionsButton>().sceneName = ESceneNames.ServiceTestScene;

@@ -64,8 +64,12 @@ namespace MatchThree.Tests
             Assert.Equal(0, PlayerPrefs.GetInt("SoundEnable", 1));
             h.Restart();
             Assert.False(MyAudioControllerService.Instance.MusicEnable);
+            Assert.Contains("MenuMusic [toggle off]", h.Screen);
+            h.Do("click MenuMusic");
+            Assert.True(MyAudioControllerService.Instance.IsMusicPlaying);
             h.Do("click Setting");
             Assert.Contains("SoundToggle [toggle off]", h.Screen);
+            Assert.Contains("MusicToggle [toggle on]", h.Screen);
         }
 
         [Fact]
