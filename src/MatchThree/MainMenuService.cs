@@ -95,6 +95,14 @@ namespace MatchThree
         public override void BackScreenCommandHandler(BackScreenCommand data)
         {
             base.BackScreenCommandHandler(data);
+            // While a game popup is up on the play screen, escape is the game's
+            // (BallShootGameService.OnCustomEscapeEvent answers it).
+            if (MainMenuRoot.CurrentScreenType == typeof(PlayScreenViewModel) && PopupManager.Instance != null
+                && PopupManager.Instance.CurrentPopup != PopupEnum.None)
+            {
+                Publish(new CustomEscapeEvent());
+                return;
+            }
             if (MainMenuRoot.LastScreenType == null) return;
             Publish(new RequestMainMenuScreenCommand() { ScreenType = MainMenuRoot.LastScreenType });
         }

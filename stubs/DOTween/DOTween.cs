@@ -10,22 +10,30 @@ namespace DG.Tweening
     public delegate T DOGetter<out T>();
     public delegate void DOSetter<in T>(T pNewValue);
 
-    public enum LoopType { Restart, Yoyo, Incremental }
+    public enum LoopType { Restart, Yoyo }
 
-    public abstract class Tween
+    public class Tweener
     {
-        internal UnityEngine.Object target;
-        internal float duration;
+        internal readonly UnityEngine.Object target;
+        readonly float duration;
         internal int loops = 1;
         internal LoopType loopType;
         internal TweenCallback onComplete;
         internal bool active = true;
         float _elapsed;
         bool _started;
+        readonly Action _startup;
+        // x = 0 at the start value, 1 at the end value.
+        readonly Action<float> _apply;
 
-        protected abstract void Startup();
-        // x = 0 at the start value, 1 at the end value (beyond 1 for Incremental loops).
-        protected abstract void Apply(float x);
+        internal Tweener(UnityEngine.Object target, float duration, Action startup, Action<float> apply)
+        {
+            this.target = target;
+            this.duration = duration;
+            _startup = startup;
+            _apply = apply;
+            TweenManager.Add(this);
+        }
 
         static float OutQuad(float f) => 1f - (1f - f) * (1f - f);
 
@@ -34,7 +42,7 @@ namespace DG.Tweening
         internal void Update(float dt)
         {
             if (TargetGone) { active = false; return; }
-            if (!_started) { _started = true; Startup(); }
+            if (!_started) { _started = true; _startup(); }
             _elapsed += dt;
             bool done = loops >= 0 && _elapsed >= duration * loops - 1e-5f;
             Goto(done ? duration * Math.Max(loops, 1) : _elapsed);
@@ -52,12 +60,7 @@ namespace DG.Tweening
                 frac = position / duration - loop;
                 if (loop > 0 && frac < 1e-5f && loops >= 0 && loop >= loops) { loop--; frac = 1f; }
             }
-            switch (loopType)
-            {
-                case LoopType.Yoyo: Apply(loop % 2 == 1 ? OutQuad(1f - frac) : OutQuad(frac)); break;
-                case LoopType.Incremental: Apply(loop + OutQuad(frac)); break;
-                default: Apply(OutQuad(frac)); break;
-            }
+            _apply(OutQuad(loopType == LoopType.Yoyo && loop % 2 == 1 ? 1f - frac : frac));
         }
 
         void Finish()
@@ -67,36 +70,6 @@ namespace DG.Tweening
             try { onComplete(); }
             catch (Exception e) { Debug.LogException(e); }
         }
-
-        internal void Kill(bool complete)
-        {
-            if (!active) return;
-            if (complete)
-            {
-                if (!_started) { _started = true; Startup(); }
-                Goto(duration * Math.Max(loops, 1));
-                Finish();
-            }
-            active = false;
-        }
-    }
-
-    public class Tweener : Tween
-    {
-        readonly Action _startup;
-        readonly Action<float> _apply;
-
-        internal Tweener(UnityEngine.Object target, float duration, Action startup, Action<float> apply)
-        {
-            this.target = target;
-            this.duration = duration;
-            _startup = startup;
-            _apply = apply;
-            TweenManager.Add(this);
-        }
-
-        protected override void Startup() => _startup();
-        protected override void Apply(float x) => _apply(x);
 
         internal static Tweener Float(UnityEngine.Object target, Func<float> get, Action<float> set, float end, float duration)
         {
@@ -117,7 +90,7 @@ namespace DG.Tweening
 
     static class TweenManager
     {
-        static readonly List<Tween> Tweens = new List<Tween>();
+        static readonly List<Tweener> Tweens = new List<Tweener>();
 
         static TweenManager()
         {
@@ -125,15 +98,12 @@ namespace DG.Tweening
             Engine.Resetting += Tweens.Clear;
         }
 
-        internal static void Add(Tween t) => Tweens.Add(t);
+        internal static void Add(Tweener t) => Tweens.Add(t);
 
-        internal static int Kill(object target, bool complete)
+        internal static void Kill(object target)
         {
-            int n = 0;
-            foreach (var t in Tweens.ToArray())
-                if (t.active && ReferenceEquals(t.target, target)) { t.Kill(complete); n++; }
+            foreach (var t in Tweens) if (ReferenceEquals(t.target, target)) t.active = false;
             Tweens.RemoveAll(t => !t.active);
-            return n;
         }
 
         static void Update()
@@ -159,14 +129,14 @@ namespace DG.Tweening
         public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration, bool snapping = false) =>
             Tweener.Vector(target, () => target.localPosition, v => target.localPosition = v, endValue, duration, snapping);
 
-        public static Tweener DOLocalMoveX(this Transform target, float endValue, float duration, bool snapping = false) =>
-            Axis(target, () => target.localPosition, v => target.localPosition = v, 0, endValue, duration, snapping);
+        public static Tweener DOLocalMoveX(this Transform target, float endValue, float duration) =>
+            Axis(target, () => target.localPosition, v => target.localPosition = v, 0, endValue, duration);
 
-        public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration, bool snapping = false) =>
-            Axis(target, () => target.localPosition, v => target.localPosition = v, 1, endValue, duration, snapping);
+        public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration) =>
+            Axis(target, () => target.localPosition, v => target.localPosition = v, 1, endValue, duration);
 
-        public static Tweener DOMoveY(this Transform target, float endValue, float duration, bool snapping = false) =>
-            Axis(target, () => target.position, v => target.position = v, 1, endValue, duration, snapping);
+        public static Tweener DOMoveY(this Transform target, float endValue, float duration) =>
+            Axis(target, () => target.position, v => target.position = v, 1, endValue, duration);
 
         public static Tweener DOScale(this Transform target, Vector3 endValue, float duration) =>
             Tweener.Vector(target, () => target.localScale, v => target.localScale = v, endValue, duration, false);
@@ -180,17 +150,16 @@ namespace DG.Tweening
         public static Tweener DOFade(this SpriteRenderer target, float endValue, float duration) =>
             Tweener.Float(target, () => target.color.a, a => { var c = target.color; c.a = a; target.color = c; }, endValue, duration);
 
-        // Stops the target's tweens; with complete, they jump to their end and fire OnComplete first. Returns how many.
-        public static int DOKill(this Component target, bool complete = false) => TweenManager.Kill(target, complete);
+        // Stops the target's tweens where they are; their OnComplete does not fire.
+        public static void DOKill(this Component target) => TweenManager.Kill(target);
 
-        // Tweens one axis; the other axes keep whatever they are set to meanwhile.
-        static Tweener Axis(Transform target, Func<Vector3> get, Action<Vector3> set, int axis, float end, float duration, bool snapping)
+        // Tweens one axis (0 = x, 1 = y); the other axes keep whatever they are set to meanwhile.
+        static Tweener Axis(Transform target, Func<Vector3> get, Action<Vector3> set, int axis, float end, float duration)
         {
             float start = 0f;
             return new Tweener(target, duration, () => start = axis == 0 ? get().x : get().y, x =>
             {
                 float value = start + (end - start) * x;
-                if (snapping) value = (float)Math.Round(value);
                 var v = get();
                 if (axis == 0) v.x = value; else v.y = value;
                 set(v);
@@ -200,14 +169,14 @@ namespace DG.Tweening
 
     public static class TweenSettingsExtensions
     {
-        public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween
+        public static Tweener OnComplete(this Tweener t, TweenCallback action)
         {
             t.onComplete = action;
             return t;
         }
 
         // loops = -1 repeats forever; Yoyo plays every odd loop backwards.
-        public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween
+        public static Tweener SetLoops(this Tweener t, int loops, LoopType loopType)
         {
             t.loops = loops == 0 ? 1 : loops;
             t.loopType = loopType;
@@ -217,7 +186,6 @@ namespace DG.Tweening
 }
 
 // Imported by the game but nothing in them is used.
-namespace DG.Tweening.Core { public static class DOTweenCorePlaceholder { } }
 namespace DG.Tweening.Core.Easing { public static class DOTweenEasingPlaceholder { } }
 namespace DG.Tweening.Plugins.Core { public static class DOTweenPluginsCorePlaceholder { } }
 namespace DG.Tweening.Plugins.Options { public static class DOTweenPluginsOptionsPlaceholder { } }

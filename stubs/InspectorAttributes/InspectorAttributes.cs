@@ -1,24 +1,11 @@
-// Stand-in for the inspector attributes the game's fields carry (editor-only drawing hints; they hold their arguments).
+// Stand-in for the inspector attributes the game's fields carry (editor-only drawing hints: nothing reads them at run time).
 using System;
 
 [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
 public class UseReferenceAttribute : Attribute { }
 
 [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
-public class InspectorAttribute : Attribute
-{
-    public readonly string[] Args;
-    public InspectorAttribute(params string[] args) { Args = args; }
-}
+public class InspectorAttribute : Attribute { public InspectorAttribute(params string[] args) { } }
 
 [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
-public class ConditionalFieldAttribute : Attribute
-{
-    public readonly string PropertyToCheck;
-    public readonly object[] CompareValues;
-    public ConditionalFieldAttribute(string propertyToCheck, params object[] compareValues)
-    {
-        PropertyToCheck = propertyToCheck;
-        CompareValues = compareValues;
-    }
-}
+public class ConditionalFieldAttribute : Attribute { public ConditionalFieldAttribute(string propertyToCheck, params object[] compareValues) { } }

@@ -1,7 +1,7 @@
 // Stand-in for namespaces the game's files import but never use (uFrame designer/editor, Zenject, ModestTree,
-// RSG promises, Unity UI Extensions, UnityEditor): one empty type each so that the using directives resolve.
+// RSG promises, Unity UI Extensions): one empty type each so that the using directives resolve (Invert.Core
+// exists through its sub-namespaces).
 namespace Invert.Common { public static class InvertCommonPlaceholder { } }
-namespace Invert.Core { public static class InvertCorePlaceholder { } }
 namespace Invert.Core.GraphDesigner { public static class InvertGraphDesignerPlaceholder { } }
 namespace Invert.Core.GraphicDesigner { public static class InvertGraphicDesignerPlaceholder { } }
 namespace Invert.Data { public static class InvertDataPlaceholder { } }
@@ -13,4 +13,3 @@ namespace ModestTree { public static class ModestTreePlaceholder { } }
 namespace Zenject { public static class ZenjectPlaceholder { } }
 namespace RSG { public static class RSGPromisePlaceholder { } }
 namespace UnityEngine.UI.Extensions { public static class UIExtensionsPlaceholder { } }
-namespace UnityEditor { public static class UnityEditorPlaceholder { } }

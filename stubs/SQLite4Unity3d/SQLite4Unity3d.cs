@@ -9,7 +9,6 @@ namespace SQLite4Unity3d
     [Flags]
     public enum SQLiteOpenFlags
     {
-        ReadOnly = 1,
         ReadWrite = 2,
         Create = 4
     }
@@ -24,13 +23,13 @@ namespace SQLite4Unity3d
     // these attributes is built (and cached by sqlite-net) with the matching implicit-key flags.
     public class SQLiteConnection : SQLite.SQLiteConnection
     {
-        public SQLiteConnection(string databasePath, SQLiteOpenFlags openFlags, bool storeDateTimeAsTicks = false)
+        public SQLiteConnection(string databasePath, SQLiteOpenFlags openFlags, bool storeDateTimeAsTicks)
             : base(databasePath, (SQLite.SQLiteOpenFlags)(int)openFlags, storeDateTimeAsTicks) { }
 
-        public new SQLite.CreateTableResult CreateTable<T>(SQLite.CreateFlags createFlags = SQLite.CreateFlags.None)
+        public new SQLite.CreateTableResult CreateTable<T>()
         {
             Prime(typeof(T));
-            return base.CreateTable<T>(createFlags | KeyFlags(typeof(T)));
+            return base.CreateTable<T>(KeyFlags(typeof(T)));
         }
 
         public new SQLite.TableQuery<T> Table<T>() where T : new()
@@ -51,11 +50,11 @@ namespace SQLite4Unity3d
             return base.Insert(obj);
         }
 
-        public new int InsertAll(IEnumerable objects, bool runInTransaction = true)
+        public new int InsertAll(IEnumerable objects)
         {
             foreach (var obj in objects)
                 if (obj != null) Prime(obj.GetType());
-            return base.InsertAll(objects, runInTransaction);
+            return base.InsertAll(objects);
         }
 
         void Prime(Type type) => GetMapping(type, KeyFlags(type));

@@ -8,6 +8,3 @@ namespace Spine.Unity
         public string AnimationName { get; set; }
     }
 }
-
-// Imported by the game but nothing in it is used.
-namespace Spine { public static class SpineRuntimePlaceholder { } }

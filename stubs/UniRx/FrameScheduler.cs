@@ -8,7 +8,7 @@ using UnityEngine;
 
 namespace UniRx
 {
-    sealed class FrameScheduler : IScheduler, ISchedulerPeriodic, IStopwatchProvider, IServiceProvider
+    sealed class FrameScheduler : IScheduler, ISchedulerPeriodic, IServiceProvider
     {
         internal static readonly FrameScheduler Instance = new FrameScheduler();
 
@@ -67,15 +67,7 @@ namespace UniRx
             return Disposable.Create(() => { stopped = true; item.Cancelled = true; });
         }
 
-        public IStopwatch StartStopwatch() => new Stopwatch(Clock);
-
-        sealed class Stopwatch : IStopwatch
-        {
-            readonly double _start;
-            public Stopwatch(double start) { _start = start; }
-            public TimeSpan Elapsed => TimeSpan.FromSeconds(Math.Max(0, Clock - _start));
-        }
-
+        // How System.Reactive finds ISchedulerPeriodic (used by Interval).
         public object GetService(Type serviceType) => serviceType.IsInstanceOfType(this) ? this : null;
 
         internal IDisposable OnEveryFrame(Action action)

@@ -1,7 +1,6 @@
-// Stand-in for UniRx (Observable): Rx operators handed to System.Reactive; coroutine, timer and per-frame sources run on the engine's frame loop.
+// Stand-in for UniRx's Observable, Subscribe and AddTo: Rx operators handed to System.Reactive; coroutine, timer and per-frame sources run on the engine's frame loop.
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.Reactive.Disposables;
 using System.Threading;
 using UnityEngine;
@@ -12,9 +11,9 @@ namespace UniRx
     public static class Observable
     {
         // Each subscription starts the coroutine on the engine's ownerless runner; it pushes one Unit when the
-        // coroutine ends (or one per yield with publishEveryYield), then completes. Disposing stops the coroutine.
-        public static IObservable<Unit> FromCoroutine(Func<IEnumerator> coroutine, bool publishEveryYield = false) =>
-            FromCoroutine<Unit>((observer, token) => Wrap(coroutine(), observer, token, publishEveryYield));
+        // coroutine ends, then completes. Disposing stops the coroutine.
+        public static IObservable<Unit> FromCoroutine(Func<IEnumerator> coroutine) =>
+            FromCoroutine<Unit>((observer, token) => Wrap(coroutine(), observer, token));
 
         // The coroutine drives the observer itself; the token is cancelled when the subscription is disposed.
         public static IObservable<T> FromCoroutine<T>(Func<IObserver<T>, CancellationToken, IEnumerator> coroutine) =>
@@ -29,7 +28,7 @@ namespace UniRx
                 });
             });
 
-        static IEnumerator Wrap(IEnumerator inner, IObserver<Unit> observer, CancellationToken token, bool everyYield)
+        static IEnumerator Wrap(IEnumerator inner, IObserver<Unit> observer, CancellationToken token)
         {
             while (true)
             {
@@ -38,20 +37,19 @@ namespace UniRx
                 try { more = inner.MoveNext(); }
                 catch (Exception e) { observer.OnError(e); yield break; }
                 if (!more) break;
-                if (everyYield) observer.OnNext(Unit.Default);
                 yield return inner.Current;
             }
             if (token.IsCancellationRequested) yield break;
-            if (!everyYield) observer.OnNext(Unit.Default);
+            observer.OnNext(Unit.Default);
             observer.OnCompleted();
         }
 
         // Every source value starts the coroutine; the result completes when the source and all coroutines have.
-        public static IObservable<Unit> SelectMany<T>(this IObservable<T> source, Func<IEnumerator> selector, bool publishEveryYield = false) =>
-            Rx.SelectMany(source, _ => FromCoroutine(selector, publishEveryYield));
+        public static IObservable<Unit> SelectMany<T>(this IObservable<T> source, Func<IEnumerator> selector) =>
+            Rx.SelectMany(source, _ => FromCoroutine(selector));
 
-        public static IObservable<Unit> SelectMany<T>(this IObservable<T> source, IEnumerator coroutine, bool publishEveryYield = false) =>
-            Rx.SelectMany(source, _ => FromCoroutine(() => coroutine, publishEveryYield));
+        public static IObservable<Unit> SelectMany<T>(this IObservable<T> source, IEnumerator coroutine) =>
+            Rx.SelectMany(source, _ => FromCoroutine(() => coroutine));
 
         public static IObservable<T> Where<T>(this IObservable<T> source, Func<T, bool> predicate) => Rx.Where(source, predicate);
 
@@ -82,7 +80,7 @@ namespace UniRx
 
     public static class DisposableExtensions
     {
-        public static T AddTo<T>(this T disposable, ICollection<IDisposable> container) where T : IDisposable
+        public static T AddTo<T>(this T disposable, CompositeDisposable container) where T : IDisposable
         {
             if (container == null) throw new ArgumentNullException(nameof(container));
             container.Add(disposable);

@@ -1,7 +1,5 @@
 // Stand-in for UniRx's Unit and CompositeDisposable (the latter wraps System.Reactive's), plus the UniRx sub-namespaces the game imports.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UniRx
 {
@@ -15,22 +13,13 @@ namespace UniRx
         public override string ToString() => "()";
     }
 
-    // Clear disposes every item and empties the set; the set stays usable. Adding to a disposed set disposes the item.
-    public sealed class CompositeDisposable : ICollection<IDisposable>, IDisposable
+    // Clear disposes every item and empties the set; the set stays usable.
+    public sealed class CompositeDisposable
     {
         readonly System.Reactive.Disposables.CompositeDisposable _inner = new System.Reactive.Disposables.CompositeDisposable();
 
-        public int Count => _inner.Count;
-        public bool IsReadOnly => false;
-        public bool IsDisposed => _inner.IsDisposed;
         public void Add(IDisposable item) => _inner.Add(item);
-        public bool Remove(IDisposable item) => _inner.Remove(item);
         public void Clear() => _inner.Clear();
-        public bool Contains(IDisposable item) => _inner.Contains(item);
-        public void CopyTo(IDisposable[] array, int arrayIndex) => _inner.CopyTo(array, arrayIndex);
-        public IEnumerator<IDisposable> GetEnumerator() => _inner.GetEnumerator();
-        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
-        public void Dispose() => _inner.Dispose();
     }
 }
 

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Camera (orthographic screen/world mapping around the camera's position, no rotation)
-// and UnityEngine.Screen (a fixed simulated resolution, 720x1280 unless SetResolution changes it).
+// and UnityEngine.Screen (a fixed simulated resolution, 720x1280).
 using System.Linq;
 
 namespace UnityEngine
@@ -13,7 +13,7 @@ namespace UnityEngine
         {
             get
             {
-                var all = Engine.FindAll<Camera>(false).Where(c => c.isActiveAndEnabled).ToList();
+                var all = Engine.FindAll<Camera>().Where(c => c.isActiveAndEnabled).ToList();
                 return all.FirstOrDefault(c => c.gameObject.CompareTag("MainCamera")) ?? all.FirstOrDefault();
             }
         }
@@ -39,11 +39,7 @@ namespace UnityEngine
 
     public static class Screen
     {
-        const int DefaultWidth = 720, DefaultHeight = 1280;
-        static Screen() { Engine.Resetting += Reset; }
-        public static int width { get; private set; } = DefaultWidth;
-        public static int height { get; private set; } = DefaultHeight;
-        public static void SetResolution(int width, int height, bool fullscreen) { Screen.width = width; Screen.height = height; }
-        public static void Reset() { width = DefaultWidth; height = DefaultHeight; }
+        public static int width => 720;
+        public static int height => 1280;
     }
 }

@@ -18,7 +18,6 @@ namespace UnityEngine
         internal bool _destroyed;
 
         public virtual string name { get => _name; set => _name = value; }
-        public int GetInstanceID() => _id;
         internal static bool IsNull(Object o) => ReferenceEquals(o, null) || o._destroyed;
         public static bool operator ==(Object a, Object b)
         {
@@ -32,12 +31,8 @@ namespace UnityEngine
         public override int GetHashCode() => _id;
         public override string ToString() => name + " (" + GetType().FullName + ")";
 
-        public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Clone(original, null, true, null);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Cloner.Clone(original, parent, false, null);
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Cloner.Clone(original, parent, worldPositionStays, null);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Cloner.Clone(original, null, true, position);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Cloner.Clone(original, parent, true, position);
-        public static Object Instantiate(Object original) => Cloner.Clone(original, null, true, null);
+        public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Clone(original, null, true);
+        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Cloner.Clone(original, parent, worldPositionStays);
 
         public static void Destroy(Object obj) => Destroy(obj, 0f);
         public static void Destroy(Object obj, float t)
@@ -52,17 +47,9 @@ namespace UnityEngine
             if (go != null) go.transform.root.gameObject._sceneName = Engine.DontDestroyScene;
         }
         public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
-        public static T[] FindObjectsOfType<T>() where T : Object => Engine.FindAll<T>(false).ToArray();
+        public static T[] FindObjectsOfType<T>() where T : Object => Engine.FindAll<T>().ToArray();
 
         internal Object CloneShallow() => (Object)MemberwiseClone();
-    }
-
-    public struct Quaternion
-    {
-        public Vector3 eulerAngles;
-        public static Quaternion identity => new Quaternion();
-        public static Quaternion Euler(float x, float y, float z) => new Quaternion { eulerAngles = new Vector3(x, y, z) };
-        public static Quaternion Euler(Vector3 e) => new Quaternion { eulerAngles = e };
     }
 
     public class GameObject : Object
@@ -74,7 +61,6 @@ namespace UnityEngine
         public int layer;
         public string tag = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, null) { }
         public GameObject(string name, params Type[] components)
         {
@@ -129,7 +115,6 @@ namespace UnityEngine
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
         public Component GetComponent(Type type) => _components.FirstOrDefault(c => !c._destroyed && type.IsInstanceOfType(c));
         public T[] GetComponents<T>() => _components.Where(c => !c._destroyed && c is T).Cast<T>().ToArray();
-        public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             var list = new List<T>();
@@ -142,15 +127,6 @@ namespace UnityEngine
             list.AddRange(t.gameObject.GetComponents<T>());
             foreach (var c in t._children.ToList()) Collect(c, inactive, list);
         }
-        public T GetComponentInParent<T>()
-        {
-            for (var t = transform; t != null; t = t._parent)
-            {
-                var c = t.gameObject.GetComponent<T>();
-                if (c != null) return c;
-            }
-            return default;
-        }
         public static GameObject Find(string name) => Engine.AllGameObjects.FirstOrDefault(g => g.activeInHierarchy && g.name == name);
         public static GameObject FindWithTag(string tag) => Engine.AllGameObjects.FirstOrDefault(g => g.activeInHierarchy && g.tag == tag);
     }
@@ -161,14 +137,8 @@ namespace UnityEngine
         public GameObject gameObject => _gameObject;
         public Transform transform => _gameObject?._transform;
         public override string name { get => _gameObject?.name; set { if (_gameObject != null) _gameObject.name = value; } }
-        public string tag { get => _gameObject.tag; set => _gameObject.tag = value; }
-        public bool CompareTag(string t) => _gameObject.tag == t;
         public T GetComponent<T>() => _gameObject.GetComponent<T>();
-        public Component GetComponent(Type type) => _gameObject.GetComponent(type);
-        public T[] GetComponents<T>() => _gameObject.GetComponents<T>();
-        public T GetComponentInChildren<T>(bool includeInactive = false) => _gameObject.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => _gameObject.GetComponentsInChildren<T>(includeInactive);
-        public T GetComponentInParent<T>() => _gameObject.GetComponentInParent<T>();
     }
 
     public class Behaviour : Component
@@ -203,15 +173,8 @@ namespace UnityEngine
             }
             return Engine.StartCoroutine(routine, this);
         }
-        public void StopCoroutine(Coroutine routine) => Engine.StopCoroutine(routine);
-        public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutine(routine);
-        public void StopAllCoroutines() => Engine.StopAll(this);
-        public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time, -1);
-        public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.AddInvoke(this, methodName, time, repeatRate);
-        public void CancelInvoke() => Engine.CancelInvoke(this, null);
+        public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time);
         public void CancelInvoke(string methodName) => Engine.CancelInvoke(this, methodName);
-        public bool IsInvoking() => Engine.IsInvoking(this, null);
-        public bool IsInvoking(string methodName) => Engine.IsInvoking(this, methodName);
         public static void print(object message) => Debug.Log(message);
     }
 
@@ -221,7 +184,7 @@ namespace UnityEngine
         internal readonly List<Transform> _children = new List<Transform>();
         Vector3 _localPosition, _localScale = Vector3.one, _localEuler;
 
-        public Transform parent { get => _parent; set => SetParent(value, true); }
+        public Transform parent => _parent;
         public void SetParent(Transform p) => SetParent(p, true);
         public void SetParent(Transform p, bool worldPositionStays)
         {
@@ -230,10 +193,9 @@ namespace UnityEngine
             Vector3 wp = position, ws = lossyScale; float wz = WorldZ;
             var before = Engine.ActiveStates(gameObject);
             if (_parent != null) _parent._children.Remove(this);
-            else Engine.RootRemoved(gameObject);
             _parent = p;
             if (p != null) p._children.Add(this);
-            else { gameObject._sceneName = Engine.SceneForNewObjects; Engine.RootAdded(gameObject); }
+            else gameObject._sceneName = Engine.SceneForNewObjects;
             if (worldPositionStays)
             {
                 position = wp;
@@ -253,8 +215,6 @@ namespace UnityEngine
             get => new Vector3(_localEuler.x, _localEuler.y, WorldZ);
             set => _localEuler = new Vector3(value.x, value.y, value.z - (_parent == null ? 0 : _parent.WorldZ));
         }
-        public Quaternion localRotation { get => Quaternion.Euler(localEulerAngles); set => localEulerAngles = value.eulerAngles; }
-        public Quaternion rotation { get => Quaternion.Euler(eulerAngles); set => eulerAngles = value.eulerAngles; }
         internal float WorldZ => _localEuler.z + (_parent == null ? 0 : _parent.WorldZ);
         public Vector3 lossyScale => _parent == null ? _localScale : Vector3.Scale(_parent.lossyScale, _localScale);
         public Vector3 position
@@ -291,12 +251,7 @@ namespace UnityEngine
             }
             return t;
         }
-        public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t._parent) if (t == p) return true; return false; }
-        List<Transform> Siblings => _parent != null ? _parent._children : null;
-        public int GetSiblingIndex() => Siblings?.IndexOf(this) ?? 0;
-        public void SetSiblingIndex(int i) { var s = Siblings; if (s == null) return; s.Remove(this); s.Insert(Mathf.Clamp(i, 0, s.Count), this); }
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
-        public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
+        public void SetSiblingIndex(int i) { var s = _parent?._children; if (s == null) return; s.Remove(this); s.Insert(Mathf.Clamp(i, 0, s.Count), this); }
         public IEnumerator GetEnumerator() => _children.ToList().GetEnumerator();
 
         internal void CopyFrom(Transform o)
@@ -334,20 +289,19 @@ namespace UnityEngine
 
     public class YieldInstruction
     {
-        internal virtual bool KeepWaiting(float now) => false;
+        internal virtual bool KeepWaiting => false;
     }
 
     public sealed class Coroutine : YieldInstruction
     {
         internal readonly Stack<IEnumerator> Stack = new Stack<IEnumerator>();
-        internal readonly IEnumerator Root;
         internal MonoBehaviour Owner;
         internal bool HasOwner;
         internal object Waiting;
         internal float WaitUntilTime;
         internal bool Done;
-        internal Coroutine(IEnumerator root, MonoBehaviour owner) { Root = root; Stack.Push(root); Owner = owner; HasOwner = owner is object; }
-        internal override bool KeepWaiting(float now) => !Done;
+        internal Coroutine(IEnumerator root, MonoBehaviour owner) { Stack.Push(root); Owner = owner; HasOwner = owner is object; }
+        internal override bool KeepWaiting => !Done;
     }
 
     public sealed class WaitForSeconds : YieldInstruction
@@ -357,55 +311,24 @@ namespace UnityEngine
     }
     public sealed class WaitForEndOfFrame : YieldInstruction { }
     public sealed class WaitForFixedUpdate : YieldInstruction { }
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-        public object Current => null;
-        public bool MoveNext() => keepWaiting;
-        public void Reset() { }
-    }
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> _p;
-        public WaitUntil(Func<bool> predicate) { _p = predicate; }
-        public override bool keepWaiting => !_p();
-    }
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> _p;
-        public WaitWhile(Func<bool> predicate) { _p = predicate; }
-        public override bool keepWaiting => _p();
-    }
 
     public static class Time
     {
         public static float deltaTime { get; internal set; }
         public static float time { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
-        public static float unscaledTime { get; internal set; }
-        public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; internal set; }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float realtimeSinceStartup => unscaledTime;
     }
 
     public static class Debug
     {
         public static Action<string> Sink = Console.WriteLine;
         public static void Log(object message) => Sink(Text(message));
-        public static void Log(object message, Object context) => Log(message);
-        public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
-        public static void LogWarning(object message) => Sink("Warning: " + Text(message));
-        public static void LogWarning(object message, Object context) => LogWarning(message);
         public static void LogError(object message) => Sink("Error: " + Text(message));
         public static void LogError(object message, Object context) => LogError(message);
-        public static void LogErrorFormat(string format, params object[] args) => LogError(string.Format(format, args));
         public static void LogException(Exception e) => Sink("Exception: " + e);
         public static void Break() { }
         static string Text(object m) => m == null ? "Null" : m.ToString();
     }
-
-    public enum RuntimePlatform { LinuxPlayer, Android, IPhonePlayer, WindowsEditor }
 
     public static class Application
     {
@@ -424,8 +347,6 @@ namespace UnityEngine
         }
         public static string dataPath => Path.Combine(AppContext.BaseDirectory, "Data");
         public static string streamingAssetsPath => Path.Combine(dataPath, "StreamingAssets");
-        public static bool isPlaying => true;
-        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
         public static void OpenURL(string url) => Debug.Log("OpenURL: " + url);
         public static void Quit()
         {
@@ -449,16 +370,14 @@ namespace UnityEngine
         static readonly List<Behaviour> _behaviours = new List<Behaviour>();
         static readonly List<Coroutine> _coroutines = new List<Coroutine>();
         static readonly List<(Object obj, float at)> _destroys = new List<(Object, float)>();
-        class InvokeEntry { public MonoBehaviour Target; public string Method; public float At; public float Repeat; }
+        class InvokeEntry { public MonoBehaviour Target; public string Method; public float At; }
         static readonly List<InvokeEntry> _invokes = new List<InvokeEntry>();
 
         public static IEnumerable<GameObject> AllGameObjects => _objects.Where(o => !o._destroyed).ToList();
         internal static void Register(GameObject go) => _objects.Add(go);
         internal static void Track(Behaviour b) => _behaviours.Add(b);
-        internal static void RootRemoved(GameObject go) { }
-        internal static void RootAdded(GameObject go) { }
-        internal static IEnumerable<T> FindAll<T>(bool includeInactive) =>
-            _objects.Where(o => !o._destroyed && (includeInactive || o.activeInHierarchy)).SelectMany(o => o.GetComponents<T>());
+        internal static IEnumerable<T> FindAll<T>() =>
+            _objects.Where(o => !o._destroyed && o.activeInHierarchy).SelectMany(o => o.GetComponents<T>());
 
         // ---------- activation ----------
         internal static List<(GameObject go, bool active)> ActiveStates(GameObject root)
@@ -539,12 +458,10 @@ namespace UnityEngine
             }
             catch (TargetInvocationException ex) { Debug.LogException(ex.InnerException ?? ex); return null; }
         }
-        public static void SendApplicationPause(bool paused) => Broadcast("OnApplicationPause", paused);
-        public static void SendApplicationFocus(bool focus) => Broadcast("OnApplicationFocus", focus);
-        static void Broadcast(string message, params object[] args)
+        public static void SendApplicationPause(bool paused)
         {
             foreach (var b in _behaviours.ToList())
-                if (b.isActiveAndEnabled) Send(b, message, args);
+                if (b.isActiveAndEnabled) Send(b, "OnApplicationPause", paused);
         }
 
         // ---------- coroutines ----------
@@ -557,7 +474,6 @@ namespace UnityEngine
             return co;
         }
         public static void StopCoroutine(Coroutine co) { if (co != null) co.Done = true; }
-        internal static void StopCoroutine(IEnumerator routine) { foreach (var c in _coroutines) if (c.Root == routine) c.Done = true; }
         internal static void StopAll(MonoBehaviour owner) { foreach (var c in _coroutines) if (ReferenceEquals(c.Owner, owner)) c.Done = true; }
 
         static bool OwnerGone(Coroutine co) => co.HasOwner && (co.Owner._destroyed || !co.Owner.gameObject.activeInHierarchy);
@@ -580,7 +496,7 @@ namespace UnityEngine
                     continue;
                 }
                 var y = top.Current;
-                if (y is IEnumerator nested && !(y is CustomYieldInstruction)) { co.Stack.Push(nested); continue; }
+                if (y is IEnumerator nested) { co.Stack.Push(nested); continue; }
                 if (y is WaitForSeconds w) co.WaitUntilTime = Time.time + w.Seconds;
                 co.Waiting = y ?? NextFrame;
                 break;
@@ -610,17 +526,15 @@ namespace UnityEngine
                 case null: return true;
                 case WaitForEndOfFrame _: return false;
                 case WaitForSeconds _: return Time.time >= co.WaitUntilTime - 1e-5f;
-                case CustomYieldInstruction c: return !c.keepWaiting;
-                case YieldInstruction yi: return !yi.KeepWaiting(Time.time);
+                case YieldInstruction yi: return !yi.KeepWaiting;
                 default: return true;
             }
         }
 
         // ---------- invoke / destroy ----------
-        internal static void AddInvoke(MonoBehaviour t, string m, float delay, float repeat) =>
-            _invokes.Add(new InvokeEntry { Target = t, Method = m, At = Time.time + delay, Repeat = repeat });
+        internal static void AddInvoke(MonoBehaviour t, string m, float delay) =>
+            _invokes.Add(new InvokeEntry { Target = t, Method = m, At = Time.time + delay });
         internal static void CancelInvoke(MonoBehaviour t, string m) => _invokes.RemoveAll(i => ReferenceEquals(i.Target, t) && (m == null || i.Method == m));
-        internal static bool IsInvoking(MonoBehaviour t, string m) => _invokes.Any(i => ReferenceEquals(i.Target, t) && (m == null || i.Method == m));
         internal static void ScheduleDestroy(Object obj, float at) => _destroys.Add((obj, at));
         internal static void DestroyNow(Object obj)
         {
@@ -654,9 +568,7 @@ namespace UnityEngine
         public static void Step()
         {
             Time.frameCount++;
-            Time.unscaledDeltaTime = FrameTime;
-            Time.unscaledTime += FrameTime;
-            Time.deltaTime = FrameTime * Time.timeScale;
+            Time.deltaTime = FrameTime;
             Time.time += Time.deltaTime;
             _resumedThisPass.Clear();
             BeforeInput?.Invoke();
@@ -671,7 +583,7 @@ namespace UnityEngine
 
             foreach (var inv in _invokes.Where(i => i.At <= Time.time + 1e-5f).ToList())
             {
-                if (inv.Repeat > 0) inv.At += inv.Repeat; else _invokes.Remove(inv);
+                _invokes.Remove(inv);
                 if (!Object.IsNull(inv.Target)) Send(inv.Target, inv.Method);
             }
             RunCoroutines(ReadyInUpdate);
@@ -694,7 +606,7 @@ namespace UnityEngine
         {
             foreach (var go in _objects.ToList()) if (go.transform._parent == null) DestroyNow(go);
             _objects.Clear(); _behaviours.Clear(); _coroutines.Clear(); _destroys.Clear(); _invokes.Clear();
-            Time.time = Time.unscaledTime = 0; Time.frameCount = 0; Time.timeScale = 1;
+            Time.time = 0; Time.frameCount = 0;
             QuitRequested = false;
             SceneForNewObjects = null;
             Resetting?.Invoke();
@@ -704,7 +616,7 @@ namespace UnityEngine
     /// <summary>Instantiate: copies a GameObject hierarchy, its serialized fields, and points references inside it at the copies.</summary>
     static class Cloner
     {
-        internal static Object Clone(Object original, Transform parent, bool worldStays, Vector3? position)
+        internal static Object Clone(Object original, Transform parent, bool worldStays)
         {
             if (Object.IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject srcRoot = original as GameObject ?? (original as Component)?.gameObject;
@@ -726,8 +638,7 @@ namespace UnityEngine
                 root.transform.SetParent(parent, false);
             }
             Engine.SceneForNewObjects = saved;
-            if (position.HasValue) root.transform.position = position.Value;
-            else if (parent == null || worldStays) root.transform.position = srcRoot.transform.position;
+            if (parent == null || worldStays) root.transform.position = srcRoot.transform.position;
             root._activeSelf = srcRoot._activeSelf;
             Engine.ApplyActivation(before);
             return original is GameObject ? root : map[original];
@@ -772,12 +683,12 @@ namespace UnityEngine
                     if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute))) continue;
                     if (!stub && !f.IsPublic && !f.GetCustomAttributes().Any(a => a.GetType().Name == "SerializeField")) continue;
                     var v = f.GetValue(src);
-                    if (TryCopy(v, f.FieldType, map, stub, out var nv)) f.SetValue(dst, nv);
+                    if (TryCopy(v, map, out var nv)) f.SetValue(dst, nv);
                 }
             }
         }
 
-        static bool TryCopy(object v, Type declared, Dictionary<Object, Object> map, bool stub, out object result)
+        static bool TryCopy(object v, Dictionary<Object, Object> map, out object result)
         {
             result = v;
             if (v == null) return true;
@@ -788,13 +699,13 @@ namespace UnityEngine
             if (t.IsArray)
             {
                 var a = (Array)v; var na = Array.CreateInstance(t.GetElementType(), a.Length);
-                for (int i = 0; i < a.Length; i++) { TryCopy(a.GetValue(i), t.GetElementType(), map, stub, out var e); na.SetValue(e, i); }
+                for (int i = 0; i < a.Length; i++) { TryCopy(a.GetValue(i), map, out var e); na.SetValue(e, i); }
                 result = na; return true;
             }
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
             {
                 var l = (IList)v; var nl = (IList)Activator.CreateInstance(t);
-                foreach (var e in l) { TryCopy(e, t.GetGenericArguments()[0], map, stub, out var ne); nl.Add(ne); }
+                foreach (var e in l) { TryCopy(e, map, out var ne); nl.Add(ne); }
                 result = nl; return true;
             }
             if (t.IsDefined(typeof(SerializableAttribute), false) && !(v is IDictionary))
@@ -802,7 +713,7 @@ namespace UnityEngine
                 var copy = Activator.CreateInstance(t, true);
                 for (var bt = t; bt != null && bt != typeof(object); bt = bt.BaseType)
                     foreach (var f in bt.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                        if (TryCopy(f.GetValue(v), f.FieldType, map, stub, out var fv)) f.SetValue(copy, fv);
+                        if (TryCopy(f.GetValue(v), map, out var fv)) f.SetValue(copy, fv);
                 result = copy; return true;
             }
             return false;

@@ -22,7 +22,7 @@ namespace UnityEngine.Analytics
 
 namespace UnityEngine.Advertisements
 {
-    public enum ShowResult { Failed = 0, Skipped = 1, Finished = 2 }
+    public enum ShowResult { Finished = 2 }
 
     public class ShowOptions
     {

@@ -1,13 +1,13 @@
 // Stand-in for UnityEngine.Physics2D queries (OverlapCircleAll, CircleCast) computed exactly over the scene's
 // active CircleCollider2D/BoxCollider2D, plus LayerMask (Unity's built-in layers and the project's layers 8..14),
-// Collider2D, CircleCollider2D, BoxCollider2D and RaycastHit2D. No dynamics.
+// Collider2D, CircleCollider2D, BoxCollider2D and RaycastHit2D (the collider hit and the travel to it). No dynamics.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
 {
-    public struct LayerMask
+    public static class LayerMask
     {
         static readonly string[] Names = new string[32];
         static LayerMask()
@@ -16,11 +16,7 @@ namespace UnityEngine
             Names[8] = "Ball"; Names[9] = "Wall_L"; Names[10] = "Wall_R"; Names[11] = "Wall_B"; Names[12] = "Wall_T";
             Names[13] = "Wall_LR"; Names[14] = "Wall_BT";
         }
-        public int value;
-        public static implicit operator int(LayerMask m) => m.value;
-        public static implicit operator LayerMask(int v) => new LayerMask { value = v };
         public static int NameToLayer(string layerName) => Array.IndexOf(Names, layerName);
-        public static string LayerToName(int layer) => layer >= 0 && layer < 32 ? Names[layer] ?? "" : "";
         public static int GetMask(params string[] layerNames)
         {
             int mask = 0;
@@ -52,10 +48,6 @@ namespace UnityEngine
     {
         public Collider2D collider { get; internal set; }
         public float distance { get; internal set; }
-        public float fraction { get; internal set; }
-        public Vector2 point { get; internal set; }
-        public Vector2 normal { get; internal set; }
-        public Vector2 centroid { get; internal set; }
         public Transform transform => collider != null ? collider.transform : null;
     }
 
@@ -63,10 +55,9 @@ namespace UnityEngine
     {
         public const int IgnoreRaycastLayer = 1 << 2;
         public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
-        public const int AllLayers = ~0;
 
         static IEnumerable<Collider2D> Colliders(int mask) =>
-            Engine.FindAll<Collider2D>(false).Where(c => c.isActiveAndEnabled && (mask & (1 << c.gameObject.layer)) != 0);
+            Engine.FindAll<Collider2D>().Where(c => c.isActiveAndEnabled && (mask & (1 << c.gameObject.layer)) != 0);
 
         public static Collider2D[] OverlapCircleAll(Vector2 point, float radius) => OverlapCircleAll(point, radius, DefaultRaycastLayers);
         public static Collider2D[] OverlapCircleAll(Vector2 point, float radius, int layerMask) =>
@@ -90,8 +81,6 @@ namespace UnityEngine
 
         public static RaycastHit2D CircleCast(Vector2 origin, float radius, Vector2 direction) =>
             CircleCast(origin, radius, direction, float.PositiveInfinity, DefaultRaycastLayers);
-        public static RaycastHit2D CircleCast(Vector2 origin, float radius, Vector2 direction, float distance) =>
-            CircleCast(origin, radius, direction, distance, DefaultRaycastLayers);
         public static RaycastHit2D CircleCast(Vector2 origin, float radius, Vector2 direction, float distance, int layerMask)
         {
             var dir = direction.normalized;
@@ -99,59 +88,38 @@ namespace UnityEngine
             float bestT = float.PositiveInfinity;
             foreach (var c in Colliders(layerMask))
             {
-                if (!Cast(c, origin, radius, dir, out float t, out Vector2 normal)) continue;
+                if (!Cast(c, origin, radius, dir, out float t)) continue;
                 if (t > distance || t >= bestT) continue;
                 bestT = t;
-                var centroid = origin + dir * t;
-                best = new RaycastHit2D
-                {
-                    collider = c, distance = t, normal = normal, centroid = centroid, point = centroid - normal * radius,
-                    fraction = float.IsInfinity(distance) || distance <= 0 ? 0 : t / distance,
-                };
+                best = new RaycastHit2D { collider = c, distance = t };
             }
             return best;
         }
 
-        // Sweeps a circle of radius r from o along the unit vector d; t is the travel to first contact.
-        static bool Cast(Collider2D c, Vector2 o, float r, Vector2 d, out float t, out Vector2 normal)
+        // Sweeps a circle of radius r from o along the unit vector d; t is the travel to first contact (0 when touching).
+        static bool Cast(Collider2D c, Vector2 o, float r, Vector2 d, out float t)
         {
-            t = 0; normal = -d;
+            t = 0;
             if (c is CircleCollider2D cc)
             {
                 var center = cc.WorldCenter;
                 float R = cc.WorldRadius + r;
-                if ((o - center).magnitude <= R)
-                {
-                    normal = (o - center).sqrMagnitude > 1e-12f ? (o - center).normalized : -d;
-                    return true;
-                }
-                if (!RayCircle(o, d, center, R, out t)) return false;
-                normal = (o + d * t - center).normalized;
-                return true;
+                return (o - center).magnitude <= R || RayCircle(o, d, center, R, out t);
             }
             if (c is BoxCollider2D b)
             {
-                var h = b.WorldHalf; float a = b.WorldAngle;
-                var p = ToBox(b, o); var ld = Rotate(d, -a);
-                if (Distance(b, o) <= r)
-                {
-                    var cl = new Vector2(Mathf.Clamp(p.x, -h.x, h.x), Mathf.Clamp(p.y, -h.y, h.y));
-                    var n = p - cl;
-                    normal = n.sqrMagnitude > 1e-12f ? Rotate(n.normalized, a) : -d;
-                    return true;
-                }
+                if (Distance(b, o) <= r) return true;
+                var h = b.WorldHalf;
+                var p = ToBox(b, o); var ld = Rotate(d, -b.WorldAngle);
                 // The swept shape is the box rounded by r: two slabs plus four corner circles; the earliest entry wins.
-                float best = float.PositiveInfinity; Vector2 bestN = Vector2.zero;
-                if (RayBox(p, ld, new Vector2(h.x + r, h.y), out float tb, out Vector2 nb) && tb < best) { best = tb; bestN = nb; }
-                if (RayBox(p, ld, new Vector2(h.x, h.y + r), out tb, out nb) && tb < best) { best = tb; bestN = nb; }
+                float best = float.PositiveInfinity;
+                if (RayBox(p, ld, new Vector2(h.x + r, h.y), out float tb) && tb < best) best = tb;
+                if (RayBox(p, ld, new Vector2(h.x, h.y + r), out tb) && tb < best) best = tb;
                 for (int sx = -1; sx <= 1; sx += 2)
                     for (int sy = -1; sy <= 1; sy += 2)
-                    {
-                        var corner = new Vector2(sx * h.x, sy * h.y);
-                        if (RayCircle(p, ld, corner, r, out float tc) && tc < best) { best = tc; bestN = (p + ld * tc - corner).normalized; }
-                    }
+                        if (RayCircle(p, ld, new Vector2(sx * h.x, sy * h.y), r, out float tc) && tc < best) best = tc;
                 if (float.IsInfinity(best)) return false;
-                t = best; normal = Rotate(bestN, a);
+                t = best;
                 return true;
             }
             return false;
@@ -172,23 +140,21 @@ namespace UnityEngine
         }
 
         // Slab test against the axis-aligned box |x| <= h.x, |y| <= h.y from a point outside it.
-        static bool RayBox(Vector2 o, Vector2 d, Vector2 h, out float t, out Vector2 n)
+        static bool RayBox(Vector2 o, Vector2 d, Vector2 h, out float t)
         {
-            t = 0; n = Vector2.zero;
+            t = 0;
             float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity;
-            Vector2 nmin = Vector2.zero;
             for (int axis = 0; axis < 2; axis++)
             {
                 float oa = axis == 0 ? o.x : o.y, da = axis == 0 ? d.x : d.y, ha = axis == 0 ? h.x : h.y;
                 if (Math.Abs(da) < 1e-9f) { if (Math.Abs(oa) > ha) return false; continue; }
                 float t1 = (-ha - oa) / da, t2 = (ha - oa) / da;
-                float sign = -1;
-                if (t1 > t2) { var tmp = t1; t1 = t2; t2 = tmp; sign = 1; }
-                if (t1 > tmin) { tmin = t1; nmin = axis == 0 ? new Vector2(sign, 0) : new Vector2(0, sign); }
+                if (t1 > t2) { var tmp = t1; t1 = t2; t2 = tmp; }
+                if (t1 > tmin) tmin = t1;
                 tmax = Math.Min(tmax, t2);
             }
             if (tmin > tmax || tmax < 0 || float.IsNegativeInfinity(tmin)) return false;
-            t = Math.Max(0f, tmin); n = nmin;
+            t = Math.Max(0f, tmin);
             return true;
         }
     }

@@ -5,12 +5,11 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Text;
 
 namespace UnityEngine
 {
-    public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+    public enum TextureFormat { RGB24 = 3, ARGB32 = 5 }
 
     public class Texture : Object
     {
@@ -20,12 +19,8 @@ namespace UnityEngine
 
     public class Texture2D : Texture
     {
-        public TextureFormat format { get; private set; }
-        public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
-        public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain)
-        {
-            this.width = width; this.height = height; format = textureFormat;
-        }
+        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+        public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain) : this(width, height) { }
 
         // Takes the size of an encoded PNG or JPEG image; false (texture unchanged) when the data is neither.
         public bool LoadImage(byte[] data)
@@ -34,7 +29,6 @@ namespace UnityEngine
             if (data.Length >= 24 && data[0] == 0x89 && data[1] == 'P' && data[2] == 'N' && data[3] == 'G')
             {
                 width = BigEndian(data, 16, 4); height = BigEndian(data, 20, 4);
-                format = TextureFormat.ARGB32;
                 return true;
             }
             if (data.Length >= 4 && data[0] == 0xFF && data[1] == 0xD8)
@@ -46,7 +40,6 @@ namespace UnityEngine
                     if (m >= 0xC0 && m <= 0xCF && m != 0xC4 && m != 0xC8 && m != 0xCC)
                     {
                         height = BigEndian(data, i + 5, 2); width = BigEndian(data, i + 7, 2);
-                        format = TextureFormat.RGB24;
                         return true;
                     }
                     i += 2 + BigEndian(data, i + 2, 2);
@@ -61,24 +54,17 @@ namespace UnityEngine
         public void Apply() { }
     }
 
+    // A sprite keeps only its name (the texture's), which the screen listing shows.
     public class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
-        public Vector2 pivot { get; private set; }
-        public float pixelsPerUnit { get; private set; }
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) =>
-            new Sprite { texture = texture, rect = rect, pivot = pivot, pixelsPerUnit = pixelsPerUnit, name = texture != null ? texture.name : "" };
+            new Sprite { name = texture != null ? texture.name : "" };
     }
 
     public class TextAsset : Object
     {
-        readonly byte[] _bytes;
-        public TextAsset() : this("") { }
-        public TextAsset(string text) { _bytes = Encoding.UTF8.GetBytes(text ?? ""); }
-        public TextAsset(byte[] bytes) { _bytes = bytes ?? new byte[0]; }
-        public byte[] bytes => _bytes;
-        public string text => Encoding.UTF8.GetString(_bytes);
+        public TextAsset(string text) { bytes = Encoding.UTF8.GetBytes(text ?? ""); }
+        public byte[] bytes { get; }
     }
 
     public class Shader : Object
@@ -88,15 +74,13 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        public Shader shader { get; set; }
-        public Material(Shader shader) { this.shader = shader; name = shader != null ? shader.name : ""; }
+        public Material(Shader shader) { name = shader != null ? shader.name : ""; }
     }
 
     public class Renderer : Component
     {
         static readonly List<string> SortingLayers = new List<string> { "Default" };
         string _layerName = "Default";
-        public bool enabled { get; set; } = true;
         public Material material { get; set; }
         public int sortingOrder { get; set; }
         public string sortingLayerName
@@ -140,7 +124,7 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         float _duration = 5f;
-        MinMaxGradient _startColor = Color.white;
+        MinMaxGradient _startColor;
 
         public MainModule main => new MainModule(this);
         public void Play() { }
@@ -155,61 +139,46 @@ namespace UnityEngine
 
         public struct MinMaxGradient
         {
-            public Color color;
-            public MinMaxGradient(Color color) { this.color = color; }
-            public static implicit operator MinMaxGradient(Color color) => new MinMaxGradient(color);
+            public static implicit operator MinMaxGradient(Color color) => new MinMaxGradient();
         }
     }
 
+    // No animation is played: parameters are accepted and dropped.
     public class Animator : Behaviour
     {
-        readonly Dictionary<string, bool> _bools = new Dictionary<string, bool>();
-        public void SetBool(string name, bool value) => _bools[name] = value;
+        public void SetBool(string name, bool value) { }
     }
 
     public class AudioSource : Behaviour { }
 
-    public enum RenderMode { ScreenSpaceOverlay = 0, ScreenSpaceCamera = 1, WorldSpace = 2 }
+    public enum RenderMode { ScreenSpaceOverlay = 0, WorldSpace = 2 }
 
     public class Canvas : Behaviour
     {
         public RenderMode renderMode { get; set; } = RenderMode.ScreenSpaceOverlay;
-        public Camera worldCamera { get; set; }
-        public int sortingOrder { get; set; }
     }
 
     public class CanvasGroup : Behaviour
     {
         public float alpha { get; set; } = 1f;
         public bool blocksRaycasts { get; set; } = true;
-        public bool interactable { get; set; } = true;
     }
 
     // Reads local files at once ("file://path", and Android's "jar:file://...!/assets/NAME" from streamingAssetsPath);
-    // there is no network, so other addresses end with an error.
-    public class WWW : CustomYieldInstruction, IDisposable
+    // there is no network, so other addresses (and missing files) give no bytes.
+    public class WWW
     {
         public WWW(string url)
         {
-            this.url = url;
-            bytes = new byte[0];
             string path = null;
             int jar = url.IndexOf("!/assets/", StringComparison.Ordinal);
             if (url.StartsWith("jar:", StringComparison.Ordinal) && jar >= 0)
                 path = Path.Combine(Application.streamingAssetsPath, url.Substring(jar + "!/assets/".Length));
             else if (url.StartsWith("file://", StringComparison.Ordinal)) path = new Uri(url).LocalPath;
-            if (path == null) error = "Cannot connect to destination host";
-            else if (!File.Exists(path)) error = "Couldn't open file " + path;
-            else bytes = File.ReadAllBytes(path);
-            isDone = true;
+            bytes = path != null && File.Exists(path) ? File.ReadAllBytes(path) : new byte[0];
         }
-        public string url { get; }
-        public bool isDone { get; }
+        public bool isDone => true;
         public byte[] bytes { get; }
-        public string error { get; }
-        public string text => Encoding.UTF8.GetString(bytes);
-        public override bool keepWaiting => !isDone;
-        public void Dispose() { }
     }
 
     public static class Resources

@@ -1,32 +1,9 @@
-// Stand-in for UnityEngine.SceneManagement (SceneManager, Scene, LoadSceneMode) and UnityEngine.AsyncOperation.
+// Stand-in for UnityEngine.SceneManagement (SceneManager, Scene, LoadSceneMode).
 // Scenes are C# builders registered by name (SceneManager.Register); like Unity, loads and unloads requested
 // during a frame are carried out at the start of the next frame (Engine.BeforeInput).
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using UnityEngine.Events;
-
-namespace UnityEngine
-{
-    public class AsyncOperation : YieldInstruction
-    {
-        Action<AsyncOperation> _completed;
-        public bool isDone { get; private set; }
-        public float progress => isDone ? 1f : 0f;
-        public event Action<AsyncOperation> completed
-        {
-            add { if (isDone) value?.Invoke(this); else _completed += value; }
-            remove { _completed -= value; }
-        }
-        internal void Complete()
-        {
-            isDone = true;
-            var c = _completed; _completed = null;
-            c?.Invoke(this);
-        }
-        internal override bool KeepWaiting(float now) => !isDone;
-    }
-}
 
 namespace UnityEngine.SceneManagement
 {
@@ -39,13 +16,9 @@ namespace UnityEngine.SceneManagement
         public string name => _name;
         public bool isLoaded => _name != null && SceneManager.IsLoaded(_name);
         public bool IsValid() => _name != null && (isLoaded || SceneManager.BuildingScene == _name);
-        public int rootCount => GetRootGameObjects().Length;
-        public GameObject[] GetRootGameObjects() => IsValid() ? SceneManager.Roots(_name).ToArray() : new GameObject[0];
         public bool Equals(Scene o) => _name == o._name;
         public override bool Equals(object o) => o is Scene s && Equals(s);
         public override int GetHashCode() => _name?.GetHashCode() ?? 0;
-        public static bool operator ==(Scene a, Scene b) => a.Equals(b);
-        public static bool operator !=(Scene a, Scene b) => !a.Equals(b);
         public override string ToString() => _name;
     }
 
@@ -55,11 +28,8 @@ namespace UnityEngine.SceneManagement
         const string Untitled = "";
         static readonly Dictionary<string, Action> _builders = new Dictionary<string, Action>();
         static readonly List<string> _loaded = new List<string> { Untitled };
-        static readonly List<(AsyncOperation op, Action run)> _pending = new List<(AsyncOperation, Action)>();
+        static readonly List<Action> _pending = new List<Action>();
         static string _active = Untitled;
-
-        public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
-        public static event UnityAction<Scene> sceneUnloaded;
 
         // Stand-in API: name of the scene whose builder is running (its new root objects belong to it), else null.
         public static string BuildingScene { get; private set; }
@@ -74,37 +44,33 @@ namespace UnityEngine.SceneManagement
         // Stand-in API: the C# builder that creates a scene's objects (what Unity's scene file holds).
         public static void Register(string sceneName, Action build) => _builders[sceneName] = build;
 
-        public static int sceneCount => _loaded.Count;
-        public static Scene GetActiveScene() => new Scene(_active);
         public static Scene GetSceneByName(string name)
         {
             name = name ?? Untitled;
             return IsLoaded(name) || name == BuildingScene ? new Scene(name) : default;
         }
 
-        public static void LoadScene(string sceneName) => LoadSceneAsync(sceneName, LoadSceneMode.Single);
-        public static void LoadScene(string sceneName, LoadSceneMode mode) => LoadSceneAsync(sceneName, mode);
-        public static AsyncOperation LoadSceneAsync(string sceneName) => LoadSceneAsync(sceneName, LoadSceneMode.Single);
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
+        public static void LoadScene(string sceneName) => LoadScene(sceneName, LoadSceneMode.Single);
+        public static void LoadScene(string sceneName, LoadSceneMode mode)
         {
             if (sceneName == null || !_builders.ContainsKey(sceneName))
             {
                 Debug.LogError("Scene '" + sceneName + "' couldn't be loaded because it has not been added to the build settings");
-                return null;
+                return;
             }
-            return Enqueue(() => Load(sceneName, mode));
+            _pending.Add(() => Load(sceneName, mode));
         }
 
-        public static AsyncOperation UnloadSceneAsync(string sceneName) => UnloadSceneAsync(GetSceneByName(sceneName));
-        public static AsyncOperation UnloadSceneAsync(Scene scene)
+        public static void UnloadSceneAsync(string sceneName)
         {
+            var scene = GetSceneByName(sceneName);
             if (!scene.IsValid() || scene.name == Engine.DontDestroyScene)
             {
                 Debug.LogError("Scene to unload is invalid");
-                return null;
+                return;
             }
             string name = scene.name;
-            return Enqueue(() =>
+            _pending.Add(() =>
             {
                 if (!_loaded.Contains(name)) return;
                 if (_loaded.Count == 1) { Debug.LogError("Unloading the last loaded scene " + name + " is not supported"); return; }
@@ -128,22 +94,11 @@ namespace UnityEngine.SceneManagement
 
         static void Sync() => Engine.SceneForNewObjects = BuildingScene ?? _active;
 
-        static AsyncOperation Enqueue(Action run)
-        {
-            var op = new AsyncOperation();
-            _pending.Add((op, run));
-            return op;
-        }
-
         static void ProcessPending()
         {
             var now = _pending.ToList();
             _pending.Clear();
-            foreach (var (op, run) in now)
-            {
-                run();
-                op.Complete();
-            }
+            foreach (var run in now) run();
         }
 
         static void Load(string name, LoadSceneMode mode)
@@ -160,7 +115,6 @@ namespace UnityEngine.SceneManagement
             if (!_loaded.Contains(name)) _loaded.Add(name);
             if (mode == LoadSceneMode.Single || !_loaded.Contains(_active)) _active = name;
             Sync();
-            sceneLoaded?.Invoke(new Scene(name), mode);
         }
 
         static void Unload(string name)
@@ -170,7 +124,6 @@ namespace UnityEngine.SceneManagement
             if (_active == name) _active = _loaded.FirstOrDefault() ?? Untitled;
             Sync();
             foreach (var r in roots) Object.DestroyImmediate(r);
-            if (name != Untitled) sceneUnloaded?.Invoke(new Scene(name));
         }
     }
 }

@@ -46,7 +46,6 @@ namespace UnityEngine
                 case Image image: return image.fillAmount < 1f ? "fill=" + F(image.fillAmount) : null;
                 case CanvasGroup group: return group.alpha < 1f ? "alpha=" + F(group.alpha) : null;
                 case SpriteRenderer sr:
-                    if (!sr.enabled) return null;
                     Color32 col = sr.color;
                     var p = sr.transform.position;
                     return "sprite=" + (sr.sprite != null ? sr.sprite.name : "none")

@@ -2,7 +2,7 @@
 // UnityEngine.EventSystems EventSystem/pointer click) plus UnityEngine.TextAnchor, RectOffset and UIVertex.
 // UI raycasts: a Graphic's RectTransform rect is mapped to screen pixels through its root Canvas: "Screen Space -
 // Overlay" canvases (the default) use world units == screen pixels, other canvases go through
-// (canvas.worldCamera, else Camera.main).WorldToScreenPoint.
+// Camera.main.WorldToScreenPoint.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,17 +12,13 @@ using UnityEngine.UI;
 
 namespace UnityEngine
 {
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+    public enum TextAnchor { UpperLeft }
 
     [Serializable]
     public class RectOffset
     {
-        public RectOffset() { }
-        public RectOffset(int left, int right, int top, int bottom) { this.left = left; this.right = right; this.top = top; this.bottom = bottom; }
         public int left { get; set; }
         public int right { get; set; }
-        public int top { get; set; }
-        public int bottom { get; set; }
     }
 
     public struct UIVertex
@@ -36,7 +32,6 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
-    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 
     [Serializable]
     public abstract class UnityEventBase
@@ -48,7 +43,6 @@ namespace UnityEngine.Events
         List<Delegate> _persistent = new List<Delegate>();
 
         protected void AddCall(Delegate d) { if (d != null) _runtime.List.Add(d); }
-        protected void RemoveCall(Delegate d) => _runtime.List.Remove(d);
         protected void AddPersistentCall(Delegate d) { if (d != null) _persistent.Add(d); }
         protected List<Delegate> Calls() => _persistent.Concat(_runtime.List).ToList();
         // As in Unity, a listener that throws is logged and the others still run.
@@ -57,14 +51,12 @@ namespace UnityEngine.Events
             try { call(); }
             catch (Exception e) { Debug.LogException(e); }
         }
-        public void RemoveAllListeners() => _runtime.List.Clear();
     }
 
     [Serializable]
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) => AddCall(call);
-        public void RemoveListener(UnityAction call) => RemoveCall(call);
         // Stand-in API for scene builders: a listener that Instantiate copies along with the event.
         public void AddPersistentListener(UnityAction call) => AddPersistentCall(call);
         public void Invoke() { foreach (UnityAction c in Calls()) Run(() => c()); }
@@ -74,8 +66,6 @@ namespace UnityEngine.Events
     public abstract class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) => AddCall(call);
-        public void RemoveListener(UnityAction<T0> call) => RemoveCall(call);
-        public void AddPersistentListener(UnityAction<T0> call) => AddPersistentCall(call);
         public void Invoke(T0 arg0) { foreach (UnityAction<T0> c in Calls()) Run(() => c(arg0)); }
     }
 }
@@ -95,19 +85,16 @@ namespace UnityEngine.EventSystems
         public BaseEventData(EventSystem eventSystem) { }
     }
 
+    // Always a left-button event: the stand-in input has mouse button 0 only.
     public class PointerEventData : BaseEventData
     {
-        public enum InputButton { Left = 0, Right = 1, Middle = 2 }
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
         public Vector2 position { get; set; }
-        public InputButton button { get; set; }
     }
 
     public struct RaycastResult
     {
         public GameObject gameObject { get; set; }
-        public Vector2 screenPosition;
-        public int index;
     }
 
     public static class ExecuteEvents
@@ -146,7 +133,7 @@ namespace UnityEngine.EventSystems
             {
                 if (_current == null || !_current.isActiveAndEnabled)
                 {
-                    _current = Engine.FindAll<EventSystem>(false).FirstOrDefault(e => e.isActiveAndEnabled);
+                    _current = Engine.FindAll<EventSystem>().FirstOrDefault(e => e.isActiveAndEnabled);
                     if (_current == null) _current = new GameObject("EventSystem").AddComponent<EventSystem>();
                 }
                 return _current;
@@ -165,17 +152,17 @@ namespace UnityEngine.EventSystems
             }
             foreach (var root in Engine.AllGameObjects.Where(g => g.transform.parent == null)) Walk(root.transform);
 
-            var hits = new List<(GameObject go, bool overlay, int sorting, int order)>();
-            foreach (var g in Engine.FindAll<Graphic>(false))
+            var hits = new List<(GameObject go, bool overlay, int order)>();
+            foreach (var g in Engine.FindAll<Graphic>())
             {
                 if (!g.isActiveAndEnabled || !g.raycastTarget || !(g.transform is RectTransform rt) || !BlocksRaycasts(rt)) continue;
                 var canvas = RootCanvas(rt);
                 if (!Contains(rt, canvas, eventData.position)) continue;
                 bool overlay = canvas == null || canvas.renderMode == RenderMode.ScreenSpaceOverlay;
-                hits.Add((g.gameObject, overlay, canvas == null ? 0 : canvas.sortingOrder, drawOrder.TryGetValue(g.gameObject, out var o) ? o : 0));
+                hits.Add((g.gameObject, overlay, drawOrder.TryGetValue(g.gameObject, out var o) ? o : 0));
             }
-            foreach (var h in hits.OrderByDescending(h => h.overlay).ThenByDescending(h => h.sorting).ThenByDescending(h => h.order))
-                raycastResults.Add(new RaycastResult { gameObject = h.go, screenPosition = eventData.position, index = raycastResults.Count });
+            foreach (var h in hits.OrderByDescending(h => h.overlay).ThenByDescending(h => h.order))
+                raycastResults.Add(new RaycastResult { gameObject = h.go });
         }
 
         static bool BlocksRaycasts(Transform t)
@@ -201,7 +188,7 @@ namespace UnityEngine.EventSystems
         {
             var r = rt.rect;
             if (r.width <= 0 || r.height <= 0) return false;
-            Camera cam = canvas == null || canvas.renderMode == RenderMode.ScreenSpaceOverlay ? null : (canvas.worldCamera != null ? canvas.worldCamera : Camera.main);
+            Camera cam = canvas == null || canvas.renderMode == RenderMode.ScreenSpaceOverlay ? null : Camera.main;
             if (canvas != null && canvas.renderMode != RenderMode.ScreenSpaceOverlay && cam == null) return false;
             var local = new[] { new Vector2(r.xMin, r.yMin), new Vector2(r.xMax, r.yMin), new Vector2(r.xMax, r.yMax), new Vector2(r.xMin, r.yMax) };
             var q = local.Select(v => { var w = rt.TransformPoint(v); return (Vector2)(cam == null ? w : cam.WorldToScreenPoint(w)); }).ToArray();
@@ -273,30 +260,14 @@ namespace UnityEngine.UI
         public Color normalColor { get; set; }
         public Color highlightedColor { get; set; }
         public Color pressedColor { get; set; }
-        public Color disabledColor { get; set; }
-        public float colorMultiplier { get; set; }
-        public float fadeDuration { get; set; }
-        public static ColorBlock defaultColorBlock => new ColorBlock
-        {
-            normalColor = Color.white, highlightedColor = new Color(0.96f, 0.96f, 0.96f), pressedColor = new Color(0.78f, 0.78f, 0.78f),
-            disabledColor = new Color(0.78f, 0.78f, 0.78f, 0.5f), colorMultiplier = 1f, fadeDuration = 0.1f,
-        };
     }
 
     public class Selectable : UIBehaviour
     {
         public bool interactable { get; set; } = true;
-        public ColorBlock colors { get; set; } = ColorBlock.defaultColorBlock;
+        public ColorBlock colors { get; set; }
 
-        // Like Unity: also false when a parent CanvasGroup is not interactable.
-        public virtual bool IsInteractable()
-        {
-            if (!interactable) return false;
-            for (var t = transform; t != null; t = t.parent)
-                foreach (var cg in t.gameObject.GetComponents<CanvasGroup>())
-                    if (cg.enabled && !cg.interactable) return false;
-            return true;
-        }
+        public virtual bool IsInteractable() => interactable;
     }
 
     public class Button : Selectable, IPointerClickHandler
@@ -306,7 +277,7 @@ namespace UnityEngine.UI
 
         public virtual void OnPointerClick(PointerEventData eventData)
         {
-            if (eventData.button != PointerEventData.InputButton.Left || !IsActive() || !IsInteractable()) return;
+            if (!IsActive() || !IsInteractable()) return;
             onClick.Invoke();
         }
     }
@@ -325,7 +296,7 @@ namespace UnityEngine.UI
 
         public virtual void OnPointerClick(PointerEventData eventData)
         {
-            if (eventData.button != PointerEventData.InputButton.Left || !IsActive() || !IsInteractable()) return;
+            if (!IsActive() || !IsInteractable()) return;
             isOn = !isOn;
         }
     }
@@ -351,14 +322,12 @@ namespace UnityEngine.UI
 
     public class GridLayoutGroup : LayoutGroup
     {
-        public enum Corner { UpperLeft, UpperRight, LowerLeft, LowerRight }
-        public enum Axis { Horizontal, Vertical }
-        public enum Constraint { Flexible, FixedColumnCount, FixedRowCount }
+        public enum Corner { UpperLeft }
+        public enum Axis { Horizontal }
         public Corner startCorner { get; set; }
         public Axis startAxis { get; set; }
         public Vector2 cellSize { get; set; } = new Vector2(100, 100);
         public Vector2 spacing { get; set; }
-        public Constraint constraint { get; set; }
         public int constraintCount { get; set; } = 2;
     }
 

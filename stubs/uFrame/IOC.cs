@@ -1,4 +1,4 @@
-// Stand-in for uFrame's IOC container (uFrame.IOC): named/unnamed registrations, [Inject] on fields and properties, CreateInstance.
+// Stand-in for uFrame's IOC container (uFrame.IOC): named/unnamed instances, [Inject] on fields and properties, CreateInstance.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -6,7 +6,7 @@ using System.Reflection;
 
 namespace uFrame.IOC
 {
-    [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property | AttributeTargets.Parameter)]
+    [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
     public class InjectAttribute : Attribute
     {
         public InjectAttribute() { }
@@ -14,49 +14,35 @@ namespace uFrame.IOC
         public string Name { get; }
     }
 
-    public interface IUFrameContainer
-    {
-        void Register(Type baseType, Type concreteType, string name = null);
-        void RegisterInstance(Type baseType, object instance, string name = null);
-        object Resolve(Type baseType, string name = null);
-        IEnumerable<object> ResolveAll(Type baseType);
-        void Inject(object obj);
-        void InjectAll();
-        object CreateInstance(Type type, params object[] args);
-    }
-
     // Instances are kept in registration order; registering the same (type, name) again replaces the entry in place.
-    public class UFrameContainer : IUFrameContainer
+    public class UFrameContainer
     {
-        class Entry { public Type Type; public string Name; public object Instance; public Type Concrete; }
+        class Entry { public Type Type; public string Name; public object Instance; }
         readonly List<Entry> _entries = new List<Entry>();
 
         Entry Find(Type t, string name) => _entries.FirstOrDefault(e => e.Type == t && e.Name == name);
 
-        void Put(Type t, string name, object instance, Type concrete)
+        public void RegisterInstance(Type baseType, object instance, string name = null)
         {
-            var e = Find(t, name);
-            if (e == null) _entries.Add(e = new Entry { Type = t, Name = name });
-            e.Instance = instance; e.Concrete = concrete;
+            var e = Find(baseType, name);
+            if (e == null) _entries.Add(e = new Entry { Type = baseType, Name = name });
+            e.Instance = instance;
         }
 
-        public void Register(Type baseType, Type concreteType, string name = null) => Put(baseType, name, null, concreteType);
-        public void RegisterInstance(Type baseType, object instance, string name = null) => Put(baseType, name, instance, null);
-
-        // Exact (type, name) first; else the latest instance under that name that is of the requested type.
+        // Exact (type, name) first; else the latest instance under that name that is of the requested type; asked
+        // for the container, the container itself.
         public object Resolve(Type baseType, string name = null)
         {
             if (string.IsNullOrEmpty(name)) name = null;
             var e = Find(baseType, name);
-            if (e != null) return e.Instance ?? CreateInstance(e.Concrete);
+            if (e != null) return e.Instance;
             for (int i = _entries.Count - 1; i >= 0; i--)
-                if (_entries[i].Name == name && _entries[i].Instance != null && baseType.IsInstanceOfType(_entries[i].Instance))
+                if (_entries[i].Name == name && baseType.IsInstanceOfType(_entries[i].Instance))
                     return _entries[i].Instance;
             return baseType.IsInstanceOfType(this) ? this : null;
         }
 
-        public IEnumerable<object> ResolveAll(Type baseType) =>
-            _entries.Where(e => e.Type == baseType).Select(e => e.Instance ?? CreateInstance(e.Concrete)).Distinct().ToList();
+        public IEnumerable<object> ResolveAll(Type baseType) => _entries.Where(e => e.Type == baseType).Select(e => e.Instance).Distinct().ToList();
 
         static readonly Dictionary<Type, List<(MemberInfo member, Type type, string name)>> _plans = new Dictionary<Type, List<(MemberInfo, Type, string)>>();
 
@@ -90,27 +76,21 @@ namespace uFrame.IOC
 
         public void InjectAll()
         {
-            foreach (var instance in _entries.Select(e => e.Instance).Where(i => i != null && i != this).Distinct().ToList())
-                Inject(instance);
+            foreach (var instance in _entries.Select(e => e.Instance).Distinct().ToList()) Inject(instance);
         }
 
-        // Uses the constructor with the most parameters that can all be taken from args or resolved, then injects.
-        public object CreateInstance(Type type, params object[] args)
+        // Uses the constructor with the most parameters that can all be resolved (or have defaults), then injects.
+        public object CreateInstance(Type type)
         {
-            args = args ?? new object[0];
             foreach (var ctor in type.GetConstructors().OrderByDescending(c => c.GetParameters().Length))
             {
                 var ps = ctor.GetParameters();
                 var values = new object[ps.Length];
-                var used = new HashSet<int>();
                 bool ok = true;
                 for (int i = 0; i < ps.Length && ok; i++)
                 {
-                    int k = Enumerable.Range(0, args.Length).FirstOrDefault(j => !used.Contains(j) && ps[i].ParameterType.IsInstanceOfType(args[j]), -1);
-                    if (k >= 0) { used.Add(k); values[i] = args[k]; continue; }
-                    values[i] = Resolve(ps[i].ParameterType, ps[i].GetCustomAttribute<InjectAttribute>()?.Name);
+                    values[i] = Resolve(ps[i].ParameterType) ?? (ps[i].HasDefaultValue ? ps[i].DefaultValue : null);
                     ok = values[i] != null || ps[i].HasDefaultValue;
-                    if (values[i] == null && ps[i].HasDefaultValue) values[i] = ps[i].DefaultValue;
                 }
                 if (!ok) continue;
                 var obj = ctor.Invoke(values);

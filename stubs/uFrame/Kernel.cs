@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reactive.Disposables;
 using System.Reactive.Subjects;
 using uFrame.IOC;
 using UnityEngine;
@@ -55,19 +54,9 @@ namespace uFrame.Kernel
         }
     }
 
-    public interface ISystemService { void Setup(); void Loaded(); }
+    public interface ISystemService { void Setup(); }
 
-    public interface ISystemLoader
-    {
-        IUFrameContainer Container { get; set; }
-        IEventAggregator EventAggregator { get; set; }
-        void Load();
-    }
-
-    public class KernelLoadedEvent { public uFrameKernel Kernel { get; set; } }
-    public class SceneAwakeEvent { public Scene Scene { get; set; } }
-
-    public struct LoadSceneCommand { public string SceneName { get; set; } public object Settings { get; set; } }
+    public struct LoadSceneCommand { public string SceneName { get; set; } }
     public struct UnloadSceneCommand { public string SceneName { get; set; } }
 
     // Plain (non-MonoBehaviour) service: Controller derives from it.
@@ -75,7 +64,6 @@ namespace uFrame.Kernel
     {
         [Inject] public IEventAggregator EventAggregator { get; set; }
         public virtual void Setup() { }
-        public virtual void Loaded() { }
         public IObservable<TEvent> OnEvent<TEvent>() => (EventAggregator ?? uFrameKernel.EventAggregator).GetEvent<TEvent>();
         public void Publish<TEvent>(TEvent evt) => (EventAggregator ?? uFrameKernel.EventAggregator).Publish(evt);
     }
@@ -86,11 +74,7 @@ namespace uFrame.Kernel
         public override void Setup()
         {
             base.Setup();
-            OnEvent<LoadSceneCommand>().Subscribe(c =>
-            {
-                if (c.Settings != null) Scene.PendingSettings[c.SceneName] = c.Settings;
-                SceneManager.LoadScene(c.SceneName, LoadSceneMode.Additive);
-            });
+            OnEvent<LoadSceneCommand>().Subscribe(c => SceneManager.LoadScene(c.SceneName, LoadSceneMode.Additive));
             OnEvent<UnloadSceneCommand>().Subscribe(c => SceneManager.UnloadSceneAsync(c.SceneName));
         }
     }
@@ -111,7 +95,7 @@ namespace uFrame.Kernel
 
         protected virtual void OnDestroy() => DisposeAll();
 
-        public IEventAggregator EventAggregator => uFrameKernel.EventAggregator;
+        // OnEvent is also reached by reflection (by name, no parameters) from the game's event components.
         public IObservable<TEvent> OnEvent<TEvent>() => uFrameKernel.EventAggregator.GetEvent<TEvent>();
         public void Publish<TEvent>(TEvent evt) => uFrameKernel.EventAggregator.Publish(evt);
 
@@ -128,15 +112,11 @@ namespace uFrame.Kernel
     public class SystemServiceMonoBehavior : uFrameComponent, ISystemService
     {
         public virtual void Setup() { }
-        public virtual void Loaded() { }
     }
 
-    public class SystemLoader : MonoBehaviour, ISystemLoader
+    public class SystemLoader : MonoBehaviour
     {
-        [NonSerialized] IUFrameContainer _container;
-        [NonSerialized] IEventAggregator _eventAggregator;
-        public IUFrameContainer Container { get => _container ?? uFrameKernel.Container; set => _container = value; }
-        public IEventAggregator EventAggregator { get => _eventAggregator ?? uFrameKernel.EventAggregator; set => _eventAggregator = value; }
+        public UFrameContainer Container => uFrameKernel.Container;
         public virtual void Load() { }
     }
 
@@ -145,47 +125,34 @@ namespace uFrame.Kernel
     // A scene's root component. Starting a scene when no kernel exists loads the kernel scene additively.
     public class Scene : uFrameComponent
     {
-        internal static readonly Dictionary<string, object> PendingSettings = new Dictionary<string, object>();
-        static bool _kernelRequested;
+        internal static bool KernelRequested;
 
-        [SerializeField] string _KernelScene;
         public virtual string DefaultKernelScene => "KernelScene";
-        public string KernelScene { get => string.IsNullOrEmpty(_KernelScene) ? DefaultKernelScene : _KernelScene; set => _KernelScene = value; }
         [field: NonSerialized] public object Settings { get; set; }
-
-        internal static void ResetStatics() { _kernelRequested = false; PendingSettings.Clear(); }
 
         protected override IEnumerator Start()
         {
-            if (!uFrameKernel.IsKernelLoaded && uFrameKernel.Instance == null && !_kernelRequested && FindObjectOfType<uFrameKernel>() == null)
+            if (!uFrameKernel.IsKernelLoaded && uFrameKernel.Instance == null && !KernelRequested && FindObjectOfType<uFrameKernel>() == null)
             {
-                _kernelRequested = true;
-                SceneManager.LoadScene(KernelScene, LoadSceneMode.Additive);
+                KernelRequested = true;
+                SceneManager.LoadScene(DefaultKernelScene, LoadSceneMode.Additive);
             }
             return base.Start();
-        }
-
-        public override void KernelLoaded()
-        {
-            base.KernelLoaded();
-            var sceneName = gameObject.scene.name;
-            if (sceneName != null && PendingSettings.TryGetValue(sceneName, out var s)) { Settings = s; PendingSettings.Remove(sceneName); }
-            Publish(new SceneAwakeEvent { Scene = this });
         }
     }
 
     // Boot (first frame of its Start, synchronously): loaders' Load, services registered, everything injected,
-    // Setup then Loaded on every service (controllers included), IsKernelLoaded, KernelLoadedEvent, then
-    // KernelLoaded() on each uFrameComponent that started earlier.
+    // Setup on every service (controllers included), IsKernelLoaded, then KernelLoaded() on each uFrameComponent
+    // that started earlier.
     public class uFrameKernel : MonoBehaviour
     {
-        static IUFrameContainer _container;
+        static UFrameContainer _container;
         static IEventAggregator _eventAggregator;
         static readonly List<uFrameComponent> _waiting = new List<uFrameComponent>();
 
         static uFrameKernel() { Engine.Resetting += ResetStatics; }
 
-        public static IUFrameContainer Container { get { if (_container == null) CreateContainer(); return _container; } }
+        public static UFrameContainer Container { get { if (_container == null) CreateContainer(); return _container; } }
         public static IEventAggregator EventAggregator { get { if (_container == null) CreateContainer(); return _eventAggregator; } }
         public static bool IsKernelLoaded { get; private set; }
         public static uFrameKernel Instance { get; private set; }
@@ -194,7 +161,6 @@ namespace uFrame.Kernel
         {
             _eventAggregator = new UFEventAggregator();
             _container = new UFrameContainer();
-            _container.RegisterInstance(typeof(IUFrameContainer), _container);
             _container.RegisterInstance(typeof(IEventAggregator), _eventAggregator);
         }
 
@@ -202,7 +168,7 @@ namespace uFrame.Kernel
         {
             _container = null; _eventAggregator = null; IsKernelLoaded = false; Instance = null;
             _waiting.Clear();
-            Scene.ResetStatics();
+            Scene.KernelRequested = false;
             uFrame.MVVM.Services.ViewService.ResetStatics();
         }
 
@@ -235,8 +201,6 @@ namespace uFrame.Kernel
 
             foreach (var loader in GetComponentsInChildren<SystemLoader>())
             {
-                loader.Container = container;
-                loader.EventAggregator = EventAggregator;
                 container.Inject(loader);
                 loader.Load();
             }
@@ -253,10 +217,8 @@ namespace uFrame.Kernel
 
             var services = container.ResolveAll(typeof(ISystemService)).Cast<ISystemService>().ToList();
             foreach (var s in services) Guard(s.Setup, s);
-            foreach (var s in services) Guard(s.Loaded, s);
 
             IsKernelLoaded = true;
-            EventAggregator.Publish(new KernelLoadedEvent { Kernel = this });
             var waiting = _waiting.ToList();
             _waiting.Clear();
             foreach (var c in waiting)

@@ -12,15 +12,8 @@ using uFrame.Serialization;
 
 namespace uFrame.MVVM
 {
-    public interface IObservableProperty
-    {
-        object ObjectValue { get; set; }
-        object LastValue { get; }
-        string PropertyName { get; }
-        Type ValueType { get; }
-        ViewModel Owner { get; set; }
-        IDisposable SubscribeObject(Action<object> onChanged);
-    }
+    // A P<T> or a ModelCollection<T>, as ToComputed dependencies and in ViewModelPropertyInfo.
+    public interface IObservableProperty { IDisposable SubscribeObject(Action<object> onChanged); }
 
     // Every assignment notifies (equal values included); subscribing does not replay the current value.
     public class P<T> : ISubject<T>, IObservableProperty
@@ -29,20 +22,16 @@ namespace uFrame.MVVM
         Subject<T> _subject;
 
         public P() { }
-        public P(ViewModel owner, string propertyName) { Owner = owner; PropertyName = propertyName; }
+        public P(ViewModel owner, string propertyName) { }
 
-        public ViewModel Owner { get; set; }
-        public string PropertyName { get; set; }
-        public object LastValue { get; private set; }
-        public Type ValueType => typeof(T);
+        // The value before the last assignment, boxed at that assignment.
+        internal object LastValue { get; private set; }
 
         public T Value
         {
             get => _value;
             set { LastValue = _value; _value = value; _subject?.OnNext(value); }
         }
-
-        public object ObjectValue { get => _value; set => Value = (T)value; }
 
         public IDisposable Subscribe(IObserver<T> observer) => (_subject ??= new Subject<T>()).Subscribe(observer);
         public void OnNext(T value) => Value = value;
@@ -67,48 +56,39 @@ namespace uFrame.MVVM
         public ViewModel Sender { get; set; }
     }
 
-    public interface ISignal
-    {
-        Type SignalType { get; }
-        ViewModel Owner { get; }
-    }
+    public interface ISignal { }
 
     // OnNext: a command with no Sender gets the owning view model; then the controller's Action, then subscribers.
-    public class Signal<TClass> : ISubject<TClass>, ISignal where TClass : ViewModelCommand, new()
+    public class Signal<TClass> : IObservable<TClass>, ISignal where TClass : ViewModelCommand, new()
     {
+        readonly ViewModel _owner;
         Subject<TClass> _subject;
 
-        public Signal() { }
-        public Signal(ViewModel owner) { Owner = owner; }
+        public Signal(ViewModel owner) { _owner = owner; }
 
-        public ViewModel Owner { get; set; }
         public System.Action<TClass> Action { get; set; }
-        public Type SignalType => typeof(TClass);
 
         public void OnNext(TClass command)
         {
             command = command ?? new TClass();
-            if (command.Sender == null) command.Sender = Owner;
+            if (command.Sender == null) command.Sender = _owner;
             Action?.Invoke(command);
             _subject?.OnNext(command);
         }
 
-        public void OnError(Exception error) => _subject?.OnError(error);
-        public void OnCompleted() => _subject?.OnCompleted();
         public IDisposable Subscribe(IObserver<TClass> observer) => (_subject ??= new Subject<TClass>()).Subscribe(observer);
     }
 
     public class UFNotifyCollectionChangedEventArgs
     {
-        public UFNotifyCollectionChangedEventArgs(NotifyCollectionChangedAction action, IList newItems, IList oldItems, int newIndex, int oldIndex)
+        public UFNotifyCollectionChangedEventArgs(NotifyCollectionChangedAction action, IList newItems, IList oldItems, int newIndex)
         {
-            Action = action; NewItems = newItems; OldItems = oldItems; NewStartingIndex = newIndex; OldStartingIndex = oldIndex;
+            Action = action; NewItems = newItems; OldItems = oldItems; NewStartingIndex = newIndex;
         }
         public NotifyCollectionChangedAction Action { get; }
         public IList NewItems { get; }
         public IList OldItems { get; }
         public int NewStartingIndex { get; }
-        public int OldStartingIndex { get; }
     }
 
     // Clear raises Reset with the removed items in OldItems.
@@ -117,17 +97,7 @@ namespace uFrame.MVVM
         Subject<UFNotifyCollectionChangedEventArgs> _subject;
 
         public ModelCollection() { }
-        public ModelCollection(ViewModel owner, string propertyName) { Owner = owner; PropertyName = propertyName; }
-
-        public ViewModel Owner { get; set; }
-        public string PropertyName { get; set; }
-        public object LastValue => null;
-        public Type ValueType => typeof(ModelCollection<T>);
-        public object ObjectValue
-        {
-            get => this;
-            set { Clear(); if (value is IEnumerable<T> items) AddRange(items); }
-        }
+        public ModelCollection(ViewModel owner, string propertyName) { }
 
         public void AddRange(IEnumerable<T> items)
         {
@@ -135,34 +105,34 @@ namespace uFrame.MVVM
             foreach (var item in items.ToList()) Add(item);
         }
 
-        void Raise(NotifyCollectionChangedAction action, IList newItems, IList oldItems, int newIndex, int oldIndex) =>
-            _subject?.OnNext(new UFNotifyCollectionChangedEventArgs(action, newItems, oldItems, newIndex, oldIndex));
+        void Raise(NotifyCollectionChangedAction action, IList newItems, IList oldItems, int newIndex) =>
+            _subject?.OnNext(new UFNotifyCollectionChangedEventArgs(action, newItems, oldItems, newIndex));
 
         protected override void InsertItem(int index, T item)
         {
             base.InsertItem(index, item);
-            Raise(NotifyCollectionChangedAction.Add, new List<T> { item }, null, index, -1);
+            Raise(NotifyCollectionChangedAction.Add, new List<T> { item }, null, index);
         }
 
         protected override void RemoveItem(int index)
         {
             var old = this[index];
             base.RemoveItem(index);
-            Raise(NotifyCollectionChangedAction.Remove, null, new List<T> { old }, -1, index);
+            Raise(NotifyCollectionChangedAction.Remove, null, new List<T> { old }, -1);
         }
 
         protected override void SetItem(int index, T item)
         {
             var old = this[index];
             base.SetItem(index, item);
-            Raise(NotifyCollectionChangedAction.Replace, new List<T> { item }, new List<T> { old }, index, index);
+            Raise(NotifyCollectionChangedAction.Replace, new List<T> { item }, new List<T> { old }, index);
         }
 
         protected override void ClearItems()
         {
             var old = new List<T>(this);
             base.ClearItems();
-            Raise(NotifyCollectionChangedAction.Reset, null, old, -1, 0);
+            Raise(NotifyCollectionChangedAction.Reset, null, old, -1);
         }
 
         public IDisposable Subscribe(IObserver<UFNotifyCollectionChangedEventArgs> observer) =>
@@ -171,41 +141,26 @@ namespace uFrame.MVVM
         IDisposable IObservableProperty.SubscribeObject(Action<object> onChanged) => ObservableExtensions.Subscribe(this, _ => onChanged(this));
     }
 
+    // What the game's FillProperties / FillCommands overrides list; nothing reads the lists.
     public class ViewModelPropertyInfo
     {
-        public ViewModelPropertyInfo(IObservableProperty property, bool isElementProperty, bool isCollectionProperty, bool isEnum, bool isComputed = false)
-        {
-            Property = property; IsElementProperty = isElementProperty; IsCollectionProperty = isCollectionProperty; IsEnum = isEnum; IsComputed = isComputed;
-        }
-        public IObservableProperty Property { get; }
-        public bool IsElementProperty { get; }
-        public bool IsCollectionProperty { get; }
-        public bool IsEnum { get; }
-        public bool IsComputed { get; }
+        public ViewModelPropertyInfo(IObservableProperty property, bool isElementProperty, bool isCollectionProperty, bool isEnum, bool isComputed) { }
     }
 
     public class ViewModelCommandInfo
     {
-        public ViewModelCommandInfo(string name, ISignal signal) { Name = name; Signal = signal; }
-        public string Name { get; }
-        public ISignal Signal { get; }
+        public ViewModelCommandInfo(string name, ISignal signal) { }
         public Type ParameterType { get; set; }
     }
 
     // The constructor calls Bind(), which creates the P/Signal/ModelCollection members.
-    public abstract class ViewModel : IUFSerializable, IDisposableContainer, IDisposable
+    public abstract class ViewModel : IDisposableContainer
     {
         List<IDisposable> _disposer;
-        internal Controller OwnerController;
 
-        protected ViewModel(IEventAggregator aggregator)
-        {
-            Aggregator = aggregator;
-            Bind();
-        }
+        protected ViewModel(IEventAggregator aggregator) => Bind();
 
-        public IEventAggregator Aggregator { get; set; }
-        public virtual string Identifier { get; set; }
+        public string Identifier { get; set; }
         public ICollection<IDisposable> Disposer => _disposer ??= new List<IDisposable>();
 
         public virtual void Bind() { }
@@ -213,16 +168,6 @@ namespace uFrame.MVVM
         public virtual void Write(ISerializerStream stream) { }
         protected virtual void FillCommands(List<ViewModelCommandInfo> list) { }
         protected virtual void FillProperties(List<ViewModelPropertyInfo> list) { }
-
-        // Tells the controller that created it (which removes it from its manager), then disposes its bindings.
-        public virtual void Dispose()
-        {
-            OwnerController?.DisposingViewModel(this);
-            if (_disposer == null) return;
-            var items = _disposer.ToList();
-            _disposer.Clear();
-            foreach (var d in items) d.Dispose();
-        }
     }
 
     public interface IViewModelManager : IEnumerable<ViewModel>
@@ -245,7 +190,7 @@ namespace uFrame.MVVM
     // Create(identifier) = CreateEmpty, set Identifier, inject the view model's [Inject] members, Initialize.
     public abstract class Controller : SystemService
     {
-        [Inject] public IUFrameContainer Container { get; set; }
+        [Inject] public UFrameContainer Container { get; set; }
 
         public abstract ViewModel CreateEmpty();
 
@@ -253,13 +198,13 @@ namespace uFrame.MVVM
         {
             var viewModel = CreateEmpty();
             viewModel.Identifier = identifier;
-            viewModel.OwnerController = this;
             (Container ?? uFrameKernel.Container).Inject(viewModel);
             Initialize(viewModel);
             return viewModel;
         }
 
         public virtual void Initialize(ViewModel viewModel) { }
+        // Overridden by the game's controllers; nothing here disposes view models, so it is not called.
         public virtual void DisposingViewModel(ViewModel viewModel) { }
     }
 
@@ -267,35 +212,35 @@ namespace uFrame.MVVM
     {
         // Registered under its type, as Controller and as a kernel service (both named by its type name, so a
         // second controller of the same type replaces the first); injected now, set up by the kernel boot.
-        public static void RegisterController<TController>(this IUFrameContainer container, TController controller) where TController : Controller
+        public static void RegisterController<TController>(this UFrameContainer container, TController controller) where TController : Controller
         {
             container.RegisterInstance(typeof(TController), controller);
             if (controller.GetType() != typeof(TController)) container.RegisterInstance(controller.GetType(), controller);
             container.RegisterInstance(typeof(Controller), controller, controller.GetType().Name);
             container.RegisterInstance(typeof(ISystemService), controller, controller.GetType().Name);
             container.Inject(controller);
-            if (uFrameKernel.IsKernelLoaded) { controller.Setup(); controller.Loaded(); }
+            if (uFrameKernel.IsKernelLoaded) controller.Setup();
         }
 
         // Also registered as IViewModelManager named after the view model minus "ViewModel" (what [Inject("BallShoot_Ball")] asks for).
-        public static void RegisterViewModelManager<TViewModel>(this IUFrameContainer container, IViewModelManager<TViewModel> manager)
+        public static void RegisterViewModelManager<TViewModel>(this UFrameContainer container, IViewModelManager<TViewModel> manager)
         {
             container.RegisterInstance(typeof(IViewModelManager<TViewModel>), manager);
             container.RegisterInstance(typeof(IViewModelManager), manager, Stem(typeof(TViewModel).Name, "ViewModel"));
         }
 
-        public static void RegisterViewModel<TViewModel>(this IUFrameContainer container, TViewModel viewModel, string identifier) where TViewModel : ViewModel
+        public static void RegisterViewModel<TViewModel>(this UFrameContainer container, TViewModel viewModel, string identifier) where TViewModel : ViewModel
         {
             container.RegisterInstance(typeof(TViewModel), viewModel, identifier);
             if (viewModel.GetType() != typeof(TViewModel)) container.RegisterInstance(viewModel.GetType(), viewModel, identifier);
         }
 
-        public static TViewModel CreateViewModel<TViewModel>(this ISystemLoader loader, string identifier = null) where TViewModel : ViewModel =>
+        public static TViewModel CreateViewModel<TViewModel>(this SystemLoader loader, string identifier) where TViewModel : ViewModel =>
             (TViewModel)CreateViewModel(loader.Container, typeof(TViewModel), identifier);
 
         // Through the controller registered for that view model type (by name: XController/XControllerBase for
         // XViewModel), else constructed by the container. An empty identifier gets a new GUID.
-        public static ViewModel CreateViewModel(IUFrameContainer container, Type viewModelType, string identifier)
+        public static ViewModel CreateViewModel(UFrameContainer container, Type viewModelType, string identifier)
         {
             if (string.IsNullOrEmpty(identifier)) identifier = Guid.NewGuid().ToString();
             var controller = FindController(container, viewModelType);
@@ -307,7 +252,7 @@ namespace uFrame.MVVM
 
         static readonly Dictionary<Type, Type> _probed = new Dictionary<Type, Type>();
 
-        public static Controller FindController(IUFrameContainer container, Type viewModelType)
+        static Controller FindController(UFrameContainer container, Type viewModelType)
         {
             var controllers = container.ResolveAll(typeof(Controller)).Cast<Controller>().ToList();
             for (int depth = 0; depth < 8; depth++)
@@ -327,11 +272,5 @@ namespace uFrame.MVVM
         }
 
         static string Stem(string name, string suffix) => name.EndsWith(suffix) ? name.Substring(0, name.Length - suffix.Length) : name;
-
-        public static IDisposable DisposeWith(this IDisposable disposable, ViewModel viewModel)
-        {
-            viewModel.Disposer.Add(disposable);
-            return disposable;
-        }
     }
 }

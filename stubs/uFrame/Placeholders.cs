@@ -1,12 +1,14 @@
-// Stand-in for uFrame's inspector attributes, its collection-change enum shim and the uFrame namespaces the game imports but does not use.
+// Stand-in for uFrame's inspector attributes (editor-only grouping hints), its collection-change enum shim, the types the
+// game aliases but does not use, and the uFrame namespaces it imports but does not use (uFrame.Kernel.Serialization
+// exists through FlatBuffer).
 using System;
 
-public class UFGroup : Attribute { public UFGroup(string name) { Name = name; } public string Name { get; } }
-public class UFToggleGroup : Attribute { public UFToggleGroup(string name) { Name = name; } public string Name { get; } }
+public class UFGroup : Attribute { public UFGroup(string name) { } }
+public class UFToggleGroup : Attribute { public UFToggleGroup(string name) { } }
 
 namespace System.Collections.ObjectModel
 {
-    public enum NotifyCollectionChangedAction { Add, Remove, Replace, Move, Reset }
+    public enum NotifyCollectionChangedAction { Add, Remove, Replace, Reset }
 }
 
 namespace uFrame.Kernel
@@ -20,7 +22,6 @@ namespace uFrame.MVVM.ViewModels { public class AnimationType { } }
 namespace uFrame.Attributes { public static class UFrameAttributesPlaceholder { } }
 namespace uFrame.Conventions { public static class UFrameConventionsPlaceholder { } }
 namespace uFrame.ECS { public static class UFrameEcsPlaceholder { } }
-namespace uFrame.Kernel.Serialization { public static class UFrameKernelSerializationPlaceholder { } }
 namespace uFrame.Kernel.Serialization.FlatBuffer { public static class UFrameFlatBufferPlaceholder { } }
 namespace uFrame.Logging { public static class UFrameLoggingPlaceholder { } }
 namespace uFrame.MVVM.Commands { public static class UFrameCommandsPlaceholder { } }

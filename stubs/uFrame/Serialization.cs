@@ -11,36 +11,26 @@ using uFrame.MVVM;
 
 namespace uFrame.Serialization
 {
-    public interface IUFSerializable
-    {
-        string Identifier { get; set; }
-        void Write(ISerializerStream stream);
-        void Read(ISerializerStream stream);
-    }
-
     public interface ISerializerStream
     {
-        bool DeepSerialize { get; set; }
+        bool DeepSerialize { get; }
         void SerializeBool(string name, bool value);
         bool DeserializeBool(string name);
         void SerializeInt(string name, int value);
         int DeserializeInt(string name);
         void SerializeFloat(string name, float value);
         float DeserializeFloat(string name);
-        void SerializeString(string name, string value);
-        string DeserializeString(string name);
         void SerializeObject(string name, object value);
         T DeserializeObject<T>(string name);
         void SerializeArray<T>(string name, IEnumerable<T> items);
         IEnumerable<T> DeserializeObjectArray<T>(string name);
     }
 
-    // Save() gives the JSON text of everything serialized at the top level; Load(text) makes it readable again.
-    // Objects are written with "$type" and "$id" (their Identifier, or a stream-local number); an object met
-    // again is written as {"$ref": id} and read back as the same instance. IUFSerializable objects go through
-    // their Write/Read. The instance read into is the one in ReferenceObjects under its Identifier, else (view
-    // models) the one registered in the kernel container under that name, else a new one (view models through
-    // their controller, so they are initialized and managed).
+    // Save() gives the JSON text of everything serialized at the top level; new JsonStream(text) reads it back.
+    // Objects are written with "$type"; view models also with "$id" (their Identifier, or a stream-local number),
+    // and one met again is written as {"$ref": id} and read back as the same instance. View models go through
+    // their Write/Read; the instance read into is the one registered in the kernel container under its
+    // Identifier, else a new one made through its controller (so it is initialized and managed).
     // Other objects are written as public fields/properties with System.Text.Json.
     public class JsonStream : ISerializerStream
     {
@@ -52,22 +42,17 @@ namespace uFrame.Serialization
         readonly Dictionary<string, object> _read = new Dictionary<string, object>();
         int _next;
 
-        public JsonStream() { _stack.Push(_root); }
-        public JsonStream(string json) : this() { Load(json); }
+        public JsonStream(string json = null)
+        {
+            _root = string.IsNullOrEmpty(json) ? new JsonObject() : (JsonNode.Parse(json) as JsonObject ?? new JsonObject());
+            _stack.Push(_root);
+        }
 
-        public bool DeepSerialize { get; set; } = true;
-        public Dictionary<string, IUFSerializable> ReferenceObjects { get; } = new Dictionary<string, IUFSerializable>();
+        public bool DeepSerialize => true;
 
         JsonObject Current => _stack.Peek();
 
         public string Save() => _root.ToJsonString();
-
-        public void Load(string json)
-        {
-            _root = string.IsNullOrEmpty(json) ? new JsonObject() : (JsonNode.Parse(json) as JsonObject ?? new JsonObject());
-            _stack.Clear(); _stack.Push(_root);
-            _read.Clear(); _written.Clear();
-        }
 
         public void SerializeBool(string name, bool value) => Current[name] = value;
         public bool DeserializeBool(string name) => Current[name] is JsonValue v && v.TryGetValue(out bool b) && b;
@@ -75,8 +60,6 @@ namespace uFrame.Serialization
         public int DeserializeInt(string name) => (int)Number(Current[name]);
         public void SerializeFloat(string name, float value) => Current[name] = value;
         public float DeserializeFloat(string name) => (float)Number(Current[name]);
-        public void SerializeString(string name, string value) => Current[name] = value;
-        public string DeserializeString(string name) => Current[name] is JsonValue v && v.TryGetValue(out string s) ? s : null;
 
         static double Number(JsonNode node)
         {
@@ -114,7 +97,7 @@ namespace uFrame.Serialization
             if (value == null) return null;
             if (value is string || value.GetType().IsPrimitive || value is Enum) return JsonSerializer.SerializeToNode(value, value.GetType(), Plain);
             if (_written.TryGetValue(value, out var refId)) return new JsonObject { ["$ref"] = refId };
-            if (value is IUFSerializable s)
+            if (value is ViewModel s)
             {
                 var id = string.IsNullOrEmpty(s.Identifier) || _written.ContainsValue(s.Identifier) ? "#" + (++_next) : s.Identifier;
                 _written[value] = id;
@@ -134,20 +117,17 @@ namespace uFrame.Serialization
             if (node is JsonObject o && o["$ref"] is JsonValue r) return _read.TryGetValue(r.GetValue<string>(), out var known) ? known : null;
             var type = declared;
             if (node is JsonObject withType && withType["$type"] is JsonValue tn) type = Type.GetType(tn.GetValue<string>()) ?? declared;
-            if (!typeof(IUFSerializable).IsAssignableFrom(type))
+            if (!typeof(ViewModel).IsAssignableFrom(type))
             {
                 if (node is JsonObject copy) { copy = (JsonObject)copy.DeepClone(); copy.Remove("$type"); return copy.Deserialize(type, Plain); }
                 return node.Deserialize(type, Plain);
             }
             var jo = (JsonObject)node;
             var identifier = jo["Identifier"] is JsonValue iv ? iv.GetValue<string>() : null;
-            IUFSerializable target = null;
-            if (identifier != null && !ReferenceObjects.TryGetValue(identifier, out target) && typeof(ViewModel).IsAssignableFrom(type))
-                target = uFrameKernel.Container.Resolve(type, identifier) as IUFSerializable;
+            var target = identifier == null ? null : uFrameKernel.Container.Resolve(type, identifier) as ViewModel;
             if (target == null)
             {
-                if (typeof(ViewModel).IsAssignableFrom(type)) target = MVVMKernelExtensions.CreateViewModel(uFrameKernel.Container, type, identifier);
-                else target = (IUFSerializable)Activator.CreateInstance(type, true);
+                target = MVVMKernelExtensions.CreateViewModel(uFrameKernel.Container, type, identifier);
                 if (identifier != null) target.Identifier = identifier;
             }
             if (jo["$id"] is JsonValue idv) _read[idv.GetValue<string>()] = target;

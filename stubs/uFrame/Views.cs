@@ -1,4 +1,4 @@
-// Stand-in for uFrame's views (uFrame.MVVM: ViewBase, ViewComponent, MVVMComponent; uFrame.MVVM.Services.ViewService) and its bindings (uFrame.MVVM.Bindings).
+// Stand-in for uFrame's views (uFrame.MVVM: ViewBase, ViewComponent; uFrame.MVVM.Services.ViewService) and its bindings (uFrame.MVVM.Bindings).
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -11,11 +11,18 @@ using UnityEngine.UI;
 
 namespace uFrame.MVVM
 {
-    public interface IBindable : IDisposableContainer { }
-
-    // InstantiateView clones a prefab under this component, hands it the view model, activates it and binds it at once.
-    public class MVVMComponent : uFrameComponent
+    // Binding (at KernelLoaded, or at once from InstantiateView): inject if InjectView, fetch the view model
+    // through ViewService when none was given, Bind(), then Bind(view) on the ViewComponents under it.
+    public abstract class ViewBase : uFrameComponent
     {
+        public bool InjectView;
+        [NonSerialized] ViewModel _viewModel;
+        [NonSerialized] bool _bound;
+
+        public abstract Type ViewModelType { get; }
+        public virtual string DefaultIdentifier => null;
+
+        // InstantiateView clones a prefab under this view, hands it the view model, activates it and binds it at once.
         public ViewBase InstantiateView(ViewModel model)
         {
             var prefab = ViewService.FindPrefab(model.GetType());
@@ -42,22 +49,6 @@ namespace uFrame.MVVM
             if (uFrameKernel.IsKernelLoaded) view.BindNow();
             return view;
         }
-    }
-
-    // Binding (at KernelLoaded, or at once from InstantiateView): inject if InjectView, fetch the view model
-    // through ViewService when none was given, Bind(), then Bind(view) on the ViewComponents under it.
-    public abstract class ViewBase : MVVMComponent, IBindable
-    {
-        [SerializeField] string _identifier;
-        public bool InjectView;
-        public bool BindOnStart = true;
-        [NonSerialized] ViewModel _viewModel;
-        [NonSerialized] bool _bound;
-
-        public abstract Type ViewModelType { get; }
-        public virtual string DefaultIdentifier => null;
-        public string Identifier { get => string.IsNullOrEmpty(_identifier) ? DefaultIdentifier : _identifier; set => _identifier = value; }
-        public bool IsBound => _bound;
 
         public ViewModel ViewModelObject
         {
@@ -80,7 +71,7 @@ namespace uFrame.MVVM
         public override void KernelLoaded()
         {
             base.KernelLoaded();
-            if (BindOnStart) BindNow();
+            BindNow();
         }
 
         internal void BindNow()
@@ -125,7 +116,7 @@ namespace uFrame.MVVM
         void OnDestroy() => _subject?.OnCompleted();
     }
 
-    // Bound by the view it belongs to: the one assigned, else the nearest ViewBase on its GameObject or above.
+    // Bound by the view it belongs to: the one it was last bound to, else the nearest ViewBase on its GameObject or above.
     public class ViewComponent : MonoBehaviour
     {
         [SerializeField] ViewBase _view;
@@ -142,10 +133,9 @@ namespace uFrame.MVVM
                 }
                 return null;
             }
-            set => _view = value;
         }
 
-        public virtual void Bind(ViewBase view) { View = view; }
+        public virtual void Bind(ViewBase view) { _view = view; }
     }
 
     public static class ViewExtensions
@@ -172,10 +162,8 @@ namespace uFrame.MVVM.Services
         {
             var view = prefab.GetComponent<ViewBase>();
             if (view == null) throw new ArgumentException("uFrame: " + prefab.name + " has no ViewBase");
-            RegisterPrefab(view.ViewModelType, prefab);
+            _prefabs.Add((view.ViewModelType, prefab));
         }
-
-        public static void RegisterPrefab(Type viewModelType, GameObject prefab) => _prefabs.Add((viewModelType, prefab));
 
         public static GameObject FindPrefab(Type viewModelType)
         {
@@ -187,14 +175,14 @@ namespace uFrame.MVVM.Services
 
         internal static void ResetStatics() => _prefabs.Clear();
 
-        // The view's own view model, else the one registered under its Identifier, else a new one made through
-        // the controller (registered under the Identifier when it has one). InitializeViewModel then runs on it.
+        // The view's own view model, else the one registered under its DefaultIdentifier, else a new one made through
+        // the controller (registered under the DefaultIdentifier when it has one). InitializeViewModel then runs on it.
         public static ViewModel FetchViewModel(ViewBase view)
         {
             if (view == null) return null;
             if (view.ViewModelObject != null) return view.ViewModelObject;
             var container = uFrameKernel.Container;
-            var id = view.Identifier;
+            var id = view.DefaultIdentifier;
             var viewModel = string.IsNullOrEmpty(id) ? null : container.Resolve(view.ViewModelType, id) as ViewModel;
             if (viewModel == null)
             {
@@ -214,14 +202,14 @@ namespace uFrame.MVVM.Bindings
     {
         // Calls changed with the current value now, then on every assignment; with onlyWhenChanged, an
         // assignment is skipped when the boxed old and new values are the same object (uFrame's test).
-        public static IDisposable BindProperty<T>(this IBindable bindable, P<T> property, Action<T> changed, bool onlyWhenChanged = true)
+        public static IDisposable BindProperty<T>(this ViewBase view, P<T> property, Action<T> changed, bool onlyWhenChanged = true)
         {
             changed(property.Value);
             var d = ObservableExtensions.Subscribe(property, v =>
             {
-                if (!onlyWhenChanged || property.LastValue != property.ObjectValue) changed(v);
+                if (!onlyWhenChanged || property.LastValue != (object)property.Value) changed(v);
             });
-            bindable.Disposer.Add(d);
+            view.Disposer.Add(d);
             return d;
         }
 
@@ -229,7 +217,7 @@ namespace uFrame.MVVM.Bindings
         // clears; a removed item's view gets removed(view) and is destroyed. viewFirst: the views already under
         // parent supply their view models to the collection first.
         public static IDisposable BindToViewCollection<T>(this ViewBase view, ModelCollection<T> collection, Func<ViewModel, ViewBase> createView,
-            Action<ViewBase> added, Action<ViewBase> removed, Transform parent, bool viewFirst = false)
+            Action<ViewBase> added, Action<ViewBase> removed, Transform parent, bool viewFirst)
         {
             var holder = parent != null ? parent : view.transform;
             var views = new Dictionary<ViewModel, ViewBase>();
@@ -299,12 +287,12 @@ namespace uFrame.MVVM.Bindings
             return Own(view, () => live = false);
         }
 
-        // A click sends a new command (or the selector's) through the signal; Signal fills in its owner as Sender.
-        public static IDisposable BindButtonToCommand<TSignalType>(this ViewBase view, Button button, Signal<TSignalType> signal, Func<TSignalType> selector = null)
+        // A click sends a new command through the signal; Signal fills in its owner as Sender.
+        public static IDisposable BindButtonToCommand<TSignalType>(this ViewBase view, Button button, Signal<TSignalType> signal)
             where TSignalType : ViewModelCommand, new()
         {
             bool live = true;
-            button.onClick.AddListener(() => { if (live) signal.OnNext(selector != null ? selector() : new TSignalType()); });
+            button.onClick.AddListener(() => { if (live) signal.OnNext(new TSignalType()); });
             return Own(view, () => live = false);
         }
 

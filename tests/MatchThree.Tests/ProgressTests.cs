@@ -101,6 +101,18 @@ namespace MatchThree.Tests
         }
 
         [Fact]
+        public void EscapeOnTheGameOverPopup_ReturnsToTheMenu()
+        {
+            using var h = new GameHarness();
+            StartLevel(h, "Level_1");
+            LoseToTheHole(h, PopupEnum.GameOver);
+            h.Do("key escape");
+            h.Do("wait 1");
+            Assert.Equal(typeof(MenuScreenViewModel), MainMenuService.Instance.MainMenuRoot.CurrentScreenType);
+            Assert.Equal(PopupEnum.None, Popup);
+        }
+
+        [Fact]
         public void LostLevel_ShowsGameOver_Replay_ThenWinPopupNext_PlaysTheNextLevel()
         {
             using var h = new GameHarness();
