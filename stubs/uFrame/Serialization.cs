@@ -1,6 +1,5 @@
 // Stand-in for uFrame's serialization (uFrame.Serialization): ISerializerStream and a JSON stream that really writes and reads.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json;
@@ -36,7 +35,7 @@ namespace uFrame.Serialization
     {
         static readonly JsonSerializerOptions Plain = new JsonSerializerOptions { IncludeFields = true, ReferenceHandler = ReferenceHandler.IgnoreCycles };
 
-        JsonObject _root = new JsonObject();
+        readonly JsonObject _root;
         readonly Stack<JsonObject> _stack = new Stack<JsonObject>();
         readonly Dictionary<object, string> _written = new Dictionary<object, string>(ReferenceEqualityComparer.Instance);
         readonly Dictionary<string, object> _read = new Dictionary<string, object>();
