@@ -10,7 +10,7 @@ using UnityEngine.UI;
 
 public static class Player
 {
-    public const string Usage = "usage: click NAME | press X Y | drag X Y | release X Y | key escape | wait S | screen";
+    public const string Usage = "usage: click NAME | press X Y | drag X Y | release X Y | key escape | app pause | app resume | wait S | screen";
 
     public static void Start()
     {
@@ -56,6 +56,10 @@ public static class Player
                 Input.PressKey(KeyCode.Escape);
                 Engine.Step();
                 return "key escape";
+            case "app" when parts.Length == 2 && (parts[1] == "pause" || parts[1] == "resume"):
+                Engine.SendApplicationPause(parts[1] == "pause");
+                Engine.Step();
+                return "app " + parts[1];
             case "wait" when parts.Length == 2 && float.TryParse(parts[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var s):
                 Engine.Run(s);
                 return "waited " + parts[1];

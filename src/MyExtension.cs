@@ -19,6 +19,18 @@ public static class MyExtension
         return list.Count == 0 ? default(T) : list[UnityEngine.Random.Range(0, list.Count)];
     }
 
+    /// <summary>Shuffles the list in place (UnityEngine.Random).</summary>
+    public static void Shuffle<T>(this IList<T> list)
+    {
+        for (int i = list.Count - 1; i > 0; i--)
+        {
+            int j = UnityEngine.Random.Range(0, i + 1);
+            T item = list[i];
+            list[i] = list[j];
+            list[j] = item;
+        }
+    }
+
     public static bool IsNumericType(this Type type)
     {
         switch (Type.GetTypeCode(type))

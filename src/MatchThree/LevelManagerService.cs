@@ -416,8 +416,8 @@ namespace MatchThree
         }
 
         /// <summary>
-        /// An endless group's button (EndlessPlayGroup): the endless level system plays that group
-        /// from the first level of its first category.
+        /// An endless group's button (EndlessPlayGroup): the endless level system plays that group,
+        /// and a new game starts as the menu's Play starts it (ContinueSave with true).
         /// </summary>
         public override void PlayExternalCategoryCommnadHandler(PlayExternalCategoryCommnad data)
         {
@@ -425,9 +425,7 @@ namespace MatchThree
             if (data.CategoryGroup == null || this.EndlessLevelSystem == null) return;
             this.EndlessLevelSystem.CategoryGroups = new List<CategoryGroup> { data.CategoryGroup };
             this.EndlessLevelSystem.Init();
-            this.CurrentLevelSystem = this.EndlessLevelSystem;
-            if (this.EndlessLevelSystem.SetCurrentLevel(0, 0, 0))
-                this.PlayLevel(LevelDirection.Current);
+            this.Publish(new GameRoot_ContinueSaveCommand { Argument = true });
         }
 
 

@@ -102,7 +102,7 @@ namespace MatchThree
             base.InitializeViewModel(model);
         }
 
-        private void Back()
+        public void Back()
         {
             // Settings returns to LastScreenType and instruction, level select and play return to
             // the menu; any other screen publishes nothing.

@@ -90,7 +90,7 @@ namespace MatchThree
         }
 
         /// <summary>
-        /// Goes back to the screen shown before the current one; before any switch there is none.
+        /// Back by the main menu root view's rule (MainMenuRootView.Back).
         /// </summary>
         public override void BackScreenCommandHandler(BackScreenCommand data)
         {
@@ -103,8 +103,8 @@ namespace MatchThree
                 Publish(new CustomEscapeEvent());
                 return;
             }
-            if (MainMenuRoot.LastScreenType == null) return;
-            Publish(new RequestMainMenuScreenCommand() { ScreenType = MainMenuRoot.LastScreenType });
+            var rootView = FindObjectOfType<MainMenuRootView>();
+            if (rootView != null) rootView.Back();
         }
     }
 }

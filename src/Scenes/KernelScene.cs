@@ -23,9 +23,9 @@ namespace MatchThree.Scenes
             Add<SceneFlowService>("SceneFlowService", services);
             Add<MainMenuService>("MainMenuService", services);
             var levelManager = Add<LevelManagerService>("LevelManagerService", services);
-            LevelData.Build(levelManager);
             Add<SQLiteManagerService>("SQLiteManagerService", services);
             var game = Add<BallShootGameService>("BallShootGameService", services);
+            LevelData.Build(levelManager, game);
             Add<MyAudioControllerService>("MyAudioControllerService", services);
             Add<AdsManagerService>("AdsManagerService", services);
             Add<MyGameService>("MyGameService", services);

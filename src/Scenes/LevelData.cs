@@ -7,7 +7,7 @@ namespace MatchThree.Scenes
     /// <summary>
     /// The game's level data (scene objects of the kernel scene in Unity), under the LevelManagerService object:
     /// the standard category groups (category select / level select) and the endless group (arcade play), their
-    /// categories and levels, and the path templates the levels' spawners point at.
+    /// categories and levels, the path templates the levels' spawners point at, and the game service's endless start saves.
     /// </summary>
     /// <remarks>
     /// World coordinates of the board: the orthographic camera (size 5) at the origin sees y from -5 to 5 and
@@ -16,7 +16,7 @@ namespace MatchThree.Scenes
     /// </remarks>
     public static class LevelData
     {
-        public static void Build(LevelManagerService service)
+        public static void Build(LevelManagerService service, BallShootGameService game)
         {
             var root = Obj("_LevelData", service.transform).transform;
             var holder = Obj("_Paths", root);
@@ -56,13 +56,30 @@ namespace MatchThree.Scenes
                     Level(500, 1.5f, Spawner(left, 14), Spawner(right, 14))));
             service.StandardCategoryGroups = new List<CategoryGroup> { classic };
 
-            // The endless game plays group 0's categories; its levels repeat with rising speed.
+            // The endless game plays group 0; each difficulty starts in its own category, whose balls are faster.
             var arcade = Group("Arcade", root, true,
-                Category("Arcade", "Endless play", CategoryUnlockCondition.AllUnlocked, 0, LevelInCategoryUnlockCondition.AllUnlocked,
-                    Level(150, 1f, Spawner(snake, 14)),
-                    Level(200, 1f, Spawner(loop, 14)),
-                    Level(250, 1f, Spawner(left, 10), Spawner(right, 10))));
+                Arcade("Easy", 1f, snake, loop, left, right),
+                Arcade("Normal", 1.2f, snake, loop, left, right),
+                Arcade("Hard", 1.4f, snake, loop, left, right));
             service.EndlessCategoryGroups = new List<CategoryGroup> { arcade };
+
+            // The saves a new arcade game starts from, one for each difficulty: the first level of its category.
+            for (var difficulty = 0; difficulty < arcade.Categories.Count; difficulty++)
+            {
+                game.EndlessStartLevels.Add(new BallShootGameSave
+                {
+                    GameSaveStats = new BallShootGameSaveStats { CategoryId = difficulty, LevelId = 0 }
+                });
+            }
+        }
+
+        static BallShootCategory Arcade(string name, float ballSpeed, BeizureCurvePath snake, BeizureCurvePath loop,
+            BeizureCurvePath left, BeizureCurvePath right)
+        {
+            return Category(name, "Endless play", CategoryUnlockCondition.AllUnlocked, 0, LevelInCategoryUnlockCondition.AllUnlocked,
+                Level(150, ballSpeed, Spawner(snake, 14)),
+                Level(200, ballSpeed, Spawner(loop, 14)),
+                Level(250, ballSpeed, Spawner(left, 10), Spawner(right, 10)));
         }
 
         /// <summary>A path template: cubic Bezier control points (3n+1), the gunner's place and blank backgrounds.</summary>

@@ -60,7 +60,7 @@ namespace MatchThree.Scenes
             endless.gameObject.AddComponent<EndlessPlayGroup>().Button = endless;
 
             var categoryScreen = MainMenuSceneLayout.Screen<CategorySelectScreenView>("CategorySelectScreen", screens, false);
-            MainMenuSceneLayout.HomeBackButtons(categoryScreen);
+            MainMenuSceneLayout.HomeBackButtons(categoryScreen, back: false);
             categoryPanel.SetParent(categoryScreen.transform, false);
 
             // --- Level select ---
@@ -77,7 +77,7 @@ namespace MatchThree.Scenes
             pageSnap.Content = Ui("Content", pageSnap.transform, 720, 900);
 
             var levelScreen = MainMenuSceneLayout.Screen<LevelSelectScreenView>("LevelSelectScreen", screens, false);
-            MainMenuSceneLayout.HomeBackButtons(levelScreen);
+            MainMenuSceneLayout.HomeBackButtons(levelScreen, back: false);
             levelPanel.SetParent(levelScreen.transform, false);
 
             // --- The page prefab (under an inactive holder, the template itself active) ---

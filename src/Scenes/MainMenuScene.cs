@@ -178,7 +178,7 @@ namespace MatchThree.Scenes
         static void BuildLeaderBoard(Transform screens)
         {
             var board = Screen<LeaderBoardScreenView>("LeaderBoardScreen", screens, false);
-            HomeBackButtons(board);
+            HomeBackButtons(board, back: false);
             var t = board.transform;
             Label("Title", t, "Leaderboard");
             Button("Connect", t, "Connect").onClick.AddPersistentListener(() => MyGameService.Instance.Connect());

@@ -458,10 +458,12 @@ namespace UnityEngine
             }
             catch (TargetInvocationException ex) { Debug.LogException(ex.InnerException ?? ex); return null; }
         }
+        // The app goes to the background (focus lost, then paused) or comes back (resumed, then focus regained).
         public static void SendApplicationPause(bool paused)
         {
-            foreach (var b in _behaviours.ToList())
-                if (b.isActiveAndEnabled) Send(b, "OnApplicationPause", paused);
+            foreach (var message in paused ? new[] { "OnApplicationFocus", "OnApplicationPause" } : new[] { "OnApplicationPause", "OnApplicationFocus" })
+                foreach (var b in _behaviours.ToList())
+                    if (b.isActiveAndEnabled) Send(b, message, message == "OnApplicationPause" ? paused : !paused);
         }
 
         // ---------- coroutines ----------

@@ -89,7 +89,8 @@ namespace MatchThree.Tests
             Assert.Equal("no active button Level_4", h.Do("click Level_4"));
             Assert.Empty(started);
 
-            h.Do("click Back");
+            h.Do("click Home");
+            h.Do("click Category");
             h.Do("click Category_2");
             h.Do("wait 0.5");
             Assert.Equal(Enumerable.Repeat(LevelSlotState.Unlocked, 3), slots.Take(3).Select(s => s.State));

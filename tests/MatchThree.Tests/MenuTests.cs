@@ -36,7 +36,7 @@ namespace MatchThree.Tests
         }
 
         [Fact]
-        public void Navigation_SwitchesScreens_BackAndEscapeReturn()
+        public void Navigation_SwitchesScreens_BackByTheRootViewsRule()
         {
             using var h = new GameHarness();
             h.Do("click Setting");
@@ -46,9 +46,16 @@ namespace MatchThree.Tests
             Assert.DoesNotContain("MenuScreen", h.Screen);
             h.Do("click Back");
             Assert.Equal(typeof(MenuScreenViewModel), Root.CurrentScreenType);
-            h.Do("click LeaderBoard");
             h.Do("key escape");
             Assert.Equal(typeof(MenuScreenViewModel), Root.CurrentScreenType);
+            h.Do("click Instruction");
+            h.Do("key escape");
+            Assert.Equal(typeof(MenuScreenViewModel), Root.CurrentScreenType);
+            h.Do("click LeaderBoard");
+            h.Do("key escape");
+            Assert.Equal(typeof(LeaderBoardScreenViewModel), Root.CurrentScreenType);
+            Assert.Equal("no active button Back", h.Do("click Back"));
+            h.Do("click Home");
             Assert.Contains("MenuScreen", h.Screen);
         }
 

@@ -148,6 +148,8 @@ namespace MatchThree.Tests
             for (int i = 0; i < 50 && Root.LevelId == 0; i++) h.Do("wait 0.1");
             WaitReady(h);
             Assert.Equal((1, 1), (Root.LevelId, Root.Difficulty));
+            Assert.Same(((BallShootCategory)Levels.EndlessCategoryGroups[0].Categories[1]).GameLevels[1], Root.LevelDescriptor);
+            Assert.Equal(1.2f, BallShootGameService.Instance.LevelSpeedScale);
             var total = Root.TotalScore;
             Assert.True(total >= 150, "total " + total);
             Assert.Equal(total, PlayerPrefs.GetInt("Best"));
@@ -157,7 +159,7 @@ namespace MatchThree.Tests
             h.Do("click Continue");
             WaitReady(h);
             Assert.Equal((1, 1, total), (Root.LevelId, Root.Difficulty, Root.TotalScore));
-            Assert.Same(((BallShootCategory)Levels.EndlessCategoryGroups[0].Categories[0]).GameLevels[1], Root.LevelDescriptor);
+            Assert.Same(((BallShootCategory)Levels.EndlessCategoryGroups[0].Categories[1]).GameLevels[1], Root.LevelDescriptor);
 
             LoseToTheHole(h, PopupEnum.OfferExtraLife);
             Assert.False(PlayerPrefs.HasKey(ArcadeKey));
@@ -249,7 +251,7 @@ namespace MatchThree.Tests
             Assert.True(FrontInterval > front);
             Assert.DoesNotContain("PausePanel", h.Screen);
 
-            Engine.SendApplicationPause(true);
+            h.Do("app pause");
             Assert.Equal(GameState.Pause, Root.State);
             h.Do("wait 0.5");
             front = FrontInterval;
