@@ -1,32 +1,14 @@
-using UnityEngine;
-using UnityEngine.UI;
-
 namespace MatchThree
 {
     /// <summary>
-    /// Shows IsOn while the Toggle on the same object is on and IsOff while it is off. Either image
-    /// may be left unset.
+    /// The on/off icons of a toggle (uFrameToggle) under the name the sound and music toggle
+    /// components look up.
     /// </summary>
-    public class uToggle : MonoBehaviour
+    public class uToggle : uFrameToggle
     {
-        public Image IsOn;
-        public Image IsOff;
-
-        void Awake()
-        {
-            var toggle = GetComponent<Toggle>();
-            if (toggle != null)
-            {
-                toggle.onValueChanged.AddListener(ValueChanged);
-            }
-        }
-
         public void ValueChanged(bool value)
         {
-            if (IsOn != null)
-                IsOn.gameObject.SetActive(value);
-            if (IsOff != null)
-                IsOff.gameObject.SetActive(!value);
+            valueChanged(value);
         }
     }
 }
