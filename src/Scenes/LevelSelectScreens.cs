@@ -27,13 +27,7 @@ namespace MatchThree.Scenes
             // --- Category select ---
             var categoryPanel = Ui("CategoryPanel", screens, 720, 1280);
             Label("Title", categoryPanel, "Categories").transform.localPosition = new Vector3(0, 560);
-            var stars = Label("TotalStars", categoryPanel, "Stars: 0");
-            stars.transform.localPosition = new Vector3(0, 480);
-            var starUpdate = stars.gameObject.AddComponent<TextUpdateOnEventComponent>();
-            starUpdate.EventName = "CategoryScreenOnEvent";
-            starUpdate.UpdateFrom = UpdateFrom.Event;
-            starUpdate.PropertyName = "nStars";
-            starUpdate.DisplayFormat = "Stars: {0}";
+            TextOnEvent(Label("TotalStars", categoryPanel, "Stars: 0"), "CategoryScreenOnEvent", "nStars");
 
             var groupSnap = Ui("CategoryGroups", categoryPanel, 720, 900).gameObject.AddComponent<Snap2DScrollRect>();
             groupSnap.Content = Ui("Content", groupSnap.transform, 720, 900);
@@ -66,13 +60,7 @@ namespace MatchThree.Scenes
             // --- Level select ---
             var levelPanel = Ui("LevelPanel", screens, 720, 1280);
             Label("Title", levelPanel, "Levels").transform.localPosition = new Vector3(0, 560);
-            var progress = Label("CategoryStars", levelPanel, "");
-            progress.transform.localPosition = new Vector3(0, 480);
-            var progressUpdate = progress.gameObject.AddComponent<TextUpdateOnEventComponent>();
-            progressUpdate.EventName = "LevelScreenOnEvent";
-            progressUpdate.UpdateFrom = UpdateFrom.Event;
-            progressUpdate.PropertyName = "Progress";
-            progressUpdate.DisplayFormat = "Stars: {0}";
+            TextOnEvent(Label("CategoryStars", levelPanel, ""), "LevelScreenOnEvent", "Progress");
             var pageSnap = Ui("Pages", levelPanel, 720, 900).gameObject.AddComponent<Snap2DScrollRect>();
             pageSnap.Content = Ui("Content", pageSnap.transform, 720, 900);
 
@@ -153,6 +141,17 @@ namespace MatchThree.Scenes
             slot.Passed = Ui("Passed", button.transform).gameObject;
             slot.Indicated = Ui("Indicated", button.transform).gameObject;
             return slot;
+        }
+
+        /// <summary>The star count under the title, "Stars: {0}" of the event's property.</summary>
+        static void TextOnEvent(Text label, string eventName, string property)
+        {
+            label.transform.localPosition = new Vector3(0, 480);
+            var update = label.gameObject.AddComponent<TextUpdateOnEventComponent>();
+            update.EventName = eventName;
+            update.UpdateFrom = UpdateFrom.Event;
+            update.PropertyName = property;
+            update.DisplayFormat = "Stars: {0}";
         }
 
         /// <summary>Shows the object while the view-model property meets the condition.</summary>

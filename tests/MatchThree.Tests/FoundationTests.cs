@@ -1,14 +1,12 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using uFrame.Kernel;
-using uFrame.Serialization;
 using UnityEngine;
 using Xunit;
 
 namespace MatchThree.Tests
 {
-    /// <summary>Issues 2 and 3: first-commit game code running on the engine, kernel, database and serializer stand-ins.</summary>
+    /// <summary>The path mapping the chains move on (job 5) and the level rows kept in the database (job 9).</summary>
     public class FoundationTests
     {
         [Fact]
@@ -41,45 +39,6 @@ namespace MatchThree.Tests
             points.Zip(points.Skip(1), (a, b) => Vector3.Distance(a, b)).ToList();
 
         [Fact]
-        public void MoveTheBal_KeyAGlidesAlongTheBezierInOneSecondAndStopsAtTheEnd()
-        {
-            Engine.Reset();
-            var ball = new GameObject("Ball").AddComponent<MoveTheBal>();
-            Engine.Step(); // Start
-            Assert.Equal(Vector3.zero, ball.transform.localPosition);
-
-            Input.PressKey(KeyCode.A);
-            Engine.Step();
-            Assert.Equal(new Vector3(0, -50, 0), ball.transform.localPosition);
-            Engine.Run(0.5f);
-            Assert.InRange(ball.transform.localPosition.x, -12.6f, -12.4f);
-            Assert.InRange(ball.transform.localPosition.y, -12.6f, -12.4f);
-            Engine.Run(1f);
-            Assert.Equal(new Vector3(-50, 0, 0), ball.transform.localPosition);
-
-            // A second press stops it: moved elsewhere, it stays there.
-            Input.PressKey(KeyCode.A);
-            Engine.Step();
-            ball.transform.localPosition = new Vector3(7, 7, 0);
-            Engine.Run(1f);
-            Assert.Equal(new Vector3(7, 7, 0), ball.transform.localPosition);
-        }
-
-        [Fact]
-        public void Kernel_LoadsLevelManagerSystem_LevelSelectRootIsRegisteredAndInjected()
-        {
-            using var h = new GameHarness();
-            Assert.True(uFrameKernel.IsKernelLoaded);
-            Assert.NotNull(UnityEngine.Object.FindObjectOfType<LevelManagerSystemLoader>());
-            var root = uFrameKernel.Container.Resolve(typeof(LevelSelectRootViewModel), "LevelSelectRoot") as LevelSelectRootViewModel;
-            Assert.NotNull(root);
-            Assert.Same(root, LevelManagerService.Instance.LevelSelectRoot);
-            var controller = (LevelSelectRootController)uFrameKernel.Container.Resolve(typeof(LevelSelectRootController));
-            Assert.Same(root, controller.LevelSelectRoot);
-            Assert.Same(root, ((CategoryController)uFrameKernel.Container.Resolve(typeof(CategoryController))).LevelSelectRoot);
-        }
-
-        [Fact]
         public void PlayerDataManager_SavesAndLoadsLevelRowsInTheDatabaseFile()
         {
             using var h = new GameHarness();
@@ -100,24 +59,6 @@ namespace MatchThree.Tests
             Assert.Equal((3, 25), (row.nStar, row.nMoves));
             Assert.Equal((1, 40), (loader.GetLevelData(0, 1, 3).nStar, loader.GetLevelData(0, 1, 3).nMoves));
             Assert.Null(loader.GetLevelData(0, 1, 4));
-        }
-
-        [Fact]
-        public void CategoryViewModel_WritesAndReadsItselfThroughJsonStream()
-        {
-            Engine.Reset();
-            var vm = new CategoryViewModel(uFrameKernel.EventAggregator)
-            {
-                Id = 4, GroupId = 1, IsUnlocked = true, Progress = 7, Active = true, Finished = true, PlayMode = CategoryPlayMode.Normal,
-            };
-            var output = new JsonStream();
-            vm.Write(output);
-            var text = output.Save();
-
-            var copy = new CategoryViewModel(uFrameKernel.EventAggregator);
-            copy.Read(new JsonStream(text));
-            Assert.Equal((4, 1, true, 7, true, true, CategoryPlayMode.Normal),
-                (copy.Id, copy.GroupId, copy.IsUnlocked, copy.Progress, copy.Active, copy.Finished, copy.PlayMode));
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -33,6 +34,26 @@ namespace MatchThree.Tests
         public string Do(string command) => Player.Execute(command);
 
         public string Screen => ScreenListing.Build();
+
+        /// <summary>Starts a level of the first category as the player does, and waits until it plays.</summary>
+        public void StartLevel(string slot = "Level_1")
+        {
+            Do("click Category");
+            Do("click Category_0");
+            Do("wait 0.5");
+            Assert.Equal("clicked " + slot, Do("click " + slot));
+            WaitReady();
+        }
+
+        /// <summary>Waits until the gunner can shoot, the chain moves and no popup is up.</summary>
+        public void WaitReady()
+        {
+            var game = BallShootGameService.Instance;
+            bool ready() => game.GameBoard?.Gunner != null && game.GameBoard.Gunner.IsPlaying
+                && game.GameBoard.Spawners.First(s => s.Active).IsMoving && PopupManager.Instance.CurrentPopup == PopupEnum.None;
+            for (int i = 0; i < 100 && !ready(); i++) Do("wait 0.1");
+            Assert.True(ready(), "the level did not get ready");
+        }
 
         public void Dispose()
         {

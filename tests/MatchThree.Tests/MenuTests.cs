@@ -77,6 +77,7 @@ namespace MatchThree.Tests
             h.Do("click Setting");
             Assert.Contains("SoundToggle [toggle off]", h.Screen);
             Assert.Contains("MusicToggle [toggle on]", h.Screen);
+            Assert.True(GameObject.Find("SoundToggle").transform.Find("Off").gameObject.activeSelf);
         }
 
         [Fact]

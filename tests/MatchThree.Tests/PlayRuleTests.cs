@@ -20,12 +20,7 @@ namespace MatchThree.Tests
         /// <summary>Level 1 of the first category, as the player starts it; then the chain is stopped where it is.</summary>
         static List<BallShoot_BallViewModel> StartAndStop(GameHarness h)
         {
-            h.Do("click Category");
-            h.Do("click Category_0");
-            h.Do("wait 0.5");
-            h.Do("click Level_1");
-            for (int i = 0; i < 100 && !(Board?.Gunner != null && Board.Gunner.IsPlaying && Chain.IsMoving); i++) h.Do("wait 0.1");
-            Assert.True(Chain.IsMoving, "the level did not get ready");
+            h.StartLevel();
             Chain.ExecuteBS_SpawnerStop();
             Game.GameRoot.HintCount = 0; // no bought special ball after a hit
             return Chain.CurrentBalls.ToList();

@@ -14,30 +14,6 @@ namespace MatchThree.Tests
         static BallShoot_GunnerViewModel Gunner => Board.Gunner;
         static BallShoot_SpawnerViewModel Chain => Board.Spawners.First(s => s.Active);
 
-        /// <summary>
-        /// Starts the first level of the first category as the player does (Category, Category_0, Level_1; from level
-        /// select only Level_1) and waits until the chain moves and the gunner can shoot.
-        /// </summary>
-        static void StartFirstLevel(GameHarness h)
-        {
-            if (MainMenuService.Instance.MainMenuRoot.CurrentScreenType != typeof(LevelSelectScreenViewModel))
-            {
-                h.Do("click Category");
-                h.Do("click Category_0");
-                h.Do("wait 0.5");
-            }
-            Assert.Equal("clicked Level_1", h.Do("click Level_1"));
-            h.Do("wait 0.3");
-            WaitReady(h);
-        }
-
-        static void WaitReady(GameHarness h)
-        {
-            for (int i = 0; i < 100 && !(Board != null && Board.Gunner != null && Gunner.IsPlaying && Chain.IsMoving); i++)
-                h.Do("wait 0.1");
-            Assert.True(Gunner.IsPlaying && Chain.IsMoving, "the level did not get ready");
-        }
-
         static string XY(Vector3 p) => p.x.ToString(CultureInfo.InvariantCulture) + " " + p.y.ToString(CultureInfo.InvariantCulture);
 
         /// <summary>Press, drag and release on a world point; then waits until the fired ball has landed.</summary>
@@ -102,7 +78,7 @@ namespace MatchThree.Tests
             var gunPos = level.Spawners[0].Path.GunPos.transform.position;
             Assert.True(Gunner.View.transform.position.y < gunPos.y - 1f, "the gunner starts below the board");
 
-            WaitReady(h);
+            h.WaitReady();
             Assert.True(Vector3.Distance(gunPos, Gunner.View.transform.position) < 0.01f);
             Assert.True(Chain.CurrentBalls.Count >= Chain.Descirptor.InitBall);
             var screen = h.Screen;
@@ -122,7 +98,7 @@ namespace MatchThree.Tests
         public void AimAndFire_BallIsInserted_ThreeBurst_ScoreRises()
         {
             using var h = new GameHarness();
-            StartFirstLevel(h);
+            h.StartLevel();
             var colour = Gunner.CurrentBall.Color;
             var next = Gunner.NextBall.Color;
             var target = PairTarget(colour);
@@ -151,7 +127,7 @@ namespace MatchThree.Tests
         public void SpecialBall_BoughtWithHints_ActsWhenBurst()
         {
             using var h = new GameHarness();
-            StartFirstLevel(h);
+            h.StartLevel();
             Assert.Equal(5, Game.GameRoot.HintCount);
             Shoot(h, Chain.CurrentBalls.Last().View.transform.position);
             // The first hit pays 5 hints for a bomb or timer ball in the chain.
@@ -183,7 +159,7 @@ namespace MatchThree.Tests
         public void WallShot_SpawnsPooledBurst_ThatDespawns()
         {
             using var h = new GameHarness();
-            StartFirstLevel(h);
+            h.StartLevel();
             var key = "Particle" + Gunner.CurrentBall.Color;
             var pool = AdvancedPoolManager.Instance.Pools.Find(p => p.Key == key);
             Assert.Empty(pool.Items);
@@ -203,7 +179,7 @@ namespace MatchThree.Tests
         public void HandHint_ShowsOnFirstLevelOnce_UntilTheFirstAim()
         {
             using var h = new GameHarness();
-            StartFirstLevel(h);
+            h.StartLevel();
             Assert.True(Gunner.Instruction);
             Assert.Contains("HandHint", h.Screen);
             h.Do("press " + XY(WallShot));
@@ -213,7 +189,7 @@ namespace MatchThree.Tests
             h.Do("release 2 -3");
 
             h.Do("key escape");
-            StartFirstLevel(h);
+            h.StartLevel();
             Assert.False(Gunner.Instruction);
             Assert.DoesNotContain("HandHint", h.Screen);
         }

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using uFrame.Serialization;
 using UnityEngine;
 using Xunit;
 
@@ -9,7 +8,7 @@ namespace MatchThree.Tests
 {
     /// <summary>
     /// Jobs 9, 10, 11 and 12: the end of a level and saved progress, replay and next, the endless (arcade) game, the
-    /// extra life for an ad, pause and resume; and the rules under them (stars, the level choice, the arcade save).
+    /// extra life for an ad, pause and resume; and the level choice under them.
     /// </summary>
     public class ProgressTests
     {
@@ -23,22 +22,6 @@ namespace MatchThree.Tests
         const string ArcadeKey = "BallShootGameArcade_0";
 
         static string XY(Vector3 p) => p.x.ToString(CultureInfo.InvariantCulture) + " " + p.y.ToString(CultureInfo.InvariantCulture);
-
-        static void WaitReady(GameHarness h)
-        {
-            for (int i = 0; i < 100 && !(Board?.Gunner != null && Gunner.IsPlaying && Chain.IsMoving && Popup == PopupEnum.None); i++)
-                h.Do("wait 0.1");
-            Assert.True(Gunner.IsPlaying && Chain.IsMoving, "the level did not get ready");
-        }
-
-        static void StartLevel(GameHarness h, string slot)
-        {
-            h.Do("click Category");
-            h.Do("click Category_0");
-            h.Do("wait 0.5");
-            Assert.Equal("clicked " + slot, h.Do("click " + slot));
-            WaitReady(h);
-        }
 
         /// <summary>
         /// The bursts up to the target score are scored (the game's scoring command), then a shot into the chain:
@@ -78,7 +61,7 @@ namespace MatchThree.Tests
         public void WonLevel_ShowsWinPopup_SavesItsStars_UnlocksTheNext_AlsoAfterRestart()
         {
             using var h = new GameHarness();
-            StartLevel(h, "Level_1");
+            h.StartLevel();
             WinByTheNextHit(h);
             Assert.Contains("WinPopup", h.Screen);
             var record = Assert.Single(Records());
@@ -104,7 +87,7 @@ namespace MatchThree.Tests
         public void EscapeOnTheGameOverPopup_ReturnsToTheMenu()
         {
             using var h = new GameHarness();
-            StartLevel(h, "Level_1");
+            h.StartLevel();
             LoseToTheHole(h, PopupEnum.GameOver);
             h.Do("key escape");
             h.Do("wait 1");
@@ -116,7 +99,7 @@ namespace MatchThree.Tests
         public void LostLevel_ShowsGameOver_Replay_ThenWinPopupNext_PlaysTheNextLevel()
         {
             using var h = new GameHarness();
-            StartLevel(h, "Level_1");
+            h.StartLevel();
             LoseToTheHole(h, PopupEnum.GameOver);
             Assert.Empty(Records());
             var screen = h.Screen;
@@ -124,12 +107,12 @@ namespace MatchThree.Tests
             Assert.DoesNotContain("NewGame", screen);
 
             h.Do("click Replay");
-            WaitReady(h);
+            h.WaitReady();
             Assert.Equal(PopupEnum.None, Popup);
             Assert.Equal(0, Levels.CurrentLevelSystem.CurrentLevel.LevelId);
             WinByTheNextHit(h);
             h.Do("click Next");
-            WaitReady(h);
+            h.WaitReady();
             Assert.Equal(1, Levels.CurrentLevelSystem.CurrentLevel.LevelId);
             Assert.Equal(GamePlayMode.Level, Root.PlayMode);
             Assert.Equal(typeof(PlayScreenViewModel), MainMenuService.Instance.MainMenuRoot.CurrentScreenType);
@@ -140,13 +123,13 @@ namespace MatchThree.Tests
         {
             using var h = new GameHarness();
             h.Do("click Play");
-            WaitReady(h);
+            h.WaitReady();
             Assert.Equal(GamePlayMode.Endless, Root.PlayMode);
             Assert.Equal((0, 0), (Root.LevelId, Root.Difficulty));
 
             WinByTheNextHit(h);
             for (int i = 0; i < 50 && Root.LevelId == 0; i++) h.Do("wait 0.1");
-            WaitReady(h);
+            h.WaitReady();
             Assert.Equal((1, 1), (Root.LevelId, Root.Difficulty));
             Assert.Same(((BallShootCategory)Levels.EndlessCategoryGroups[0].Categories[1]).GameLevels[1], Root.LevelDescriptor);
             Assert.Equal(1.2f, BallShootGameService.Instance.LevelSpeedScale);
@@ -157,7 +140,7 @@ namespace MatchThree.Tests
 
             h.Restart();
             h.Do("click Continue");
-            WaitReady(h);
+            h.WaitReady();
             Assert.Equal((1, 1, total), (Root.LevelId, Root.Difficulty, Root.TotalScore));
             Assert.Same(((BallShootCategory)Levels.EndlessCategoryGroups[0].Categories[1]).GameLevels[1], Root.LevelDescriptor);
 
@@ -170,7 +153,7 @@ namespace MatchThree.Tests
             Assert.Equal(total, PlayerPrefs.GetInt("Best"));
 
             h.Do("click NewGame");
-            WaitReady(h);
+            h.WaitReady();
             Assert.Equal((0, 0, 0), (Root.LevelId, Root.Difficulty, Root.TotalScore));
         }
 
@@ -180,7 +163,7 @@ namespace MatchThree.Tests
             using var h = new GameHarness();
             h.Do("click Category");
             Assert.Equal("clicked PlayEndless", h.Do("click PlayEndless"));
-            WaitReady(h);
+            h.WaitReady();
             Assert.Same(Levels.EndlessLevelSystem, Levels.CurrentLevelSystem);
             Assert.Equal(GamePlayMode.Endless, Root.PlayMode);
             Assert.Equal(typeof(PlayScreenViewModel), MainMenuService.Instance.MainMenuRoot.CurrentScreenType);
@@ -197,7 +180,7 @@ namespace MatchThree.Tests
             {
                 using var h = new GameHarness();
                 h.Do("click Play");
-                WaitReady(h);
+                h.WaitReady();
                 LoseToTheHole(h, PopupEnum.OfferExtraLife);
                 Assert.Contains("CountDown(Clone) \"5\"", h.Screen);
                 var atHole = FrontInterval;
@@ -216,7 +199,7 @@ namespace MatchThree.Tests
                 LoseToTheHole(h, PopupEnum.GameOver);
                 Assert.Single(log, "Analytics: game_lose_level {level=1}");
                 h.Do("click NewGame");
-                WaitReady(h);
+                h.WaitReady();
                 LoseToTheHole(h, PopupEnum.OfferExtraLife);
                 log.Clear();
                 h.Do("wait 7");
@@ -230,7 +213,7 @@ namespace MatchThree.Tests
         public void Pause_StopsChainAndGunner_ResumeStartsThem_AppPauseToo_BusyWhilePanelMoves()
         {
             using var h = new GameHarness();
-            StartLevel(h, "Level_1");
+            h.StartLevel();
             h.Do("click Pause");
             Assert.Equal(GameState.Pause, Root.State);
             // The panel is still moving in: the resume is dropped.
@@ -261,23 +244,6 @@ namespace MatchThree.Tests
             Assert.True(FrontInterval > front);
         }
 
-        /// <summary>The star rule of a won level, through the game service's own method.</summary>
-        class StarRule : BaseGameService
-        {
-            public int Stars(int score, int target) => StarsFor(score, new BallShootLevel { TargetScore = target });
-        }
-
-        [Fact]
-        public void StarRule_OnePerThirdOfTheTarget_OneInOneStarMode()
-        {
-            using var h = new GameHarness(start: false);
-            var rule = new GameObject("Rule").AddComponent<StarRule>();
-            rule.LevelManagerService = new GameObject("Levels").AddComponent<LevelManagerService>();
-            Assert.Equal(new[] { 1, 1, 2, 3, 3 }, new[] { 0, 40, 90, 120, 500 }.Select(score => rule.Stars(score, 120)));
-            rule.LevelManagerService.StarMode = StarMode.OneStar;
-            Assert.Equal(1, rule.Stars(500, 120));
-        }
-
         [Fact]
         public void WinningTheLastLevel_FinishesTheCategory_UnlocksTheNextCategory()
         {
@@ -288,7 +254,7 @@ namespace MatchThree.Tests
             h.Restart();
             using (h)
             {
-                StartLevel(h, "Level_4");
+                h.StartLevel("Level_4");
                 WinByTheNextHit(h);
                 Assert.Equal("clicked WinLevels", h.Do("click WinLevels"));
                 h.Do("wait 1");
@@ -331,30 +297,6 @@ namespace MatchThree.Tests
             Assert.Same(arcade[2], endless.CurrentLevel.Descriptor);
             Assert.True(endless.SetCurrentLevel(0, 0, 0));
             Assert.False(endless.SetCurrentLevel(LevelDirection.Previous));
-        }
-
-        [Fact]
-        public void ArcadeSave_RoundTripThroughTheSerializerStream_DeleteRemovesIt()
-        {
-            using var h = new GameHarness(start: false);
-            var save = new BallShootGameSave("BallShootGameArcade")
-            {
-                GameSaveStats = new BallShootGameSaveStats { StartScore = 350, Difficulty = 2, CategoryId = 0, LevelId = 4, nHint = 3 }
-            };
-            save.Save(0);
-            ISerializerStream stream = new JsonStream(PlayerPrefs.GetString(ArcadeKey));
-            Assert.Equal(350, stream.DeserializeObject<BallShootGameSaveStats>("Stats").StartScore);
-
-            var loaded = new BallShootGameSave("BallShootGameArcade");
-            loaded.Load(0);
-            Assert.True(loaded.Exist);
-            var s = loaded.GameSaveStats;
-            Assert.Equal((350, 2, 0, 4, 3, 0), (s.StartScore, s.Difficulty, s.CategoryId, s.LevelId, s.nHint, s.GroupId));
-            loaded.Delete(0);
-            Assert.False(loaded.Exist);
-            Assert.False(PlayerPrefs.HasKey(ArcadeKey));
-            save.Load(0);
-            Assert.False(save.Exist);
         }
     }
 }

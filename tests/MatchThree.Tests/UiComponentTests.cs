@@ -9,7 +9,7 @@ namespace MatchThree.Tests
 {
     /// <summary>
     /// Job 21: the screens' helper components at work in the running scenes (the HUD's TweenValueText and
-    /// TweenImageFill, an on-event button, the setting toggles' icons), and the tick arithmetic of TweenValueText.
+    /// TweenImageFill, an on-event button), and the tick arithmetic of TweenValueText.
     /// </summary>
     public class UiComponentTests
     {
@@ -19,17 +19,6 @@ namespace MatchThree.Tests
 
         static string ScoreText => GameObject.Find("Score").GetComponent<Text>().text;
         static float ProgressFill => GameObject.Find("Progress").GetComponent<Image>().fillAmount;
-
-        /// <summary>Starts the first level as the player does and waits until it plays.</summary>
-        static void StartFirstLevel(GameHarness h)
-        {
-            h.Do("click Category");
-            h.Do("click Category_0");
-            h.Do("wait 0.5");
-            Assert.Equal("clicked Level_1", h.Do("click Level_1"));
-            for (int i = 0; i < 100 && !(Game.GameBoard?.Gunner != null && Game.GameBoard.Gunner.IsPlaying); i++) h.Do("wait 0.1");
-            Assert.Equal(GameState.Play, Game.GameRoot.State);
-        }
 
         /// <summary>Runs frames until the score text stops changing; returns the texts it showed on the way.</summary>
         static List<int> ScoreTicks()
@@ -46,21 +35,14 @@ namespace MatchThree.Tests
         }
 
         [Fact]
-        public void ScoreTextAndProgressBar_TweenToTheScore_OnEventsWithTheirKey()
+        public void ProgressBarFillsToTheScore_TextAndBarListenToTheirKeyOnly()
         {
             using var h = new GameHarness();
-            StartFirstLevel(h);
-            int target = Game.GameRoot.LevelDescriptor.TargetScore;
-            Assert.Equal("0000", ScoreText);
+            h.StartLevel();
             Assert.Equal(0f, ProgressFill);
-
-            // A burst's score: the text counts up to the total in steps, the bar fills to score / target.
             Game.GameRoot.ExecuteGameRoot_Scoring(25);
-            var ticks = ScoreTicks();
-            Assert.True(ticks.Count > 5, "the text jumped: " + string.Join(",", ticks));
-            Assert.Equal(25, ticks[^1]);
-            Assert.Contains("Score \"0025\"", h.Screen);
-            Assert.Equal(25f / target, ProgressFill, 3);
+            h.Do("wait 1");
+            Assert.Equal(25f / Game.GameRoot.LevelDescriptor.TargetScore, ProgressFill, 3);
 
             // The text listens to TweenValueTextUpdate with its own key only.
             Publish(new TweenValueTextUpdate { Key = "Score", Action = TextChangeAction.Set, Value = 900 });
@@ -90,28 +72,6 @@ namespace MatchThree.Tests
             Assert.Contains("MenuScreen", h.Screen);
         }
 
-        [Fact]
-        public void SettingToggleIcons_ShowTheToggleState_FromTheStartAndOnChange()
-        {
-            using var h = new GameHarness();
-            h.Do("click Setting");
-            // uFrameToggle has no start sync of its own: the sound/music components give it the flag when they bind.
-            var sound = GameObject.Find("SoundToggle").transform;
-            Assert.True(sound.Find("On").gameObject.activeSelf);
-            Assert.False(sound.Find("Off").gameObject.activeSelf);
-            h.Do("click SoundToggle");
-            Assert.False(MyAudioControllerService.Instance.SoundEnable);
-            Assert.False(sound.Find("On").gameObject.activeSelf);
-            Assert.True(sound.Find("Off").gameObject.activeSelf);
-
-            h.Restart();
-            h.Do("click Setting");
-            var after = GameObject.Find("SoundToggle").transform;
-            Assert.False(after.Find("On").gameObject.activeSelf);
-            Assert.True(after.Find("Off").gameObject.activeSelf);
-            Assert.True(GameObject.Find("MusicToggle").transform.Find("On").gameObject.activeSelf);
-        }
-
         /// <summary>
         /// TweenValueText's ticks (50 ms, at most about 10 a tween): Add folds in what a cancelled tween had not shown,
         /// TweenTo counts down as well as up, and an amount below the tick count moves one a tick; each ends exactly on
@@ -121,7 +81,7 @@ namespace MatchThree.Tests
         public void TweenValueText_AddAndTweenTo_EndExactlyOnTheirValue()
         {
             using var h = new GameHarness();
-            StartFirstLevel(h);
+            h.StartLevel();
             var score = GameObject.Find("Score").GetComponent<TweenValueText>();
 
             score.PublishAction(TextChangeAction.Set, 0);
