@@ -26,7 +26,7 @@ namespace SQLite4Unity3d
         public SQLiteConnection(string databasePath, SQLiteOpenFlags openFlags, bool storeDateTimeAsTicks)
             : base(databasePath, (SQLite.SQLiteOpenFlags)(int)openFlags, storeDateTimeAsTicks) { }
 
-        public new SQLite.CreateTableResult CreateTable<T>()
+        public SQLite.CreateTableResult CreateTable<T>()
         {
             Prime(typeof(T));
             return base.CreateTable<T>(KeyFlags(typeof(T)));
@@ -50,7 +50,7 @@ namespace SQLite4Unity3d
             return base.Insert(obj);
         }
 
-        public new int InsertAll(IEnumerable objects)
+        public int InsertAll(IEnumerable objects)
         {
             foreach (var obj in objects)
                 if (obj != null) Prime(obj.GetType());

@@ -4,13 +4,9 @@ using System;
 namespace UniRx
 {
     [Serializable]
-    public struct Unit : IEquatable<Unit>
+    public struct Unit
     {
         public static readonly Unit Default = new Unit();
-        public bool Equals(Unit other) => true;
-        public override bool Equals(object obj) => obj is Unit;
-        public override int GetHashCode() => 0;
-        public override string ToString() => "()";
     }
 
     // Clear disposes every item and empties the set; the set stays usable.

@@ -80,7 +80,6 @@ namespace UnityEngine
         public GameObject gameObject => this;
         public bool activeSelf => _activeSelf;
         public bool activeInHierarchy => !_destroyed && _activeSelf && (_transform._parent == null || _transform._parent.gameObject.activeInHierarchy);
-        public SceneManagement.Scene scene => SceneManagement.SceneManager.GetSceneByName(transform.root.gameObject._sceneName);
         public bool CompareTag(string t) => tag == t;
 
         public void SetActive(bool value)
@@ -136,7 +135,7 @@ namespace UnityEngine
         internal GameObject _gameObject;
         public GameObject gameObject => _gameObject;
         public Transform transform => _gameObject?._transform;
-        public override string name { get => _gameObject?.name; set { if (_gameObject != null) _gameObject.name = value; } }
+        public override string name => _gameObject?.name;
         public T GetComponent<T>() => _gameObject.GetComponent<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => _gameObject.GetComponentsInChildren<T>(includeInactive);
     }
@@ -210,11 +209,7 @@ namespace UnityEngine
         public Vector3 localPosition { get => _localPosition; set => _localPosition = value; }
         public Vector3 localScale { get => _localScale; set => _localScale = value; }
         public Vector3 localEulerAngles { get => _localEuler; set => _localEuler = value; }
-        public Vector3 eulerAngles
-        {
-            get => new Vector3(_localEuler.x, _localEuler.y, WorldZ);
-            set => _localEuler = new Vector3(value.x, value.y, value.z - (_parent == null ? 0 : _parent.WorldZ));
-        }
+        public Vector3 eulerAngles => new Vector3(_localEuler.x, _localEuler.y, WorldZ);
         internal float WorldZ => _localEuler.z + (_parent == null ? 0 : _parent.WorldZ);
         public Vector3 lossyScale => _parent == null ? _localScale : Vector3.Scale(_parent.lossyScale, _localScale);
         public Vector3 position

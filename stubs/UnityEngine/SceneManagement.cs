@@ -9,17 +9,13 @@ namespace UnityEngine.SceneManagement
 {
     public enum LoadSceneMode { Single = 0, Additive = 1 }
 
-    public struct Scene : IEquatable<Scene>
+    public struct Scene
     {
         readonly string _name;
         internal Scene(string name) { _name = name; }
         public string name => _name;
         public bool isLoaded => _name != null && SceneManager.IsLoaded(_name);
         public bool IsValid() => _name != null && (isLoaded || SceneManager.BuildingScene == _name);
-        public bool Equals(Scene o) => _name == o._name;
-        public override bool Equals(object o) => o is Scene s && Equals(s);
-        public override int GetHashCode() => _name?.GetHashCode() ?? 0;
-        public override string ToString() => _name;
     }
 
     public static class SceneManager

@@ -353,26 +353,11 @@ namespace UnityEngine.UI
         }
     }
 
+    // Overridden by the game's effects; nothing here builds meshes, so it is not called.
     public abstract class BaseMeshEffect : UIBehaviour
     {
-        public abstract void ModifyMesh(VertexHelper vh);
+        public virtual void ModifyMesh(VertexHelper vh) { }
     }
 
-    // Draws a copy of the mesh behind it, offset by effectDistance and tinted effectColor.
-    public class Shadow : BaseMeshEffect
-    {
-        public Color effectColor { get; set; } = new Color(0f, 0f, 0f, 0.5f);
-        public Vector2 effectDistance { get; set; } = new Vector2(1f, -1f);
-
-        public override void ModifyMesh(VertexHelper vh)
-        {
-            if (!IsActive()) return;
-            var verts = new List<UIVertex>();
-            vh.GetUIVertexStream(verts);
-            var result = verts.Select(v => new UIVertex { position = v.position + (Vector3)effectDistance, color = effectColor }).ToList();
-            result.AddRange(verts);
-            vh.Clear();
-            vh.AddUIVertexTriangleStream(result);
-        }
-    }
+    public class Shadow : BaseMeshEffect { }
 }
