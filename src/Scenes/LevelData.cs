@@ -57,10 +57,12 @@ namespace MatchThree.Scenes
             service.StandardCategoryGroups = new List<CategoryGroup> { classic };
 
             // The endless game plays group 0; each difficulty starts in its own category, whose balls are faster.
-            var arcade = Group("Arcade", root, true,
-                Arcade("Easy", 1f, snake, loop, left, right),
-                Arcade("Normal", 1.2f, snake, loop, left, right),
-                Arcade("Hard", 1.4f, snake, loop, left, right));
+            BallShootCategory Arcade(string name, float ballSpeed) =>
+                Category(name, "Endless play", CategoryUnlockCondition.AllUnlocked, 0, LevelInCategoryUnlockCondition.AllUnlocked,
+                    Level(150, ballSpeed, Spawner(snake, 14)),
+                    Level(200, ballSpeed, Spawner(loop, 14)),
+                    Level(250, ballSpeed, Spawner(left, 10), Spawner(right, 10)));
+            var arcade = Group("Arcade", root, true, Arcade("Easy", 1f), Arcade("Normal", 1.2f), Arcade("Hard", 1.4f));
             service.EndlessCategoryGroups = new List<CategoryGroup> { arcade };
 
             // The saves a new arcade game starts from, one for each difficulty: the first level of its category.
@@ -71,15 +73,6 @@ namespace MatchThree.Scenes
                     GameSaveStats = new BallShootGameSaveStats { CategoryId = difficulty, LevelId = 0 }
                 });
             }
-        }
-
-        static BallShootCategory Arcade(string name, float ballSpeed, BeizureCurvePath snake, BeizureCurvePath loop,
-            BeizureCurvePath left, BeizureCurvePath right)
-        {
-            return Category(name, "Endless play", CategoryUnlockCondition.AllUnlocked, 0, LevelInCategoryUnlockCondition.AllUnlocked,
-                Level(150, ballSpeed, Spawner(snake, 14)),
-                Level(200, ballSpeed, Spawner(loop, 14)),
-                Level(250, ballSpeed, Spawner(left, 10), Spawner(right, 10)));
         }
 
         /// <summary>A path template: cubic Bezier control points (3n+1), the gunner's place and blank backgrounds.</summary>
