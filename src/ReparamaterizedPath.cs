@@ -54,9 +54,9 @@ public class ReparamaterizedPath
 
 			var newRatios = new List<float>();
 
-			// Resamples at evenly spaced ratios 0 .. (n-1)/n. The path end at ratio 1 is not among
-			// the samples.
-			for( int i = 0 ; i < segmentCount ; i++ )
+			// Resamples at evenly spaced ratios 0 .. 1: n segments, so the path end at ratio 1 is the
+			// last sample.
+			for( int i = 0 ; i <= segmentCount ; i++ )
 			{
 				float ratio = (i*1f)/segmentCount;
 
@@ -105,7 +105,8 @@ public class ReparamaterizedPath
 			return Points[Points.Count-1];
 		}   
 
-		int index = Mathf.Clamp( Mathf.FloorToInt(ratio/SplitInterval) , 0, Points2.Count - 1);
+		// The points are 1 / Points2.Count apart, which is SplitInterval only when its inverse is whole.
+		int index = Mathf.Clamp( Mathf.FloorToInt(ratio*Points2.Count) , 0, Points2.Count - 1);
 
 		return Points2[index];
 	}

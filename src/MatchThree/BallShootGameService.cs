@@ -255,8 +255,8 @@ namespace MatchThree
         }
 
         /// <summary>
-        /// Rebuilds the stats, keeping only StartScore. Difficulty is stored one higher, so
-        /// difficulty 2 is saved as 3.
+        /// Rebuilds the stats, keeping only StartScore. The level and its difficulty are stored as
+        /// they are, so continuing the save resumes the same level.
         /// </summary>
         public void SaveGame(bool includeLevel = false)
         {
@@ -267,7 +267,7 @@ namespace MatchThree
                 : 0;
             ballShootGameSave.GameSaveStats = new BallShootGameSaveStats();
             ballShootGameSave.GameSaveStats.StartScore = startScore;
-            ballShootGameSave.GameSaveStats.Difficulty = GameRoot.Difficulty + 1;
+            ballShootGameSave.GameSaveStats.Difficulty = GameRoot.Difficulty;
 
             ballShootGameSave.GameSaveStats.LevelId = GameRoot.LevelId;
 

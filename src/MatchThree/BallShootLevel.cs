@@ -73,7 +73,7 @@ namespace MatchThree
 			return new BallShoot_Spawnner()
 			{
 				Path = Path,
-				Balls = Balls.Select(x=>x.Clone()).ToList(),
+				Balls = Balls == null ? null : Balls.Select(x=>x.Clone()).ToList(),
                 InitBall = InitBall
 			};
 		}

@@ -159,6 +159,8 @@ namespace MatchThree
                             MiddleLayers[i - 1].sprite = sprites[i];
 
                         }
+                        // While Display is false the layers stay hidden.
+                        if (!BallShoot_Background.Display) Display(false);
                    
 
                 }

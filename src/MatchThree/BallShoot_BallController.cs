@@ -121,7 +121,7 @@ namespace MatchThree
                     viewModel.Active = false;
                     viewModel.Display = false;
                     if (viewModel.Parent == null) Debug.Log(viewModel.View + " " + viewModel.Identifier);
-                    viewModel.Parent.Remove(viewModel);
+                    else viewModel.Parent.Remove(viewModel);
                 }
             }
         }

@@ -8,6 +8,7 @@ namespace MatchThree
     using TMPro;
     using UniRx;
     using UnityEngine;
+    using uFrame.Kernel;
     using uFrame.MVVM;
     using uFrame.MVVM.Bindings;
 
@@ -137,7 +138,7 @@ namespace MatchThree
                     FlareRender.DOFade(1f, 0.1f)
                                 .SetLoops(2, LoopType.Yoyo)
                                 .OnComplete(() =>
-                                    FlareRender.gameObject.SetActive(true)
+                                    FlareRender.gameObject.SetActive(false)
                                 );
                 }
 
@@ -259,7 +260,7 @@ namespace MatchThree
                             // sprites shows frame 1.
                             int i = (int)l & 0xFFFFF;
                             PatternRenderer.sprite = RainbowSpining.Sprites[i % RainbowSpining.Sprites.Count];
-                        });
+                        }).DisposeWith(this);
                     }
                 }
             }, true);
@@ -470,7 +471,8 @@ namespace MatchThree
                         AdvancedPoolManager.Instance.SpawnParticle("Particle" + BallShoot_Ball.Color, transform.position, true);
                     }
                     MyAudioControllerService.Instance.Play(SoundEnum.ItemBurst);
-                    _disposable.Dispose();
+                    if(_disposable != null)
+                        _disposable.Dispose();
                     BallShoot_Ball.Active = false;
                     BallShoot_Ball.Display = false;
                     break;
@@ -498,8 +500,8 @@ namespace MatchThree
              foreach(var obj in others)
             {
                 var layer = obj.transform.gameObject.layer;
-                // Looks for the Wall_LR and Wall_BT layers, using 80% of the collider radius.
-                if(layer == LayerMask.NameToLayer("Wall_LR") || layer == LayerMask.NameToLayer("Wall_BT"))
+                // Looks for the wall layers, using 80% of the collider radius.
+                if((LayerMask.GetMask("Wall_L", "Wall_R", "Wall_B", "Wall_T") & (1 << layer)) != 0)
                 {
                     return true;
                 }

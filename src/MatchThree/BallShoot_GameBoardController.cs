@@ -131,7 +131,7 @@ namespace MatchThree
                     .Subscribe(_2 =>
                     {
                         MyAudioControllerService.Instance.Play(SoundEnum.BoardStart);
-                    });
+                    }).AddTo(MainMenuService.SceneDisposables);
                 // The board stays busy and the gunner idle until the spawners report ready. The
                 // subscription is tied to the scene, so leaving the scene cancels it.
                 gameBoard.Busy = true;

@@ -68,6 +68,8 @@ namespace MatchThree
         public void GB_InitHandler(GB_InitCommand data)
         {
             var board = BallShoot_GameBoard;
+            // A null save only resets the board: there is no map to build.
+            if (data.Argument == null) return;
                 var level = data.Argument.Level as BallShootLevel;
                 // New paths are built under the incoming background so they slide in with it; true
                 // keeps their world positions.
@@ -126,7 +128,7 @@ namespace MatchThree
                 // Shared by every ball; new special icons start their flight from this point.
                 BallShoot_BallView.TimerIconFrom = TimerIcon.position;
             BallShoot_GameBoard.GB_Init.Subscribe(data => {
-                if(data != null)
+                if(data.Argument != null)
                 {
                     var level = data.Argument.Level as BallShootLevel;
                 }

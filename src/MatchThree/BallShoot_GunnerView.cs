@@ -358,8 +358,9 @@ namespace MatchThree
 						var shootingDirectionInverse = new Vector3(direction.x * GetReflection(hitLayer).x,
 							direction.y * GetReflection(hitLayer).y);
 						// The bounce cast starts touching the wall it just hit, so that wall's
-						// layer is excluded to keep the cast from stopping at distance zero.
-						var invertedMask = ~(1 << hitLayer);
+						// layer is excluded to keep the cast from stopping at distance zero; like
+						// the first cast, it skips the Ignore Raycast layer.
+						var invertedMask = Physics2D.DefaultRaycastLayers & ~(1 << hitLayer);
 						var innerHitInfo = Physics2D.CircleCast(dest, radius, shootingDirectionInverse, LineLength,
 							invertedMask);
 

@@ -364,8 +364,7 @@ namespace MatchThree {
 
 
             }
-            // Busy is left true when the collision handling finishes.
-            Busy = true;
+            Busy = false;
             BallShootGameService.Instance.CheckGameWin();
         }
 

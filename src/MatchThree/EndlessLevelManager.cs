@@ -11,8 +11,11 @@ namespace MatchThree
 
 		public LevelBase GetDescriptor(int levelId)
 		{
-			if (levelId >= this.Levels.Count)
+			// Batches are added until the id is covered, or until a batch adds no level.
+			var count = -1;
+			while (levelId >= this.Levels.Count && this.Levels.Count > count)
 			{
+				count = this.Levels.Count;
 				// Each full pass over the list cuts time by 0.2: with 40 levels, id 45 gives
 				// addTimes 1, so copies keep 80% of their limit.
 				var addTimes = this.Levels.Count > 0 ? Mathf.FloorToInt(levelId / ((float)this.Levels.Count)) : 0;

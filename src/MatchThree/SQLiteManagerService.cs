@@ -56,9 +56,12 @@ namespace MatchThree
                 // Blocks the calling thread until the bundled file has been read completely.
                 while (!loadDb.isDone)
                 { }
-                // then save to Application.persistentDataPath
-                File.WriteAllBytes(dbPath, loadDb.bytes);
-                Debug.Log("Database written");
+                // then save to Application.persistentDataPath; a failed read writes nothing
+                if (string.IsNullOrEmpty(loadDb.error))
+                {
+                    File.WriteAllBytes(dbPath, loadDb.bytes);
+                    Debug.Log("Database written");
+                }
             }
             var filepath = dbPath;
             // Reports the resolved path to the debug log listeners.

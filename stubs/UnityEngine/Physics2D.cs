@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Physics2D queries (OverlapCircleAll, CircleCast) computed exactly over the scene's
-// active CircleCollider2D/BoxCollider2D, plus LayerMask (Unity's built-in layers and the project's layers 8..14),
+// active CircleCollider2D/BoxCollider2D, plus LayerMask (Unity's built-in layers and the project's layers 8..12),
 // Collider2D, CircleCollider2D, BoxCollider2D and RaycastHit2D (the collider hit and the travel to it). No dynamics.
 using System;
 using System.Collections.Generic;
@@ -14,7 +14,6 @@ namespace UnityEngine
         {
             Names[0] = "Default"; Names[1] = "TransparentFX"; Names[2] = "Ignore Raycast"; Names[4] = "Water"; Names[5] = "UI";
             Names[8] = "Ball"; Names[9] = "Wall_L"; Names[10] = "Wall_R"; Names[11] = "Wall_B"; Names[12] = "Wall_T";
-            Names[13] = "Wall_LR"; Names[14] = "Wall_BT";
         }
         public static int NameToLayer(string layerName) => Array.IndexOf(Names, layerName);
         public static int GetMask(params string[] layerNames)

@@ -165,7 +165,7 @@ namespace UnityEngine
     }
 
     // Reads local files at once ("file://path", and Android's "jar:file://...!/assets/NAME" from streamingAssetsPath);
-    // there is no network, so other addresses (and missing files) give no bytes.
+    // there is no network, so other addresses (and missing files) give no bytes and an error.
     public class WWW
     {
         public WWW(string url)
@@ -176,9 +176,11 @@ namespace UnityEngine
                 path = Path.Combine(Application.streamingAssetsPath, url.Substring(jar + "!/assets/".Length));
             else if (url.StartsWith("file://", StringComparison.Ordinal)) path = new Uri(url).LocalPath;
             bytes = path != null && File.Exists(path) ? File.ReadAllBytes(path) : new byte[0];
+            if (path == null || !File.Exists(path)) error = "Cannot read " + url;
         }
         public bool isDone => true;
         public byte[] bytes { get; }
+        public string error { get; }
     }
 
     public static class Resources

@@ -28,11 +28,17 @@ namespace MatchThree.Tests
             foreach (var step in Steps(even)) Assert.InRange(step, 15.6f, 15.8f);
             foreach (var p in even) Assert.InRange(p.magnitude, 99.9f, 100.01f);
 
-            // Resampled into 8 segments: the points sit at ratios i/8, the end point (ratio 1) not among them.
+            // Resampled into 8 segments: the points sit at ratios i/8, up to the end point; a ratio past 7/8 lies on the last.
             path.Init(new List<Vector3>(raw), 8);
-            Assert.Equal(Enumerable.Range(0, 8).Select(i => i / 8f), path.Ratios);
-            Assert.Equal(8, path.Points.Count);
+            Assert.Equal(Enumerable.Range(0, 9).Select(i => i / 8f), path.Ratios);
+            Assert.Equal(raw[60], path.Points[8]);
             foreach (var step in Steps(path.Points)) Assert.InRange(step, 19.5f, 19.7f);
+            Assert.InRange(path.GetPos(0.95f).magnitude, 99f, 100.01f);
+
+            // Split at 0.3: 4 points, a quarter apart; GetPos2 gives the one at or before the ratio.
+            path.Init(new List<Vector3>(raw));
+            path.Split(0.3f);
+            Assert.Equal(path.GetPos(0.5f), path.GetPos2(0.5f));
         }
 
         static List<float> Steps(List<Vector3> points) =>

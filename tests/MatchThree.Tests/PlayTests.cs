@@ -119,6 +119,7 @@ namespace MatchThree.Tests
             for (int i = 0; i < 30 && Game.GameRoot.Score == 0; i++) h.Do("wait 0.1");
             h.Do("wait 1");
             Assert.True(Game.GameRoot.Score >= 3, "score " + Game.GameRoot.Score);
+            Assert.False(Chain.Busy);
             Assert.All(pair, b => Assert.DoesNotContain(b, Chain.CurrentBalls));
             Assert.Contains("Score \"" + Game.GameRoot.TotalScore.ToString("D4") + "\"", h.Screen);
         }
@@ -173,6 +174,33 @@ namespace MatchThree.Tests
             h.Do("wait 1");
             Assert.True(item.Ready);
             Assert.DoesNotContain(key + "(Clone)", h.Screen);
+        }
+
+        [Fact]
+        public void BallFiredFromInsideAWall_BurstsThere()
+        {
+            using var h = new GameHarness();
+            h.StartLevel();
+            var ball = Gunner.CurrentBall;
+            var view = (BallShoot_BallView)ball.View;
+            view.transform.position = Resources.FindObjectsOfTypeAll<BoxCollider2D>().First(c => c.name == "WallLeft").transform.position;
+            view.Fire(1f, 1f, new Vector3(0, 1, 0));
+            Assert.False(ball.Active);
+        }
+
+        [Fact]
+        public void BoardReset_WithoutASave_AndBackgroundSpritesSetWhileHidden()
+        {
+            using var h = new GameHarness();
+            h.StartLevel();
+            var background = Board.CurrentBackground;
+            var view = Resources.FindObjectsOfTypeAll<BallShoot_BackgroundView>().Single(v => v.BallShoot_Background == background);
+            background.Display = false;
+            background.Sprites = new System.Collections.Generic.List<Sprite>(background.Sprites);
+            Assert.False(view.BgLayer.gameObject.activeSelf);
+
+            Board.ExecuteGB_Init(null);
+            Assert.DoesNotContain(Board.Spawners, s => s.Active);
         }
 
         [Fact]

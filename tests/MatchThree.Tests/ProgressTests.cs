@@ -158,6 +158,34 @@ namespace MatchThree.Tests
         }
 
         [Fact]
+        public void Arcade_MidLevelSave_ContinuesTheSameLevelAtItsDifficulty()
+        {
+            using var h = new GameHarness();
+            h.Do("click Play");
+            h.WaitReady();
+            Game.SaveGame();
+            h.Restart();
+            h.Do("click Continue");
+            h.WaitReady();
+            Assert.Equal((0, 0), (Root.LevelId, Root.Difficulty));
+            Assert.Same(((BallShootCategory)Levels.EndlessCategoryGroups[0].Categories[0]).GameLevels[0], Root.LevelDescriptor);
+        }
+
+        [Fact]
+        public void EndlessLevelManager_CopiesArcadeLevelsUpToAnIdAhead_RandomOnesToo()
+        {
+            using var h = new GameHarness();
+            var group = Levels.EndlessCategoryGroups[0];
+            var easy = (BallShootCategory)group.Categories[0];
+            easy.GameLevels[0] = (BallShootLevel)easy.GameLevels[0].CloneAsRandom();
+            var manager = new EndlessLevelManager { EndlessCategoryGroup = group, Levels = new List<LevelBase>() };
+            // A pass copies the first level of each of the three categories, so id 7 needs three passes.
+            Assert.NotNull(manager.GetDescriptor(7));
+            Assert.Equal(9, manager.Levels.Count);
+            Assert.Equal(3, manager.Levels.Count(l => ((BallShootLevel)l).Spawners[0].Balls == null));
+        }
+
+        [Fact]
         public void EndlessGroupButton_PlaysTheArcadeGroup()
         {
             using var h = new GameHarness();
