@@ -31,13 +31,13 @@ namespace MatchThree
         protected override void InitializeViewModel(ViewModel model)
         {
             // The hint count comes from the PlayerPrefs key "nHints", or 5 when the key is
-            // missing. Every later change is written back to the same key.
+            // missing. Every later change is written back to the same key while this view lives.
             base.InitializeViewModel(model);
             (model as GameRootBaseViewModel).HintCount = PlayerPrefs.GetInt("nHints", 5);
 
             (model as GameRootBaseViewModel).HintCountProperty.Subscribe(nHints => {
                 PlayerPrefs.SetInt("nHints", nHints);
-            });
+            }).DisposeWith(this);
         }
 
         public override void Bind()
@@ -47,7 +47,7 @@ namespace MatchThree
             // elsewhere.
             GameRootBase.GameRoot_Start.Subscribe(_ => {
                 ResetOnGameStart();
-            });
+            }).DisposeWith(this);
 
             this.BindProperty(GameRootBase.PlayModeProperty, mode => {
                 foreach (var obj in LevelMode)

@@ -157,7 +157,7 @@ namespace MatchThree
         {
             if (CategoryGroupPrefab == null)
             {
-                var result = base.PagesCreateView(viewModel) as CategoryGroupView;
+                var result = base.CategoryGroupsCreateView(viewModel) as CategoryGroupView;
                 return result;
             }
 
@@ -211,6 +211,9 @@ namespace MatchThree
 
         public override void Bind()
         {
+            // The view model outlives the scene, so groups left by an unloaded copy of it are
+            // dropped; InitCategories then matches this scene's groups by index.
+            LevelSelectRoot.CategoryGroups.Clear();
             base.Bind();
 
             // The command is sent after base.Bind, so the collection bindings already exist when
@@ -221,13 +224,16 @@ namespace MatchThree
             {
                 if (data.Page == PageEnum.CategorySelect)
                 {
-                    CategoryGroupSnap.StartAtPage = data.PageNumber;
+                    if (CategoryGroupSnap != null)
+                    {
+                        CategoryGroupSnap.StartAtPage = data.PageNumber;
+                    }
                 }
                 else if (data.Page == PageEnum.LevelSelect)
                 {
                     LevelPageSnap.StartAtPage = data.PageNumber;
                 }
-            });
+            }).DisposeWith(this);
 
             // Progress here is the count of LevelData entries in group 0 for the category, not
             // stars: 7 entries and 20 levels show "7/20". CategoryId is used as an index into
@@ -251,7 +257,10 @@ namespace MatchThree
             {
                 if (data.ScreenType == typeof(CategorySelectScreenViewModel))
                 {
-                    CategoryGroupSnap.Init();
+                    if (CategoryGroupSnap != null)
+                    {
+                        CategoryGroupSnap.Init();
+                    }
                 }
                 else if (data.ScreenType == typeof(MenuScreenViewModel))
                 {
@@ -275,7 +284,7 @@ namespace MatchThree
                     LevelPageSnap.Init();
                 }
 
-            });
+            }).DisposeWith(this);
 
             LevelSelectRoot.CurrentCategoryProperty.Subscribe(category =>
             {

@@ -57,11 +57,12 @@ namespace MatchThree
                 groupvm.GroupId = i;
                 for (int j = 0; j < categoryGroups[i].Categories.Count; j++)
                 {
-                    // A null configured category is logged and skipped; an existing view model in
-                    // that slot stays inactive from the reset above.
+                    // A null configured category is logged and skipped; its slot still gets a view
+                    // model, so later indices line up, and it stays inactive.
                     if (LevelManagerService.StandardLevelSystem.CategoryGroups[i].Categories[j] == null)
                     {
                         Debug.LogError("Error : Category " + LevelManagerService.StandardLevelSystem.CategoryGroups[i].Name + "-" + j + " is null, please check in kernel scene");
+                        GetCategory(groupvm, j).Active = false;
                         continue;
                     }
                     var categoryvm = GetCategory(groupvm, j);

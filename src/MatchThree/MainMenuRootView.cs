@@ -59,7 +59,7 @@ namespace MatchThree
                 {
                     UIBlock.gameObject.SetActive(false);
                 }
-            });
+            }).DisposeWith(this);
             this.OnEvent<SubscreenUnloadCompletedEvent>().Subscribe(_ =>
             {
                 if (UIBlock != null)
@@ -86,7 +86,7 @@ namespace MatchThree
                     });
                 }
                 
-            });
+            }).DisposeWith(this);
             // Polled every frame; each Escape press publishes exactly one BackScreenCommand.
             this.UpdateAsObservable()
                 .Where(_ => Input.GetKeyDown(KeyCode.Escape))

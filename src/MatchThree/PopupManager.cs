@@ -294,13 +294,15 @@ namespace MatchThree
             }
 
 
-            // Deactivates every item 500 ms later regardless of state, including one shown within
-            // that window.
+            // Deactivates every item 500 ms later, except one shown or animating within that
+            // window.
             Observable.Timer (TimeSpan.FromMilliseconds(500))
                        .Subscribe (_ => {
                 foreach (PopupItem item in Popups) {            
 
-                    item.gameObject.SetActive (false);
+                    if (item.Popup != CurrentPopup && !item.Busy) {
+                        item.gameObject.SetActive (false);
+                    }
                 }
             });
 

@@ -70,7 +70,7 @@ namespace MatchThree
                 {
                     OnScreenDebugLog.AddLog(data.Message);
                 }
-            });
+            }).DisposeWith(this);
             // If several children start active, the last one wins, because each ActiveScreen call
             // hides all the others.
             var any = false;

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using uFrame.Kernel;
 using UniRx;
+using UnityEngine;
 using Xunit;
 
 namespace MatchThree.Tests
@@ -100,6 +101,22 @@ namespace MatchThree.Tests
             var level = Assert.Single(started);
             Assert.Equal((0, 2, 1), (level.GroupId, level.CategoryId, level.LevelId));
             Assert.Same(((BallShootCategory)LevelManagerService.Instance.StandardCategoryGroups[0].Categories[2]).GameLevels[1], level.Descriptor);
+        }
+
+        [Fact]
+        public void InitCategories_ANewGroupWithANullCategory_StillFillsTheCategoryAfterIt()
+        {
+            using var h = new GameHarness();
+            var meadow = LevelManagerService.Instance.StandardCategoryGroups[0].Categories[0];
+            var extra = new GameObject("Extra").AddComponent<CategoryGroup>();
+            extra.Categories = new List<CategoryBase> { null, meadow };
+            LevelManagerService.Instance.StandardCategoryGroups.Add(extra);
+            Object.FindObjectOfType<LevelSelectRootView>().ExecuteInitCategories();
+
+            var categories = LevelManagerService.Instance.LevelSelectRoot.CategoryGroups[1].Categories;
+            Assert.False(categories[0].Active);
+            Assert.True(categories[1].Active);
+            Assert.Same(meadow, categories[1].Descriptor);
         }
     }
 }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using MatchThree.Scenes;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -97,6 +98,20 @@ namespace MatchThree.Tests
             Assert.Equal(PopupEnum.None, PopupManager.Instance.CurrentPopup);
             Assert.DoesNotContain("RateUsPopup", h.Screen);
             Assert.Equal(new[] { "in", "out" }, events);
+        }
+
+        [Fact]
+        public void Popup_ShownInTheMenusFirstHalfSecond_StaysUp()
+        {
+            using var h = new GameHarness(start: false);
+            SceneList.RegisterAll();
+            SceneManager.LoadScene("IntroScene");
+            for (int i = 0; i < 100 && (PopupManager.Instance == null || PopupManager.Instance.Popups == null); i++) Engine.Step();
+            Assert.Equal("clicked RateUs", h.Do("click RateUs"));
+            h.Do("wait 1.5");
+            Assert.Equal(PopupEnum.RateUs, PopupManager.Instance.CurrentPopup);
+            Assert.Contains("RateUsPopup", h.Screen);
+            Assert.False(PopupManager.Instance.Busy);
         }
 
         [Fact]

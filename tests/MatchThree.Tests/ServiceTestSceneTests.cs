@@ -5,7 +5,7 @@ using Xunit;
 
 namespace MatchThree.Tests
 {
-    /// <summary>Jobs 19 (service test scene) and 16 (share), with ServiceTestScene loaded as the first scene.</summary>
+    /// <summary>Jobs 19 (service test scene) and 16 (share), with ServiceTestScene loaded as the first scene or from the menu.</summary>
     public class ServiceTestSceneTests
     {
         static GameHarness Load()
@@ -40,6 +40,23 @@ namespace MatchThree.Tests
             h.Do("click GoToMainScene");
             Assert.True(SceneManager.GetSceneByName("IntroScene").isLoaded);
             Assert.False(SceneManager.GetSceneByName("ServiceTestScene").isLoaded);
+        }
+
+        [Fact]
+        public void FromTheMenuAndBack_TheUnloadedLogStopsCollecting_LevelsAndHintsStay()
+        {
+            using var h = new GameHarness();
+            h.Do("click ServiceTest");
+            h.Do("wait 1");
+            var log = Object.FindObjectOfType<ServiceTestScene>().ScreenDebugLog;
+            h.Do("click GoToMainScene");
+            h.Do("wait 3");
+            h.Do("click LeaderBoard");
+            h.Do("click Connect");
+            Assert.Equal("", log.text);
+            h.Do("click Home");
+            h.StartLevel();
+            Assert.Equal(5, BallShootGameService.Instance.GameRoot.HintCount);
         }
 
         [Fact]
