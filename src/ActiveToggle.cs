@@ -16,12 +16,13 @@ public class ActiveToggle : MonoBehaviour
 	};
 	
 	/// <summary>
-	/// Needs a Toggle here. The direct call syncs the children with the starting isOn, since the
-	/// listener fires only on changes.
+	/// Needs a Toggle here; its authored colors are kept for the on state. The direct call syncs
+	/// the children with the starting isOn, since the listener fires only on changes.
 	/// </summary>
 	private void Awake()
 	{
 		toggle = GetComponent<Toggle>();
+		startColor = toggle.colors;
 		toggle.onValueChanged.AddListener(Active);
 		Active(toggle.isOn);
 	}

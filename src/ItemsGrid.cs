@@ -29,8 +29,8 @@ public class ItemsGrid : MonoBehaviour
         //we don't care about rows
         Vector2 calculatedSpacing = _thisGroup.spacing; ;
         // Stretches the gaps so the row exactly fills the width. Example: width 500, 4 cells of 80
-        // gives (500 - 320) / 3 = 60. A constraintCount of 1 divides by zero.
-        calculatedSpacing.x = (tranformBoundary.rect.width - _thisGroup.constraintCount * _thisGroup.cellSize.x) / (_thisGroup.constraintCount - 1);
+        // gives (500 - 320) / 3 = 60. A single column has no gap, so its divisor is kept at 1.
+        calculatedSpacing.x = (tranformBoundary.rect.width - _thisGroup.constraintCount * _thisGroup.cellSize.x) / Mathf.Max(_thisGroup.constraintCount - 1, 1);
         _thisGroup.spacing = calculatedSpacing;
 
         // Padding is cleared because the spacing above already uses the full width.

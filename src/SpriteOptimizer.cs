@@ -39,7 +39,7 @@ public class SpriteOptimizer : MonoBehaviour
     {
         get
         {
-            if (_img == null)
+            if (_spriteRenderer == null)
             {
                 _spriteRenderer = GetComponent<SpriteRenderer>();
 

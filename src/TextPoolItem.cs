@@ -10,6 +10,7 @@ using TMPro;
 	public Text Text;
 	public TextMeshProUGUI TextMesh;
 	public GAui Anim;
+	private IDisposable _anim;
 	
 	public override void Init(){
 		base.Init();
@@ -18,7 +19,7 @@ using TMPro;
 	public override void Spawn(){
 		base.Spawn();
 		if (Anim != null) {
-			Observable.FromCoroutine(DoAnim).Subscribe(OnAnimComplete);
+			_anim = Observable.FromCoroutine(DoAnim).Subscribe(OnAnimComplete);
 		}
 		if (DespawnType == AdvancedPoolItemDespawnType.Auto) {
 			Invoke ("Despawn", DespawnAfter);
@@ -52,6 +53,10 @@ using TMPro;
 	}
 
 	public override void Despawn(){
+		// Stops this use's animation, so it cannot drive or despawn the item's next use.
+		if (_anim != null) {
+			_anim.Dispose();
+		}
 		if (Anim != null) {
 			Anim.Reset ();
 		}

@@ -56,7 +56,7 @@ namespace Bellalin {
 			
 					// Multiplies the existing colour. Lerp clamps t to 0..1; a vertex halfway up
 					// gives t = 0.5, an even mix.
-					vertex.color = vertex.color * Color.Lerp(top, bottom, (vertex.position.y - bottomY)/ uiElementHeight);
+					vertex.color = vertex.color * Color.Lerp(bottom, top, (vertex.position.y - bottomY)/ uiElementHeight);
 					vertexList[i] = vertex;
 				}
 			}

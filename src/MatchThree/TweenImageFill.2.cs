@@ -51,9 +51,11 @@ namespace MatchThree
                 // reacts.
                 if (action.Key == this.Key)
                 {
-                    // Stops the running tick stream so two streams never change the value at once.
+                    // Stops the running tick stream or DOTween tween so two never change the value
+                    // at once.
                     if (_scoreTweenDisposable != null)
                         _scoreTweenDisposable.Dispose();
+                    this.DOKill();
                     if (action.Action == TweenImageFillAction.Set)
                     {
                         _trueScore = action.Value;
@@ -66,15 +68,16 @@ namespace MatchThree
                         //Check if true score is synced
                         int preTween = (_trueScore - _valueProperty.Value);
                         // preTween is the part of a cancelled tween not yet shown. Folding it in
-                        // lets the new tween end on _trueScore.
+                        // lets the new tween end on _trueScore. After a cancelled downward tween add
+                        // can be negative: the ticks come from its size and the step takes its sign.
                         int add = preTween + action.Value;
                         _trueScore += action.Value;
                         // With 50 ms ticks and 0.5 s, this gives 10 ticks. For add 37: step 3,
                         // interval 12, lastAdd 1.
                         int maxInterval = Mathf.CeilToInt((1000f/IntervalTime)*MaxTimeTween);
-                        int addEveryInterval = Mathf.FloorToInt((add*1f)/maxInterval);
+                        int addEveryInterval = Mathf.FloorToInt((Mathf.Abs(add)*1f)/maxInterval);
                         // The step is never below 1, so small amounts move one unit per tick.
-                        addEveryInterval = Mathf.Clamp(addEveryInterval, 1, addEveryInterval);
+                        addEveryInterval = Mathf.Clamp(addEveryInterval, 1, addEveryInterval) * (add < 0 ? -1 : 1);
                         int interval = Mathf.FloorToInt((add*1f)/addEveryInterval);
                         int lastAdd = add - addEveryInterval*interval;
 
@@ -114,8 +117,9 @@ namespace MatchThree
                     if (action.Action == TweenImageFillAction.DoTweenTo)
                     {
                         _trueScore = action.Value;
-                        // Runs on DOTween over DoTweenDuration seconds instead of the tick stream.
-                        DOTween.To(() => _valueProperty.Value, x => _valueProperty.Value = x, action.Value, action.DoTweenDuration);
+                        // Runs on DOTween over DoTweenDuration seconds instead of the tick stream; the
+                        // next action kills it.
+                        DOTween.To(() => _valueProperty.Value, x => _valueProperty.Value = x, action.Value, action.DoTweenDuration).SetTarget(this);
                     }
                 }
             }
@@ -134,7 +138,7 @@ namespace MatchThree
 
         public void PublishAction(TweenImageFillAction action, int value, int target = 0)
         {
-            Publish(new TweenImageFillUpdate() { Action = action, Value = value, Target = target, DoTweenDuration = IntervalTime, Key = this.Key});
+            Publish(new TweenImageFillUpdate() { Action = action, Value = value, Target = target, DoTweenDuration = MaxTimeTween, Key = this.Key});
         }
     }
 }

@@ -54,9 +54,10 @@ namespace MatchThree
             {
                 if (action.Key == this.Key)
                 {
-                    // Cancels any running tick stream before a new action starts.
+                    // Cancels any running tick stream or DOTween tween before a new action starts.
                     if (_scoreTweenDisposable != null)
                         _scoreTweenDisposable.Dispose();
+                    this.DOKill();
                     if (action.Action == TextChangeAction.Set)
                     {
                         _displayScoreProperty.Value = action.Value;
@@ -69,14 +70,15 @@ namespace MatchThree
                         int preTween = (_trueScore - _displayScoreProperty.Value);
                         // For example, if a cancelled tween left the display at 40 while
                         // _trueScore was 50, adding 20 gives add 30. That is step 3 over 10 ticks
-                        // plus a final tick of 0, ending at 70.
+                        // plus a final tick of 0, ending at 70. After a cancelled downward tween add
+                        // can be negative: the ticks come from its size and the step takes its sign.
                         int add = preTween + action.Value;
                         _trueScore += action.Value;
                         int maxInterval = Mathf.CeilToInt((1000f/IntervalTime)*MaxTimeTween);
-                        int addEveryInterval = Mathf.FloorToInt((add*1f)/maxInterval);
+                        int addEveryInterval = Mathf.FloorToInt((Mathf.Abs(add)*1f)/maxInterval);
                         // Keeps the step at least 1 when the amount is smaller than the tick
                         // count.
-                        addEveryInterval = Mathf.Clamp(addEveryInterval, 1, addEveryInterval);
+                        addEveryInterval = Mathf.Clamp(addEveryInterval, 1, addEveryInterval) * (add < 0 ? -1 : 1);
                         int interval = Mathf.FloorToInt((add*1f)/addEveryInterval);
                         int lastAdd = add - addEveryInterval*interval;
 
@@ -115,8 +117,8 @@ namespace MatchThree
                     {
                         _trueScore = action.Value;
                         // Tweens the int directly through its getter and setter over Duration
-                        // seconds.
-                        DOTween.To(() => _displayScoreProperty.Value, x => _displayScoreProperty.Value = x, action.Value, action.Duration);
+                        // seconds; the next action kills it.
+                        DOTween.To(() => _displayScoreProperty.Value, x => _displayScoreProperty.Value = x, action.Value, action.Duration).SetTarget(this);
                     }
                 }
             }
@@ -152,7 +154,7 @@ namespace MatchThree
 
         public void PublishAction(TextChangeAction action, int value)
         {
-            Publish(new TweenValueTextUpdate() { Action = action, Value = value, Duration = IntervalTime, Key = this.Key});
+            Publish(new TweenValueTextUpdate() { Action = action, Value = value, Duration = MaxTimeTween, Key = this.Key});
         }
     }
 }

@@ -14,7 +14,7 @@ namespace DG.Tweening
 
     public class Tweener
     {
-        internal readonly UnityEngine.Object target;
+        internal UnityEngine.Object target;
         readonly float duration;
         internal int loops = 1;
         internal LoopType loopType;
@@ -169,6 +169,13 @@ namespace DG.Tweening
 
     public static class TweenSettingsExtensions
     {
+        // The target that DOKill finds the tween by; the tween stops when the target is destroyed.
+        public static Tweener SetTarget(this Tweener t, UnityEngine.Object target)
+        {
+            t.target = target;
+            return t;
+        }
+
         public static Tweener OnComplete(this Tweener t, TweenCallback action)
         {
             t.onComplete = action;

@@ -9,7 +9,8 @@ namespace MatchThree.Tests
 {
     /// <summary>
     /// Job 21: the screens' helper components at work in the running scenes (the HUD's TweenValueText and
-    /// TweenImageFill, an on-event button), and the tick arithmetic of TweenValueText.
+    /// TweenImageFill, an on-event button), the tick arithmetic of TweenValueText, and the toggle, sprite and
+    /// gradient helpers on objects of their own.
     /// </summary>
     public class UiComponentTests
     {
@@ -101,6 +102,96 @@ namespace MatchThree.Tests
 
             score.PublishAction(TextChangeAction.Add, 3);
             Assert.Equal(new[] { 45, 46, 47, 48 }, ScoreTicks());
+        }
+
+        /// <summary>
+        /// The text and the bar when a tween is cut: DoTweenTo as PublishAction sends it ends in a moment and the next
+        /// action stops it; after a count-down was cut short (the shown value still above the true one) a small Add
+        /// counts down to the true value plus the add.
+        /// </summary>
+        [Fact]
+        public void TextAndBar_CutTweens_EndOnTheTrueValue()
+        {
+            using var h = new GameHarness();
+            h.StartLevel();
+            var score = GameObject.Find("Score").GetComponent<TweenValueText>();
+            var bar = GameObject.Find("Progress").GetComponent<TweenImageFill>();
+            bar.PublishAction(TweenImageFillAction.Set, 0, 100);
+            score.PublishAction(TextChangeAction.DoTweenTo, 40);
+            bar.PublishAction(TweenImageFillAction.DoTweenTo, 40);
+            h.Do("wait 1");
+            Assert.Equal("0040", ScoreText);
+            Assert.Equal(0.4f, ProgressFill, 3);
+
+            score.PublishAction(TextChangeAction.DoTweenTo, 80);
+            bar.PublishAction(TweenImageFillAction.DoTweenTo, 80);
+            Engine.Step();
+            score.PublishAction(TextChangeAction.Set, 100);
+            bar.PublishAction(TweenImageFillAction.Set, 100, 100);
+            h.Do("wait 1");
+            Assert.Equal("0100", ScoreText);
+            Assert.Equal(1f, ProgressFill, 3);
+
+            score.PublishAction(TextChangeAction.TweenTo, 0);
+            bar.PublishAction(TweenImageFillAction.TweenTo, 0);
+            for (int i = 0; i < 100 && int.Parse(ScoreText) > 80; i++) Engine.Step();
+            Assert.InRange(int.Parse(ScoreText), 20, 80);
+            score.PublishAction(TextChangeAction.Add, 3);
+            bar.PublishAction(TweenImageFillAction.Add, 3);
+            var down = ScoreTicks();
+            Assert.Equal(3, down[^1]);
+            Assert.True(down.Zip(down.Skip(1)).All(p => p.Second < p.First), string.Join(",", down));
+            Assert.Equal(0.03f, ProgressFill, 3);
+        }
+
+        /// <summary>An ActiveToggle switched off and on again gives the toggle back its authored colors.</summary>
+        [Fact]
+        public void ActiveToggle_SwitchedBackOn_HasItsAuthoredColors()
+        {
+            using var h = new GameHarness(false);
+            var go = new GameObject("Toggle");
+            go.SetActive(false);
+            var toggle = go.AddComponent<Toggle>();
+            var authored = new ColorBlock { normalColor = new Color(1, 0, 0), highlightedColor = new Color(0, 1, 0), pressedColor = new Color(0, 0, 1) };
+            toggle.colors = authored;
+            var active = go.AddComponent<ActiveToggle>();
+            active._Active = new GameObject("On");
+            active._Inactive = new GameObject("Off");
+            go.SetActive(true);
+            Assert.Equal(active.InactiveColorBlock, toggle.colors);
+            toggle.isOn = true;
+            Assert.Equal(authored, toggle.colors);
+        }
+
+        /// <summary>SpriteOptimizer.DeleteSource on an object with both an Image and a SpriteRenderer clears both.</summary>
+        [Fact]
+        public void SpriteOptimizer_DeleteSource_ClearsImageAndRenderer()
+        {
+            using var h = new GameHarness(false);
+            var go = new GameObject("Art");
+            var image = go.AddComponent<Image>();
+            var renderer = go.AddComponent<SpriteRenderer>();
+            var optimizer = go.AddComponent<SpriteOptimizer>();
+            image.sprite = renderer.sprite = Sprite.Create(null, new Rect(0, 0, 1, 1), Vector2.zero, 100);
+            optimizer.DeleteSource();
+            Assert.Null(image.sprite);
+            Assert.Null(renderer.sprite);
+        }
+
+        /// <summary>GradientEffect on a four-vertex quad (top-left, top-right, bottom-right, bottom-left): top colour at the top.</summary>
+        [Fact]
+        public void GradientEffect_OnAQuad_PutsTheTopColourAtTheTop()
+        {
+            using var h = new GameHarness(false);
+            var gradient = new GameObject("Label").AddComponent<Bellalin.GradientEffect>();
+            gradient.top = new Color(1, 0, 0);
+            gradient.bottom = new Color(0, 0, 1);
+            Color32 white = Color.white;
+            var quad = new[] { (0, 10), (10, 10), (10, 0), (0, 0) }
+                .Select(p => new UIVertex { position = new Vector3(p.Item1, p.Item2, 0), color = white }).ToList();
+            gradient.ModifyVertices(quad);
+            Assert.Equal(new Color32(255, 0, 0, 255), quad[0].color);
+            Assert.Equal(new Color32(0, 0, 255, 255), quad[3].color);
         }
     }
 }
