@@ -46,7 +46,7 @@ namespace MatchThree
             // shorter than four characters makes Substring throw.
             var viewModelName = viewname.Substring(0, viewname.Length - 4);
 
-            var viewModel = View.GetType().GetProperty(viewModelName).GetValue(View, null) as ViewModel;
+            var viewModel = View.GetType().GetProperty(viewModelName)?.GetValue(View, null) as ViewModel;
 
             if(viewModel == null)
             {
@@ -60,7 +60,7 @@ namespace MatchThree
                 return false;
             }
 
-            if (property.PropertyType.IsAssignableFrom(typeof(P<>)))
+            if (!property.PropertyType.IsGenericType || property.PropertyType.GetGenericTypeDefinition() != typeof(P<>))
             {
                 Debug.Log("Error : " + _propertyName + " is not a Property");
                 return false;

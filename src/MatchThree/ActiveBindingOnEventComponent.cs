@@ -130,6 +130,11 @@ namespace MatchThree
         public override bool Check ()
         {   
             var eventClass = Type.GetType(GetType().Namespace + "." + EventName);
+            if (eventClass == null)
+            {
+                Debug.LogError(EventName + " Not found");
+                return false;
+            }
             var eventProperty = eventClass.GetProperty(PropertyName);
             if (eventProperty == null)
             {

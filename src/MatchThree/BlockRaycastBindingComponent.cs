@@ -53,7 +53,7 @@ namespace MatchThree
             // The view must have a property of that name that returns the view model.
             var viewModelString = viewString.Substring(0, viewString.Length - 4);
 
-            var viewModelObject = View.GetType().GetProperty(viewModelString).GetValue(View, null) as ViewModel;
+            var viewModelObject = View.GetType().GetProperty(viewModelString)?.GetValue(View, null) as ViewModel;
 
             if (viewModelObject == null)
             {
@@ -70,7 +70,7 @@ namespace MatchThree
                 return false;
             }
 
-            if (propertyInfo.PropertyType.IsAssignableFrom(typeof(P<>)))
+            if (!propertyInfo.PropertyType.IsGenericType || propertyInfo.PropertyType.GetGenericTypeDefinition() != typeof(P<>))
             {
                 Debug.Log("Error : " + _propertyName + " is not a Property");
                 return false;
@@ -110,7 +110,7 @@ namespace MatchThree
                 }
                 else if (Conditon == MyEnumCondition.False)
                 {
-                    view.BindProperty((P<bool>)propertyValue, OnValueChanged);
+                    view.BindProperty((P<bool>)propertyValue, (value) => OnValueChanged(!value));
 
                 }
                 else

@@ -48,7 +48,7 @@ namespace MatchThree
             var viewString = View.GetType().Name;
             var viewModelString = viewString.Substring(0, viewString.Length - 4);
 
-            var viewModelObject = View.GetType().GetProperty(viewModelString).GetValue(View, null) as ViewModel;
+            var viewModelObject = View.GetType().GetProperty(viewModelString)?.GetValue(View, null) as ViewModel;
 
             // Cached here because DoBind writes only to the components Check found.
             _text = GetComponent<Text>();
@@ -73,7 +73,7 @@ namespace MatchThree
                 return false;
             }
 
-            if (propertyInfo.PropertyType.IsAssignableFrom(typeof(P<>)))
+            if (!propertyInfo.PropertyType.IsGenericType || propertyInfo.PropertyType.GetGenericTypeDefinition() != typeof(P<>))
             {
                 Debug.LogError("Error : " + _propertyName + " is not a Property");
                 return false;
@@ -134,7 +134,7 @@ namespace MatchThree
                 {
                     view.BindProperty((P<string>)propertyValue, (value) => { _text.text = string.Format(DisplayFormat, value); });
 
-                    _text.text = ((P<string>)propertyValue).Value;
+                    _text.text = string.Format(DisplayFormat, ((P<string>)propertyValue).Value);
 
                 }
                 else
@@ -161,7 +161,7 @@ namespace MatchThree
                 {
                     view.BindProperty((P<string>)propertyValue, (value) => { _textMesh.text = string.Format(DisplayFormat, value); });
 
-                    _textMesh.text = ((P<string>)propertyValue).Value;
+                    _textMesh.text = string.Format(DisplayFormat, ((P<string>)propertyValue).Value);
 
                 }
                 else

@@ -52,7 +52,7 @@ namespace MatchThree
             // the view model.
             var viewModelString = viewString.Substring(0, viewString.Length - 4);
 
-            var viewModelObject = View.GetType().GetProperty(viewModelString).GetValue(View, null) as ViewModel;
+            var viewModelObject = View.GetType().GetProperty(viewModelString)?.GetValue(View, null) as ViewModel;
 
             if (viewModelObject == null)
             {
@@ -69,7 +69,7 @@ namespace MatchThree
                 return false;
             }
 
-            if (propertyInfo.PropertyType.IsAssignableFrom(typeof(P<>)))
+            if (!propertyInfo.PropertyType.IsGenericType || propertyInfo.PropertyType.GetGenericTypeDefinition() != typeof(P<>))
             {
                 Debug.Log("Error : " + _propertyName + " is not a Property");
                 return false;

@@ -60,7 +60,7 @@ namespace MatchThree
             // property, so a view type named "ShopView" reads the property "Shop". Names shorter
             // than four characters make Substring throw.
             string modelName = viewName.Substring(0, viewName.Length - 4);
-            ViewModel viewModel = View.GetType().GetProperty(modelName).GetValue(View, null) as ViewModel;
+            ViewModel viewModel = View.GetType().GetProperty(modelName)?.GetValue(View, null) as ViewModel;
             if (viewModel == null)
             {
                 Debug.Log("Error : " + modelName + "ViewModel Not Found");
@@ -72,7 +72,7 @@ namespace MatchThree
                 Debug.Log("Error : " + modelName + " doesn't contain  " + this._propertyName);
                 return false;
             }
-            if (property.PropertyType.IsAssignableFrom(typeof(P<>)))
+            if (!property.PropertyType.IsGenericType || property.PropertyType.GetGenericTypeDefinition() != typeof(P<>))
             {
                 Debug.Log("Error : " + this._propertyName + " is not a Property");
                 return false;
@@ -119,7 +119,8 @@ namespace MatchThree
 
             System.Object _p = property.GetValue(viewModel, null);
             // Dispatches on the runtime type of the model property. A bool property accepts only
-            // True or False. Int and float values are compared against the double ConditionValue.
+            // True or False. Int and float values are compared against the double ConditionValue,
+            // which Equal narrows to float for a float value.
             if (_p is P<bool>)
             {
                 if (Conditon == MyEnumCondition.True)
@@ -183,7 +184,7 @@ namespace MatchThree
                 }
                 else if (Conditon == MyEnumCondition.Equal)
                 {
-                    (_p as P<float>).Subscribe(value => Toggle(Math.Abs(value - ConditionValue) < double.Epsilon));
+                    (_p as P<float>).Subscribe(value => Toggle(Math.Abs(value - (float)ConditionValue) < double.Epsilon));
                     return;
                 }
                 else if (Conditon == MyEnumCondition.LessOrEqual)
@@ -217,7 +218,6 @@ namespace MatchThree
                 (property as P<string>).Subscribe(value => {
 
                     bool v = value == MatchValue;
-                    this._toggleProperty.Value = v;
                     this.Toggle(v);
                 });
                

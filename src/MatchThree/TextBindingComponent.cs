@@ -56,7 +56,7 @@ namespace MatchThree
             // The view model is found by the view's type name minus its last four characters, so
             // "GameView" reads the view's "Game" property.
             var value = viewTypeName.Substring(0, viewTypeName.Length - 4); // Cut View
-            var viewModel = View.GetType().GetProperty(value).GetValue(View, null) as ViewModel;
+            var viewModel = View.GetType().GetProperty(value)?.GetValue(View, null) as ViewModel;
             if (Text == null)
             {
                 Debug.LogError("Error : Text is Null");
@@ -73,7 +73,7 @@ namespace MatchThree
                 Debug.LogError("Error : " + value + " doesn't contain  " + _propertyName);
                 return false;
             }
-            if (propertyInfo.PropertyType.IsAssignableFrom(typeof(uFrame.MVVM.P<>)))
+            if (!propertyInfo.PropertyType.IsGenericType || propertyInfo.PropertyType.GetGenericTypeDefinition() != typeof(uFrame.MVVM.P<>))
             {
                 Debug.LogError("Error : " + _propertyName  + " is not a Property");
                 return false;
@@ -125,7 +125,7 @@ namespace MatchThree
             {
                 ViewBindings.BindProperty<string>(view, property as uFrame.MVVM.P<string>, (x) =>
                                Text.text = string.Format(DisplayFormat, x));
-                Text.text = (property as uFrame.MVVM.P<string>).Value;
+                Text.text = string.Format(DisplayFormat, (property as uFrame.MVVM.P<string>).Value);
             }
             else
             {

@@ -57,6 +57,9 @@ namespace MatchThree
             if (value is decimal) {
                 _text.text = string.Format (DisplayFormat, ((decimal)value + NumberAdd).ToString (ToStringFormat));
             }
+            if (value is long || value is ulong || value is uint || value is short || value is ushort || value is byte || value is sbyte) {
+                _text.text = string.Format (DisplayFormat, (Convert.ToInt64 (value) + NumberAdd).ToString (ToStringFormat));
+            }
             if (value is string)
             {
                 // Strings skip NumberAdd and ToStringFormat.
@@ -67,6 +70,11 @@ namespace MatchThree
         public override bool Check ()
         {   
             var eventClass = Type.GetType(GetType().Namespace + "." + EventName);
+            if (eventClass == null)
+            {
+                Debug.LogError(EventName + " Not found");
+                return false;
+            }
             var eventProperty = eventClass.GetProperty(PropertyName);
             if (eventProperty == null)
             {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Xml.Serialization;
@@ -62,7 +63,15 @@ namespace MatchThree
                     Observable.FromCoroutine(WaitKernel).Subscribe(_ =>
                     {
                         object viewModel = _viewModelPropertyInfo.GetValue(View, null);
-						SetText(_propertyInfo.GetValue(viewModel, null));
+                        object value = _propertyInfo.GetValue(viewModel, null);
+                        if (UseSubProperty)
+                        {
+                            foreach (var subPropertyInfo in _subPropertyInfos)
+                            {
+                                value = ReflectionsUtils.GetValue(subPropertyInfo, value);
+                            }
+                        }
+						SetText(value);
 
                     });
                 }
@@ -146,8 +155,8 @@ namespace MatchThree
         }
 
         /// <summary>
-        /// Only int, float, double, decimal and string values are written. Any other type or null
-        /// leaves the text as it was.
+        /// Only numeric and string values are written. Any other type or null leaves the text as it
+        /// was.
         /// </summary>
         private void SetText(object value)
         {
@@ -178,6 +187,11 @@ namespace MatchThree
                 if (value is decimal)
                 {
                     _text.text = String.Format(this.DisplayFormat, ((decimal)value + NumberAdd).ToString(this.ToStringFormat));
+                }
+
+                if (value is long || value is ulong || value is uint || value is short || value is ushort || value is byte || value is sbyte)
+                {
+                    _text.text = String.Format(this.DisplayFormat, (Convert.ToInt64(value) + NumberAdd).ToString(this.ToStringFormat));
                 }
 
                 if (value is string)
@@ -213,6 +227,11 @@ namespace MatchThree
                 if (value is decimal)
                 {
                     _textMesh.text = String.Format(this.DisplayFormat, ((decimal)value + NumberAdd).ToString(this.ToStringFormat));
+                }
+
+                if (value is long || value is ulong || value is uint || value is short || value is ushort || value is byte || value is sbyte)
+                {
+                    _textMesh.text = String.Format(this.DisplayFormat, (Convert.ToInt64(value) + NumberAdd).ToString(this.ToStringFormat));
                 }
 
                 if (value is string)
@@ -327,7 +346,7 @@ namespace MatchThree
                             // The first link is looked up on the event property. Each later link
                             // is looked up on the type of the link before it.
                             var parentProperty = i == 0 ? eventType.GetMember(this.PropertyName)[0] : this._subPropertyInfos[i - 1];
-                            var currentPropery = ReflectionsUtils.GetUnderlyingType(parentProperty).GetMember(SubPropertyNames[i])[0];
+                            var currentPropery = ReflectionsUtils.GetUnderlyingType(parentProperty).GetMember(SubPropertyNames[i]).FirstOrDefault();
                             if (currentPropery != null)
                             {
                                 _subPropertyInfos.Add(currentPropery);
@@ -335,6 +354,7 @@ namespace MatchThree
                             else
                             {
                                 Debug.LogError(SubPropertyNames[i] + " not found in " + parentProperty.Name + "(" + ReflectionsUtils.GetUnderlyingType(parentProperty) + ")");
+                                return false;
                             }
                         }
 
@@ -343,7 +363,7 @@ namespace MatchThree
                             // For the ViewProperty source the chain starts from the view-model
                             // property rather than an event member.
                             var parentProperty = i == 0 ? _propertyInfo : this._subPropertyInfos[i - 1];
-                            var currentPropery = ReflectionsUtils.GetUnderlyingType(parentProperty).GetMember(SubPropertyNames[i])[0];
+                            var currentPropery = ReflectionsUtils.GetUnderlyingType(parentProperty).GetMember(SubPropertyNames[i]).FirstOrDefault();
                             if (currentPropery != null)
                             {
                                 _subPropertyInfos.Add(currentPropery);
@@ -351,6 +371,7 @@ namespace MatchThree
                             else
                             {
                                 Debug.LogError(SubPropertyNames[i] + " not found in " + parentProperty.Name + "(" + ReflectionsUtils.GetUnderlyingType(parentProperty) + ")");
+                                return false;
                             }
                         }
 						

@@ -1,7 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
 using uFrame.Kernel;
+using uFrame.MVVM;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 using Xunit;
 
@@ -9,7 +11,7 @@ namespace MatchThree.Tests
 {
     /// <summary>
     /// Job 21: the screens' helper components at work in the running scenes (the HUD's TweenValueText and
-    /// TweenImageFill, an on-event button), and the tick arithmetic of TweenValueText.
+    /// TweenImageFill, an on-event button, the view-model binding components), and the tick arithmetic of TweenValueText.
     /// </summary>
     public class UiComponentTests
     {
@@ -19,6 +21,15 @@ namespace MatchThree.Tests
 
         static string ScoreText => GameObject.Find("Score").GetComponent<Text>().text;
         static float ProgressFill => GameObject.Find("Progress").GetComponent<Image>().fillAmount;
+        static BallShoot_GameRootView GameRootView => Object.FindObjectOfType<BallShoot_GameRootView>();
+
+        /// <summary>A new object under the view, as a screen would hold a binding component.</summary>
+        static GameObject Child(ViewBase view, string name)
+        {
+            var go = new GameObject(name);
+            go.transform.SetParent(view.transform, false);
+            return go;
+        }
 
         /// <summary>Runs frames until the score text stops changing; returns the texts it showed on the way.</summary>
         static List<int> ScoreTicks()
@@ -101,6 +112,132 @@ namespace MatchThree.Tests
 
             score.PublishAction(TextChangeAction.Add, 3);
             Assert.Equal(new[] { 45, 46, 47, 48 }, ScoreTicks());
+        }
+
+        /// <summary>A string property shows in its DisplayFormat from the first value on, in each text binding.</summary>
+        [Fact]
+        public void StringBindings_ShowTheDisplayFormatFromTheFirstValue()
+        {
+            using var h = new GameHarness();
+            h.StartLevel();
+            var root = GameRootView;
+            Game.GameRoot.Properties = "abc";
+
+            var both = Child(root, "Both");
+            var text = both.AddComponent<Text>();
+            var mesh = both.AddComponent<TMPro.TextMeshProUGUI>();
+            var generic = both.AddComponent<GenericTextBindingComponent>();
+            generic.PropertyName = "Properties";
+            generic.DisplayFormat = "Props {0}";
+            generic.Bind(root);
+            var plain = Child(root, "Plain").AddComponent<Text>();
+            var textBinding = plain.gameObject.AddComponent<TextBindingComponent>();
+            textBinding.PropertyName = "Properties";
+            textBinding.DisplayFormat = "Props {0}";
+            textBinding.Bind(root);
+            var pro = Child(root, "Pro").AddComponent<TMPro.TextMeshProUGUI>();
+            var proBinding = pro.gameObject.AddComponent<TextMeshProBindingComponent>();
+            proBinding.PropertyName = "Properties";
+            proBinding.DisplayFormat = "Props {0}";
+            proBinding.Bind(root);
+
+            Assert.Equal(new[] { "Props abc", "Props abc", "Props abc", "Props abc" }, new[] { text.text, mesh.text, plain.text, pro.text });
+        }
+
+        /// <summary>
+        /// Condition bindings: BlockRaycast's False condition stops clicks while the property is false, and a toggle's
+        /// Equal on a float property turns on at a value of one tenth.
+        /// </summary>
+        [Fact]
+        public void ConditionBindings_FalseInvertsAndFloatEqualMatchesATenth()
+        {
+            using var h = new GameHarness();
+            h.StartLevel();
+            var root = GameRootView;
+
+            var blocker = Child(root, "Blocker");
+            var group = blocker.AddComponent<CanvasGroup>();
+            var block = blocker.AddComponent<BlockRaycastBindingComponent>();
+            block.PropertyName = "OfferAds";
+            block.Conditon = MyEnumCondition.False;
+            Game.GameRoot.OfferAds = true;
+            block.Bind(root);
+            Assert.True(group.blocksRaycasts);
+            Game.GameRoot.OfferAds = false;
+            Assert.False(group.blocksRaycasts);
+
+            var probe = Child(root, "Probe");
+            probe.AddComponent<Button>();
+            var toggle = probe.AddComponent<ReactiveToggleBindingComponent>();
+            toggle.PropertyName = "ScoreProgress";
+            toggle.Conditon = MyEnumCondition.Equal;
+            toggle.ConditionValue = 0.1;
+            toggle.Toggles = new List<ReactiveToggle>();
+            var clicks = new List<string>();
+            toggle.OnEvent = new UnityEvent();
+            toggle.OnEvent.AddListener(() => clicks.Add("on"));
+            toggle.OffEvent = new UnityEvent();
+            toggle.OffEvent.AddListener(() => clicks.Add("off"));
+            toggle.Bind(root);
+            Game.GameRoot.ScoreProgress = 0.1f;
+            h.Do("click Probe");
+            Assert.Equal(new[] { "on" }, clicks);
+        }
+
+        /// <summary>
+        /// A view whose type name less "View" names no property of it (the service test scene's MyAudioServiceTest):
+        /// the view-model binding components log and bind nothing.
+        /// </summary>
+        [Fact]
+        public void ViewModelBindings_OnAViewWithoutItsModelProperty_LogAndBindNothing()
+        {
+            using var h = new GameHarness();
+            h.Do("click ServiceTest");
+            h.Do("wait 1");
+            h.Do("click NextSubScreen");
+            var audio = Object.FindObjectOfType<MyAudioServiceTest>();
+            var probe = Child(audio, "Probe");
+            probe.AddComponent<Button>();
+            probe.AddComponent<CanvasGroup>();
+            probe.AddComponent<Text>();
+            var toggle = probe.AddComponent<ReactiveToggleBindingComponent>();
+            toggle.PropertyName = "Volume";
+            Assert.False(toggle.Check());
+            foreach (var binding in new ViewComponent[] { probe.AddComponent<ActiveBindingComponent>(), probe.AddComponent<InteractableBindingComponent>(),
+                probe.AddComponent<BlockRaycastBindingComponent>(), probe.AddComponent<TextBindingComponent>(), probe.AddComponent<GenericTextBindingComponent>() })
+                Assert.Null(Record.Exception(() => binding.Bind(audio)));
+        }
+
+        /// <summary>
+        /// TextUpdateOnEventComponent's sub-properties: the start shows the end of the chain, and a name missing from the
+        /// chain fails Check for the Event and the ViewProperty sources alike.
+        /// </summary>
+        [Fact]
+        public void TextUpdateOnEvent_SubProperties_StartShowsTheChainsEnd_AMissingNameFailsCheck()
+        {
+            using var h = new GameHarness();
+            h.StartLevel();
+            var root = GameRootView;
+            Game.GameRoot.Properties = "abc";
+
+            var label = Child(root, "Props");
+            var text = label.AddComponent<Text>();
+            var update = label.AddComponent<TextUpdateOnEventComponent>();
+            update.EventName = "ScreenDebugLog";
+            update.UpdateFrom = UpdateFrom.ViewProperty;
+            update.View = root;
+            update.ViewPropertyName = "PropertiesProperty";
+            update.UseSubProperty = true;
+            update.SubPropertyNames = new List<string> { "Value" };
+            update.UpdateOnStart = true;
+            h.Do("wait 0.2");
+            Assert.Equal("abc", text.text);
+
+            update.SubPropertyNames = new List<string> { "Missing" };
+            Assert.False(update.Check());
+            update.UpdateFrom = UpdateFrom.Event;
+            update.PropertyName = "Message";
+            Assert.False(update.Check());
         }
     }
 }
