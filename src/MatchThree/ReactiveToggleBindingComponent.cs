@@ -5,6 +5,7 @@ using System.Reflection;
 using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
+using uFrame.Kernel;
 using uFrame.MVVM;
 using UnityEngine.Events;
 using UnityEngine.Assertions;
@@ -125,12 +126,12 @@ namespace MatchThree
             {
                 if (Conditon == MyEnumCondition.True)
                 {
-                    (_p as P<bool>).Subscribe(Toggle);
+                    (_p as P<bool>).Subscribe(Toggle).DisposeWith(view);
                     return;
                 }
                 else if (Conditon == MyEnumCondition.False)
                 {
-                    (_p as P<bool>).Subscribe(value => Toggle(!value));
+                    (_p as P<bool>).Subscribe(value => Toggle(!value)).DisposeWith(view);
                     return;
                 }
                 else
@@ -143,26 +144,26 @@ namespace MatchThree
             {
                 if (Conditon == MyEnumCondition.Greater)
                 {
-                    (_p as P<int>).Subscribe(value => Toggle(value > ConditionValue));
+                    (_p as P<int>).Subscribe(value => Toggle(value > ConditionValue)).DisposeWith(view);
                     return;
                 }
                 else if (Conditon == MyEnumCondition.GreaterOrEqual)
                 {
-                    (_p as P<int>).Subscribe(value => Toggle(value >= ConditionValue));
+                    (_p as P<int>).Subscribe(value => Toggle(value >= ConditionValue)).DisposeWith(view);
                 }
                 else if (Conditon == MyEnumCondition.Equal)
                 {
-                    (_p as P<int>).Subscribe(value => Toggle(Math.Abs(value - ConditionValue) < double.Epsilon));
+                    (_p as P<int>).Subscribe(value => Toggle(Math.Abs(value - ConditionValue) < double.Epsilon)).DisposeWith(view);
                     return;
                 }
                 else if (Conditon == MyEnumCondition.LessOrEqual)
                 {
-                    (_p as P<int>).Subscribe(value => Toggle(value <= ConditionValue));
+                    (_p as P<int>).Subscribe(value => Toggle(value <= ConditionValue)).DisposeWith(view);
                     return;
                 }
                 else if (Conditon == MyEnumCondition.Less)
                 {
-                    (_p as P<int>).Subscribe(value => Toggle(value < ConditionValue));
+                    (_p as P<int>).Subscribe(value => Toggle(value < ConditionValue)).DisposeWith(view);
                     return;
                 }
                 else
@@ -174,27 +175,27 @@ namespace MatchThree
             {
                 if (Conditon == MyEnumCondition.Greater)
                 {
-                    (_p as P<float>).Subscribe(value => Toggle(value > ConditionValue));
+                    (_p as P<float>).Subscribe(value => Toggle(value > ConditionValue)).DisposeWith(view);
                     return;
                 }
                 else if (Conditon == MyEnumCondition.GreaterOrEqual)
                 {
-                    (_p as P<float>).Subscribe(value => Toggle(value >= ConditionValue));
+                    (_p as P<float>).Subscribe(value => Toggle(value >= ConditionValue)).DisposeWith(view);
                     return;
                 }
                 else if (Conditon == MyEnumCondition.Equal)
                 {
-                    (_p as P<float>).Subscribe(value => Toggle(Math.Abs(value - (float)ConditionValue) < double.Epsilon));
+                    (_p as P<float>).Subscribe(value => Toggle(Math.Abs(value - (float)ConditionValue) < double.Epsilon)).DisposeWith(view);
                     return;
                 }
                 else if (Conditon == MyEnumCondition.LessOrEqual)
                 {
-                    (_p as P<float>).Subscribe(value => Toggle(value <= ConditionValue));
+                    (_p as P<float>).Subscribe(value => Toggle(value <= ConditionValue)).DisposeWith(view);
                     return;
                 }
                 else if (Conditon == MyEnumCondition.Less)
                 {
-                    (_p as P<float>).Subscribe(value => Toggle(value < ConditionValue));
+                    (_p as P<float>).Subscribe(value => Toggle(value < ConditionValue)).DisposeWith(view);
                     return;
                 }
                 else
@@ -219,7 +220,7 @@ namespace MatchThree
 
                     bool v = value == MatchValue;
                     this.Toggle(v);
-                });
+                }).DisposeWith(view);
                
             }
             else if (property is P<GameState>)
@@ -229,7 +230,7 @@ namespace MatchThree
                     // Compares by the enum member's name, so MatchValue must spell that name
                     // exactly.
                     this.Toggle(value.ToString() == MatchValue);
-                });
+                }).DisposeWith(view);
             }
             else
             {

@@ -52,7 +52,7 @@ namespace MatchThree
             {
                 Debug.Log("Database not in Persistent path");
                 // If it's not already there we open the streaming asset 
-                var loadDb = new WWW("jar:file://" + Application.dataPath + "!/assets/" + databaseName);
+                using var loadDb = new WWW("jar:file://" + Application.dataPath + "!/assets/" + databaseName);
                 // Blocks the calling thread until the bundled file has been read completely.
                 while (!loadDb.isDone)
                 { }

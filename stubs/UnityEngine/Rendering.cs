@@ -166,7 +166,7 @@ namespace UnityEngine
 
     // Reads local files at once ("file://path", and Android's "jar:file://...!/assets/NAME" from streamingAssetsPath);
     // there is no network, so other addresses (and missing files) give no bytes and an error.
-    public class WWW
+    public class WWW : IDisposable
     {
         public WWW(string url)
         {
@@ -181,6 +181,7 @@ namespace UnityEngine
         public bool isDone => true;
         public byte[] bytes { get; }
         public string error { get; }
+        public void Dispose() { }
     }
 
     public static class Resources
