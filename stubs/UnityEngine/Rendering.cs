@@ -175,8 +175,9 @@ namespace UnityEngine
             if (url.StartsWith("jar:", StringComparison.Ordinal) && jar >= 0)
                 path = Path.Combine(Application.streamingAssetsPath, url.Substring(jar + "!/assets/".Length));
             else if (url.StartsWith("file://", StringComparison.Ordinal)) path = new Uri(url).LocalPath;
-            bytes = path != null && File.Exists(path) ? File.ReadAllBytes(path) : new byte[0];
-            if (path == null || !File.Exists(path)) error = "Cannot read " + url;
+            bool found = path != null && File.Exists(path);
+            bytes = found ? File.ReadAllBytes(path) : new byte[0];
+            if (!found) error = "Cannot read " + url;
         }
         public bool isDone => true;
         public byte[] bytes { get; }
