@@ -604,6 +604,7 @@ namespace UnityEngine
             foreach (var go in _objects.ToList()) if (go.transform._parent == null) DestroyNow(go);
             _objects.Clear(); _behaviours.Clear(); _coroutines.Clear(); _destroys.Clear(); _invokes.Clear();
             Time.time = 0; Time.frameCount = 0;
+            Random.Reset();
             QuitRequested = false;
             SceneForNewObjects = null;
             Resetting?.Invoke();

@@ -98,10 +98,11 @@ namespace UnityEngine
         public static int RoundToInt(float f) => (int)Math.Round(f, MidpointRounding.ToEven);
     }
 
-    /// <summary>Generator with a fixed seed, so runs can be repeated.</summary>
+    /// <summary>Generator with a fixed seed, so runs can be repeated; each fresh start (Engine.Reset) begins it again.</summary>
     public static class Random
     {
-        static readonly System.Random _rng = new System.Random(12345);
+        static System.Random _rng = new System.Random(12345);
+        internal static void Reset() => _rng = new System.Random(12345);
         public static int Range(int min, int max) => max <= min ? min : _rng.Next(min, max);
         public static int RandomRange(int min, int max) => Range(min, max);
     }
