@@ -655,22 +655,22 @@ namespace MatchThree
             base.Read(stream);
 			// Each value goes through its property setter, so subscribers to these properties get
 			// a change as each field is restored.
-			this.IsMoving = ((bool)(stream.DeserializeBool("IsMoving")));
-			this.Interval = ((float)(stream.DeserializeFloat("Interval")));
-			this.Color = ((int)(stream.DeserializeInt("Color")));
-			this.IsColliding = ((bool)(stream.DeserializeBool("IsColliding")));
-			this.Active = ((bool)(stream.DeserializeBool("Active")));
-			this.IsBullet = ((bool)(stream.DeserializeBool("IsBullet")));
-			this.IndexInLine = ((int)(stream.DeserializeInt("IndexInLine")));
-			this.Test = ((bool)(stream.DeserializeBool("Test")));
-			this.Display = ((bool)(stream.DeserializeBool("Display")));
+			this.IsMoving = stream.DeserializeBool("IsMoving");
+			this.Interval = stream.DeserializeFloat("Interval");
+			this.Color = stream.DeserializeInt("Color");
+			this.IsColliding = stream.DeserializeBool("IsColliding");
+			this.Active = stream.DeserializeBool("Active");
+			this.IsBullet = stream.DeserializeBool("IsBullet");
+			this.IndexInLine = stream.DeserializeInt("IndexInLine");
+			this.Test = stream.DeserializeBool("Test");
+			this.Display = stream.DeserializeBool("Display");
 			// Special is read back as an int and cast to BallSpecial with no range check.
 			// Renumbering or reordering BallSpecial members changes what saved data means, and an
 			// unknown number becomes an unnamed enum value rather than an error.
 			this.Special = ((MatchThree.BallSpecial)(stream.DeserializeInt("Special")));
-			this.Debug = ((bool)(stream.DeserializeBool("Debug")));
-			this.IntouchIndex = ((int)(stream.DeserializeInt("IntouchIndex")));
-			this.SpinSpeed = ((float)(stream.DeserializeFloat("SpinSpeed")));
+			this.Debug = stream.DeserializeBool("Debug");
+			this.IntouchIndex = stream.DeserializeInt("IntouchIndex");
+			this.SpinSpeed = stream.DeserializeFloat("SpinSpeed");
         }
         
         /// <summary>

@@ -250,7 +250,7 @@ namespace MatchThree {
             }
 
             
-            var currentBall = insert as BallShoot_BallViewModel;
+            var currentBall = insert;
             var previousBall = default(BallShoot_BallViewModel);
             List<BallShoot_BallViewModel> exlodeBalls;
             // GetExplode also replaces currentBall and previousBall. The loop below treats them as
