@@ -229,70 +229,70 @@ namespace MatchThree  {
             if (color == -1)
             {
                 // A wildcard ball takes the colour of its longer side. Both sides step outward
-                // together, and the walk stops as soon as either side fails or ends. c and d adopt
+                // together, and the walk stops as soon as either side fails or ends. nextColor and previousColor adopt
                 // the first concrete colour met. Example: a next side of 2,2,1 and a previous side
-                // of 3,1 give a=2 and b=1, so the colour is 2. Ties go to the next side. If every
+                // of 3,1 give nextCount=2 and previousCount=1, so the colour is 2. Ties go to the next side. If every
                 // ball met is a wildcard, the colour stays -1 and matches anything.
-                var a = 0;
-                var b = 0;
-                var c = color;
-                var d = color;
+                var nextCount = 0;
+                var previousCount = 0;
+                var nextColor = color;
+                var previousColor = color;
                 for (var j = 1; j < Parent.Count; j++)
                 {
-                    var ok1 = true;
+                    var nextMatches = true;
 
-                    var index2 = index + j;
-                    if (index2 < Parent.Count)
+                    var nextIndex = index + j;
+                    if (nextIndex < Parent.Count)
                     {
-                        var item = Parent[index2];
-                        if (ColorValidate(item.Color, c))
+                        var item = Parent[nextIndex];
+                        if (ColorValidate(item.Color, nextColor))
                         {
-                            a += 1;
-                            if (c == -1 && item.Color != -1)
+                            nextCount += 1;
+                            if (nextColor == -1 && item.Color != -1)
                             {
-                                c = item.Color;
+                                nextColor = item.Color;
                             }
                         }
                         else
                         {
-                            ok1 = false;
+                            nextMatches = false;
                         }
                     }
                     else
                     {
-                        ok1 = false;
+                        nextMatches = false;
                     }
-                    var ok2 = true;
-                    var index3 = index - j;
-                    if (index3 >= 0 && index3 < Parent.Count)
+                    var previousMatches = true;
+                    var previousIndex = index - j;
+                    if (previousIndex >= 0 && previousIndex < Parent.Count)
                     {
-                        var item = Parent[index3];
-                        if (ColorValidate(item.Color, d))
+                        var item = Parent[previousIndex];
+                        if (ColorValidate(item.Color, previousColor))
                         {
-                            b += 1;
-                            if (d == -1 && item.Color != -1)
+                            previousCount += 1;
+                            if (previousColor == -1 && item.Color != -1)
                             {
-                                d = item.Color;
+                                previousColor = item.Color;
                             }
                         }
                         else
                         {
-                            ok2 = false;
+                            previousMatches = false;
                         }
                     }
                     else
                     {
-                        ok2 = false;
+                        previousMatches = false;
                     }
-                    if (!ok2 || !ok1)
+                    if (!previousMatches || !nextMatches)
                         break;
                 }
-                if (a >= b)
+                if (nextCount >= previousCount)
                 {
-                    color = c;
+                    color = nextColor;
                 } else
                 {
-                    color = d;
+                    color = previousColor;
                 }
             }
 
