@@ -454,45 +454,45 @@ public class BallShoot_GameBoardViewModel : BallShoot_GameBoardViewModelBase {
     /// </summary>
     public BallShoot_SpawnerViewModel GetAnItem()
     {
-        var test = Spawners.ToList().Find(x=>x.Active == false);
-        if (test == null)
+        var spawner = Spawners.ToList().Find(x=>x.Active == false);
+        if (spawner == null)
         {
-            test = BallShoot_SpawnerController.CreateBallShoot_Spawner();
-            Spawners.Add(test);
+            spawner = BallShoot_SpawnerController.CreateBallShoot_Spawner();
+            Spawners.Add(spawner);
         }
-        test.Active = true;
-        test.SpawnCount = 0;
-        return test;
+        spawner.Active = true;
+        spawner.SpawnCount = 0;
+        return spawner;
     }
 
     public BallShoot_GunnerViewModel GetAGunner()
     {
         // Unlike a spawner, a gunner is reused only when it is both inactive and hidden, so one
         // still on screen is never handed out again.
-        var test = Gunners.ToList().Find(x => x.Active == false && x.Display == false);
-        if (test == null)
+        var gunner = Gunners.ToList().Find(x => x.Active == false && x.Display == false);
+        if (gunner == null)
         {
-            test = BallShoot_GunnerController.CreateBallShoot_Gunner();
-            Gunners.Add(test);
+            gunner = BallShoot_GunnerController.CreateBallShoot_Gunner();
+            Gunners.Add(gunner);
         }
-        test.Active = true;
-        test.Display = true;
-        return test;
+        gunner.Active = true;
+        gunner.Display = true;
+        return gunner;
     }
 
     public BallShoot_BackgroundViewModel GetABackground()
     {
         // Same reuse rule as gunners: a background must be inactive and hidden before it is taken
         // again.
-        var test = Backgrounds.ToList().Find(x => x.Active == false && x.Display == false);
-        if (test == null)
+        var background = Backgrounds.ToList().Find(x => x.Active == false && x.Display == false);
+        if (background == null)
         {
-            test = BallShoot_BackgroundController.CreateBallShoot_Background();
-            Backgrounds.Add(test);
+            background = BallShoot_BackgroundController.CreateBallShoot_Background();
+            Backgrounds.Add(background);
         }
-        test.Active = true;
-        test.Display = true;
-        return test;
+        background.Active = true;
+        background.Display = true;
+        return background;
     }
 
     public void CheckGameFinish()
