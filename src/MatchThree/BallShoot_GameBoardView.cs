@@ -60,9 +60,9 @@ namespace MatchThree
                 _nextBg.DOLocalMoveY(_nextBg.transform.localPosition.y + height, 1f).OnComplete(() => { IsPreparingMap = false; });
             }
             // Swapped after either branch so _currentBg is always the one now shown.
-            var touch = _currentBg;
+            var previousBg = _currentBg;
             _currentBg = _nextBg;
-            _nextBg = touch;
+            _nextBg = previousBg;
         }
 
         public void GB_InitHandler(GB_InitCommand data)
