@@ -443,8 +443,7 @@ public class BallShoot_GameBoardViewModel : BallShoot_GameBoardViewModelBase {
             yield return null;
         }
         AdsManagerService.ShowInterstitial();
-        var wait = new WaitForSeconds(0.05f);
-        yield return wait;
+        yield return new WaitForSeconds(0.05f);
     }
 
     /// <summary>
@@ -498,8 +497,7 @@ public class BallShoot_GameBoardViewModel : BallShoot_GameBoardViewModelBase {
     public void CheckGameFinish()
     {
         // All() over no active spawners is true, so a board with none active counts as won.
-        var rs = Spawners.Where(x=>x.Active == true).All(x => x.IsFinish());
-        if (rs)
+        if (Spawners.Where(x=>x.Active == true).All(x => x.IsFinish()))
         {
             ExecuteGB_Win();
         }

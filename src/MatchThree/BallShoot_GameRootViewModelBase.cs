@@ -291,8 +291,7 @@ public class BallShoot_GameRootViewModel : BallShoot_GameRootViewModelBase {
         if (LevelDescriptor == null || Score == 0 || LevelDescriptor.TargetScore == 0) return 0;
         // Multiplying by 1f forces floating-point division. With integer operands, 750 / 1000
         // would truncate to 0.
-        var rs = Mathf.Clamp(Score * 1f / LevelDescriptor.TargetScore, 0, 1);
-        return rs;
+        return Mathf.Clamp(Score * 1f / LevelDescriptor.TargetScore, 0, 1);
     }
 }
 
