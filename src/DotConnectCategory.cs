@@ -22,8 +22,7 @@ public class DotConnectCategory : CategoryBase
 		}
 		public override void AddLevel (LevelBase level)
 		{
-				var l = level as DotConnectLevel;
-				DotConnectLevels.Add (l);
+				DotConnectLevels.Add (level as DotConnectLevel);
 		}
 
 		public override void RemoveAt (int index)

@@ -207,7 +207,6 @@ namespace MatchThree
             base.OnContinueSaveCommand(data);
             var isContinue = data.Argument;
 
-            var gameService = this;
             // The endless game always uses group 0.
             var groupId = 0;
             
@@ -215,11 +214,11 @@ namespace MatchThree
             LevelManagerService.CurrentLevelSystem = LevelManagerService.EndlessLevelSystem;
             GameRoot.PlayMode = GamePlayMode.Endless;
 
-            gameService.GameSave.Load(groupId);
+            GameSave.Load(groupId);
             // Restores score, difficulty and hints when isContinue is false and a save exists.
-            if (!isContinue && gameService.GameSave.Exist)
+            if (!isContinue && GameSave.Exist)
             {
-                var ballShootGameSave = gameService.GameSave as BallShootGameSave;
+                var ballShootGameSave = GameSave as BallShootGameSave;
                 GameRoot.TotalScore = ballShootGameSave.GameSaveStats.StartScore;
 
                 GameRoot.Difficulty = ballShootGameSave.GameSaveStats.Difficulty;

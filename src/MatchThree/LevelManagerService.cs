@@ -72,7 +72,6 @@ namespace MatchThree
                     var levels = this.PlayerDataManager.LevelData.Where(x => x.GroupId == CurrentCategory.GroupId && x.CategoryId == CurrentCategory.Id).ToList();
                     var progress = levels.Where(level => level.nStar>0).Sum(level => level.nStar);
                     int Total = this.CurrentLevelSystem.CategoryGroups[CurrentCategory.GroupId].Categories[CurrentCategory.Id].Levels.Count;
-                    string starOverTotal = progress + "/" + Total;
                     this.Publish(new LevelScreenOnEvent()
                     {
                         Progress = progress + "/" + Total

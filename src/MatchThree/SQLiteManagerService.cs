@@ -63,12 +63,11 @@ namespace MatchThree
                     Debug.Log("Database written");
                 }
             }
-            var filepath = dbPath;
             // Reports the resolved path to the debug log listeners.
-            Publish(new ScreenDebugLog("Final PATH: " + filepath));
+            Publish(new ScreenDebugLog("Final PATH: " + dbPath));
 
             // Create opens an empty database when no file exists at the path.
-            return new SQLiteConnection(filepath, SQLiteOpenFlags.ReadWrite |
+            return new SQLiteConnection(dbPath, SQLiteOpenFlags.ReadWrite |
                 SQLiteOpenFlags.Create, false);
         }
     }
