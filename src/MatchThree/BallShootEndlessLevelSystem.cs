@@ -42,21 +42,21 @@ namespace MatchThree
         /// </summary>
         public override void NewGame(GameSaveBase gameSave)
         {
-            var dSave = gameSave as BallShootGameSaveBase;
-            var s = dSave.GameSaveStats;
+            var ballShootSave = gameSave as BallShootGameSaveBase;
+            var stats = ballShootSave.GameSaveStats;
 
-            CurrentLevelGroups = new HashSet<int>() { s.CategoryId };
+            CurrentLevelGroups = new HashSet<int>() { stats.CategoryId };
 
-            DescriptorSelector = GetSelectByCategory(s.CategoryId);
+            DescriptorSelector = GetSelectByCategory(stats.CategoryId);
 
 
-            SortedDictionary<int, LevelDescriptor> r;
+            SortedDictionary<int, LevelDescriptor> levels;
             // For an unknown category the selector is replaced, but no level is chosen and no
             // level change is raised.
-            if ((Categories.TryGetValue(s.CategoryId, out r)))
+            if ((Categories.TryGetValue(stats.CategoryId, out levels)))
             {
-                var indexLevelId = r.ContainsKey(s.LevelId) ? s.LevelId : r.Keys.FirstOrDefault();
-                var level = r[indexLevelId];
+                var indexLevelId = levels.ContainsKey(stats.LevelId) ? stats.LevelId : levels.Keys.FirstOrDefault();
+                var level = levels[indexLevelId];
                 DescriptorSelector.SelectedLevelId = indexLevelId;
                 DescriptorSelector.SelectedLevel = level;
                 OnChangeLevel(LevelDirection.Replay);
