@@ -130,16 +130,16 @@ namespace MatchThree
             }
         }
 
-        private bool _update = false;
+        private bool _updatedByRemote = false;
         protected override void StartLevelCommandHandler(StartLevelCommand data)
         {
             base.StartLevelCommandHandler(data);
             // Remote values are copied only on the first level start of this instance. Later
             // remote changes are not picked up.
-            if (!_update)
+            if (!_updatedByRemote)
             {
                 UpdateByRemote();
-                _update = true;
+                _updatedByRemote = true;
             }
             Debug.Log("Update by remote");
             // Without save data, the game starts from the level input with score 0, no moves and
