@@ -130,16 +130,16 @@ namespace MatchThree
             }
         }
 
-        private bool _update = false;
+        private bool _updatedByRemote = false;
         protected override void StartLevelCommandHandler(StartLevelCommand data)
         {
             base.StartLevelCommandHandler(data);
             // Remote values are copied only on the first level start of this instance. Later
             // remote changes are not picked up.
-            if (!_update)
+            if (!_updatedByRemote)
             {
                 UpdateByRemote();
-                _update = true;
+                _updatedByRemote = true;
             }
             Debug.Log("Update by remote");
             // Without save data, the game starts from the level input with score 0, no moves and
@@ -207,7 +207,6 @@ namespace MatchThree
             base.OnContinueSaveCommand(data);
             var isContinue = data.Argument;
 
-            var gameService = this;
             // The endless game always uses group 0.
             var groupId = 0;
             
@@ -215,11 +214,11 @@ namespace MatchThree
             LevelManagerService.CurrentLevelSystem = LevelManagerService.EndlessLevelSystem;
             GameRoot.PlayMode = GamePlayMode.Endless;
 
-            gameService.GameSave.Load(groupId);
+            GameSave.Load(groupId);
             // Restores score, difficulty and hints when isContinue is false and a save exists.
-            if (!isContinue && gameService.GameSave.Exist)
+            if (!isContinue && GameSave.Exist)
             {
-                var ballShootGameSave = gameService.GameSave as BallShootGameSave;
+                var ballShootGameSave = GameSave as BallShootGameSave;
                 GameRoot.TotalScore = ballShootGameSave.GameSaveStats.StartScore;
 
                 GameRoot.Difficulty = ballShootGameSave.GameSaveStats.Difficulty;
