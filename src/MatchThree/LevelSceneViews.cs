@@ -142,12 +142,10 @@ namespace MatchThree
             // returns null if the created view is another type.
             if (PagePrefab == null)
             {
-                var result = base.PagesCreateView(viewModel) as PageView;
-                return result;
+                return base.PagesCreateView(viewModel) as PageView;
             }
 
-            var viewResulf = InstantiateView(PagePrefab, viewModel) as PageView;
-            return viewResulf;
+            return InstantiateView(PagePrefab, viewModel) as PageView;
         }
 
         /// <summary>
@@ -157,12 +155,10 @@ namespace MatchThree
         {
             if (CategoryGroupPrefab == null)
             {
-                var result = base.CategoryGroupsCreateView(viewModel) as CategoryGroupView;
-                return result;
+                return base.CategoryGroupsCreateView(viewModel) as CategoryGroupView;
             }
 
-            var viewResulf = InstantiateView(CategoryGroupPrefab, viewModel) as CategoryGroupView;
-            return viewResulf;
+            return InstantiateView(CategoryGroupPrefab, viewModel) as CategoryGroupView;
         }
     }
 
