@@ -100,7 +100,7 @@ namespace MatchThree
         {
             base.Read(stream);
 
-            this.GroupId = ((int)(stream.DeserializeInt("GroupId")));
+            this.GroupId = stream.DeserializeInt("GroupId");
 
             if (stream.DeepSerialize)
             {

@@ -261,7 +261,7 @@ namespace MatchThree
             base.Write(stream);
             if (stream.DeepSerialize)
             {
-                stream.SerializeObject("CurrentCategory", (ViewModel)this.CurrentCategory);
+                stream.SerializeObject("CurrentCategory", this.CurrentCategory);
             }
             stream.SerializeBool("DisplayPopup", this.DisplayPopup);
             stream.SerializeBool("NextLevelExist", this.NextLevelExist);

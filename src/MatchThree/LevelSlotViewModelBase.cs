@@ -247,11 +247,11 @@ namespace MatchThree
         {
             base.Read(stream);
 
-            this.Active = ((bool)(stream.DeserializeBool("Active")));
-            this.LevelId = ((int)(stream.DeserializeInt("LevelId")));
-            this.nStar = ((int)(stream.DeserializeInt("nStar")));
-            this.Score = ((int)(stream.DeserializeInt("Score")));
-            this.Award = ((int)(stream.DeserializeInt("Award")));
+            this.Active = stream.DeserializeBool("Active");
+            this.LevelId = stream.DeserializeInt("LevelId");
+            this.nStar = stream.DeserializeInt("nStar");
+            this.Score = stream.DeserializeInt("Score");
+            this.Award = stream.DeserializeInt("Award");
             // State travels as its integer value, so reordering or renumbering LevelSlotState
             // members changes what saved data means.
             this.State = ((LevelSlotState)(stream.DeserializeInt("State")));
@@ -281,12 +281,12 @@ namespace MatchThree
         {
             base.FillCommands(list);
 
-            list.Add(new uFrame.MVVM.ViewModelCommandInfo("UpdateLevelSlotView", ((uFrame.MVVM.ISignal)(this.UpdateLevelSlotView)))
+            list.Add(new uFrame.MVVM.ViewModelCommandInfo("UpdateLevelSlotView", this.UpdateLevelSlotView)
 			{
 				ParameterType = typeof(void),
 			});
 
-            list.Add(new uFrame.MVVM.ViewModelCommandInfo("LevelSelect", ((uFrame.MVVM.ISignal)(this.LevelSelect)))
+            list.Add(new uFrame.MVVM.ViewModelCommandInfo("LevelSelect", this.LevelSelect)
 			{
 				ParameterType = typeof(void),
 			});

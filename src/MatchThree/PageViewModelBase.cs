@@ -67,7 +67,7 @@ namespace MatchThree
         {
             base.Read(stream);
 
-            this.Active = ((bool)(stream.DeserializeBool("Active")));
+            this.Active = stream.DeserializeBool("Active");
 
             // Slots are saved and restored only in deep mode; a shallow read leaves the current
             // slots untouched.
