@@ -1,13 +1,5 @@
 using System;
 using System.Linq;
-using UnityEngine;
-using uFrame.IOC;
-using uFrame.Kernel;
-using uFrame.MVVM;
-using uFrame.MVVM.Services;
-
-using System;
-using System.Linq;
 using System.Linq.Expressions;
 using UnityEngine;
 using uFrame.IOC;
