@@ -45,16 +45,16 @@ namespace MatchThree
         /// </summary>
         public static bool IsAnimating(this List<GAui> list)
         {
-            bool flag = false;
+            bool animating = false;
             foreach (GAui item in list)
             {
-                flag = item.IsAnimating();
-                if (flag)
+                animating = item.IsAnimating();
+                if (animating)
                 {
                     break;
                 }
             }
-            return flag;
+            return animating;
         }
 
     }
