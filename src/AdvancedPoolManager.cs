@@ -336,10 +336,10 @@ public class AdvancedPoolManager : MonoBehaviour
 
         // This sets startColor, alpha included, on every system in Particles. The color stays on
         // the item, so a later reuse through the overload without a color keeps it.
-        foreach(ParticleSystem p_P in item.Particles)
+        foreach(ParticleSystem particle in item.Particles)
         {
-            var p_s = p_P.main;
-            p_s.startColor = color;
+            var main = particle.main;
+            main.startColor = color;
         }
 
         item.Spawn();
@@ -356,7 +356,7 @@ public class AdvancedPoolManager : MonoBehaviour
         return item;
     }
 
-    public SpriteRendererPoolItem SpawnSpriteRenderer(string itemKey, Vector3 posision, bool wordPosition = false, int spriteIndex = -1)
+    public SpriteRendererPoolItem SpawnSpriteRenderer(string itemKey, Vector3 position, bool worldPosition = false, int spriteIndex = -1)
     {
         var p = Pools.Find(x => x.Key == itemKey);
         if (p == null)
@@ -392,14 +392,14 @@ public class AdvancedPoolManager : MonoBehaviour
 
         item.Spawn();
 
-        // Here the flag is named wordPosition but has the same meaning: true means world space.
-        if (!wordPosition)
+        // Here the flag is named worldPosition but has the same meaning: true means world space.
+        if (!worldPosition)
         {
-            item.transform.localPosition = posision;
+            item.transform.localPosition = position;
         }
         else
         {
-            item.transform.position = posision;
+            item.transform.position = position;
         }
 
         return item;
@@ -410,16 +410,16 @@ public class AdvancedPoolManager : MonoBehaviour
     public void TestSpawnText()
     {
         // These tests use fixed keys; each logs and gets null if its key is not in Pools.
-        TextPoolItem text = SpawnText("Score", "+100", Vector3.zero);
+        SpawnText("Score", "+100", Vector3.zero);
     }
 
     public void TestSpawnImg()
     {
-        ImagePoolItem img = SpawnImg("FxCool", Vector3.zero);
+        SpawnImg("FxCool", Vector3.zero);
     }
 
     public void TestSpawnParticle()
     {
-        ParticlePoolItem particle = SpawnParticle("Particle", Vector3.zero);
+        SpawnParticle("Particle", Vector3.zero);
     }
 }
