@@ -10,7 +10,7 @@ using TMPro;
 	public Text Text;
 	public TextMeshProUGUI TextMesh;
 	public GAui Anim;
-	private IDisposable _anim;
+	private IDisposable _animRun;
 	
 	public override void Init(){
 		base.Init();
@@ -19,7 +19,7 @@ using TMPro;
 	public override void Spawn(){
 		base.Spawn();
 		if (Anim != null) {
-			_anim = Observable.FromCoroutine(DoAnim).Subscribe(OnAnimComplete);
+			_animRun = Observable.FromCoroutine(DoAnim).Subscribe(OnAnimComplete);
 		}
 		if (DespawnType == AdvancedPoolItemDespawnType.Auto) {
 			Invoke ("Despawn", DespawnAfter);
@@ -54,8 +54,8 @@ using TMPro;
 
 	public override void Despawn(){
 		// Stops this use's animation, so it cannot drive or despawn the item's next use.
-		if (_anim != null) {
-			_anim.Dispose();
+		if (_animRun != null) {
+			_animRun.Dispose();
 		}
 		if (Anim != null) {
 			Anim.Reset ();
