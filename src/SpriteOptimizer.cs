@@ -51,7 +51,7 @@ public class SpriteOptimizer : MonoBehaviour
 
     private Sprite _optimizeSprite;
 
-    public Sprite GetoOptimizedSprite()
+    public Sprite GetOptimizedSprite()
     {
         return _optimizeSprite;
     }
@@ -72,7 +72,7 @@ public class SpriteOptimizer : MonoBehaviour
 
     public void LoadSpriteNew()
     {
-       var disposable =  IOLoadSprite().Subscribe(ChangeSprite);
+        IOLoadSprite().Subscribe(ChangeSprite);
     }
 
     void ChangeSprite(Sprite sprite)
