@@ -52,8 +52,8 @@ public class TweenerRect : uFrame.Kernel.uFrameComponent {
         {
 			// Offset is one full panel size per unit of Direction, e.g. width 200 and Direction
 			// (-1,0) moves it 200 left of start.
-			Vector2 a = new Vector2(_startPos.x + (_thisTransform.rect.width * Direction.x),_startPos.y + (_thisTransform.rect.height*Direction.y));
-            _thisTransform.DOLocalMove(a, .3f, false); // Panelin hareket edeceði vektör .
+			Vector2 hiddenPos = new Vector2(_startPos.x + (_thisTransform.rect.width * Direction.x),_startPos.y + (_thisTransform.rect.height*Direction.y));
+            _thisTransform.DOLocalMove(hiddenPos, .3f, false); // Panelin hareket edeceði vektör .
 
         }
     }
