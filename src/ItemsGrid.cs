@@ -27,7 +27,7 @@ public class ItemsGrid : MonoBehaviour
 
         //here we only want to distribute the rectangle pieces from left to right
         //we don't care about rows
-        Vector2 calculatedSpacing = _thisGroup.spacing; ;
+        Vector2 calculatedSpacing = _thisGroup.spacing;
         // Stretches the gaps so the row exactly fills the width. Example: width 500, 4 cells of 80
         // gives (500 - 320) / 3 = 60. A single column has no gap, so its divisor is kept at 1.
         calculatedSpacing.x = (tranformBoundary.rect.width - _thisGroup.constraintCount * _thisGroup.cellSize.x) / Mathf.Max(_thisGroup.constraintCount - 1, 1);
