@@ -55,8 +55,8 @@ namespace MatchThree
             var viewTypeName = View.GetType().Name;
             // The view model is found by the view's type name minus its last four characters, so
             // "GameView" reads the view's "Game" property.
-            var value = viewTypeName.Substring(0, viewTypeName.Length - 4); // Cut View
-            var viewModel = View.GetType().GetProperty(value)?.GetValue(View, null) as ViewModel;
+            var viewModelName = viewTypeName.Substring(0, viewTypeName.Length - 4); // Cut View
+            var viewModel = View.GetType().GetProperty(viewModelName)?.GetValue(View, null) as ViewModel;
             if (Text == null)
             {
                 Debug.LogError("Error : Text is Null");
@@ -64,13 +64,13 @@ namespace MatchThree
             }
             if (viewModel == null)
             {
-                Debug.LogError("Error : "+ value + "ViewModel Not Found");
+                Debug.LogError("Error : "+ viewModelName + "ViewModel Not Found");
                 return false;
             }
             PropertyInfo propertyInfo = viewModel.GetType().GetProperty(_propertyName);
             if (propertyInfo ==  null)
             {
-                Debug.LogError("Error : " + value + " doesn't contain  " + _propertyName);
+                Debug.LogError("Error : " + viewModelName + " doesn't contain  " + _propertyName);
                 return false;
             }
             if (!propertyInfo.PropertyType.IsGenericType || propertyInfo.PropertyType.GetGenericTypeDefinition() != typeof(uFrame.MVVM.P<>))
@@ -103,8 +103,8 @@ namespace MatchThree
             // Repeats Check's lookups because Check returns only a bool. Check has already
             // confirmed each step is non-null.
             var viewTypeName = View.GetType().Name;
-            var value = viewTypeName.Substring(0, viewTypeName.Length - 4); // Cut View
-            var viewModel = View.GetType().GetProperty(value).GetValue(View, null) as ViewModel;
+            var viewModelName = viewTypeName.Substring(0, viewTypeName.Length - 4); // Cut View
+            var viewModel = View.GetType().GetProperty(viewModelName).GetValue(View, null) as ViewModel;
             PropertyInfo propertyInfo = viewModel.GetType().GetProperty(_propertyName);
             var property = propertyInfo.GetValue(viewModel, null);
 

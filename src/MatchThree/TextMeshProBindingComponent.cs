@@ -53,8 +53,8 @@ namespace MatchThree
             var viewTypeName = View.GetType().Name;
             // The view model property on the view is named after the view type without its last
             // four characters, so "BoardView" gives "Board".
-            var value = viewTypeName.Substring(0, viewTypeName.Length - 4); // Cut View
-            var viewModel = View.GetType().GetProperty(value)?.GetValue(View, null) as ViewModel;
+            var viewModelName = viewTypeName.Substring(0, viewTypeName.Length - 4); // Cut View
+            var viewModel = View.GetType().GetProperty(viewModelName)?.GetValue(View, null) as ViewModel;
             if (Text == null)
             {
                 Debug.LogError("Error : Text is Null");
@@ -62,13 +62,13 @@ namespace MatchThree
             }
             if (viewModel == null)
             {
-                Debug.LogError("Error : "+ value + "ViewModel Not Found");
+                Debug.LogError("Error : "+ viewModelName + "ViewModel Not Found");
                 return false;
             }
             PropertyInfo propertyInfo = viewModel.GetType().GetProperty(_propertyName);
             if (propertyInfo ==  null)
             {
-                Debug.LogError("Error : " + value + " doesn't contain  " + _propertyName);
+                Debug.LogError("Error : " + viewModelName + " doesn't contain  " + _propertyName);
                 return false;
             }
             if (!propertyInfo.PropertyType.IsGenericType || propertyInfo.PropertyType.GetGenericTypeDefinition() != typeof(uFrame.MVVM.P<>))
@@ -101,8 +101,8 @@ namespace MatchThree
             // Lookups are redone here because Check returns no objects. Check has already proven
             // each result non-null.
             var viewTypeName = View.GetType().Name;
-            var value = viewTypeName.Substring(0, viewTypeName.Length - 4); // Cut View
-            var viewModel = View.GetType().GetProperty(value).GetValue(View, null) as ViewModel;
+            var viewModelName = viewTypeName.Substring(0, viewTypeName.Length - 4); // Cut View
+            var viewModel = View.GetType().GetProperty(viewModelName).GetValue(View, null) as ViewModel;
             PropertyInfo propertyInfo = viewModel.GetType().GetProperty(_propertyName);
             var property = propertyInfo.GetValue(viewModel, null);
 
