@@ -304,8 +304,8 @@ namespace MatchThree
                 // Strips the last four characters of the view's type name to get the name of its
                 // view-model property, so a view named XView is expected to expose a property X.
                 var viewModelName = viewName.Substring(0, viewName.Length - 4);
-                var view = View.GetType();
-                _viewModelPropertyInfo = view.GetProperty(viewModelName);
+                var viewType = View.GetType();
+                _viewModelPropertyInfo = viewType.GetProperty(viewModelName);
                 if (_viewModelPropertyInfo == null)
                 {
                     Debug.LogError(viewModelName + "ViewModel not found in " + viewName);
