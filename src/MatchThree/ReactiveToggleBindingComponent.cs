@@ -78,8 +78,8 @@ namespace MatchThree
                 Debug.Log("Error : " + this._propertyName + " is not a Property");
                 return false;
             }
-            System.Object _p = property.GetValue(viewModel, null);
-            if (_p == null)
+            System.Object propertyValue = property.GetValue(viewModel, null);
+            if (propertyValue == null)
             {
                 Debug.Log("Error : " + this._propertyName + " is Null");
                 return false;
@@ -118,95 +118,95 @@ namespace MatchThree
             PropertyInfo property = viewModel.GetType().GetProperty(this._propertyName);
 
 
-            System.Object _p = property.GetValue(viewModel, null);
+            System.Object propertyValue = property.GetValue(viewModel, null);
             // Dispatches on the runtime type of the model property. A bool property accepts only
             // True or False. Int and float values are compared against the double ConditionValue,
             // which Equal narrows to float for a float value.
-            if (_p is P<bool>)
+            if (propertyValue is P<bool>)
             {
                 if (Conditon == MyEnumCondition.True)
                 {
-                    (_p as P<bool>).Subscribe(Toggle).DisposeWith(view);
+                    (propertyValue as P<bool>).Subscribe(Toggle).DisposeWith(view);
                     return;
                 }
                 else if (Conditon == MyEnumCondition.False)
                 {
-                    (_p as P<bool>).Subscribe(value => Toggle(!value)).DisposeWith(view);
+                    (propertyValue as P<bool>).Subscribe(value => Toggle(!value)).DisposeWith(view);
                     return;
                 }
                 else
                 {
-                    Debug.LogError("Condition doesn't match : Property=" + _p + " Conditon=" + Conditon);
+                    Debug.LogError("Condition doesn't match : Property=" + propertyValue + " Conditon=" + Conditon);
                 }
 
             }
-            else if (_p is P<int>)
+            else if (propertyValue is P<int>)
             {
                 if (Conditon == MyEnumCondition.Greater)
                 {
-                    (_p as P<int>).Subscribe(value => Toggle(value > ConditionValue)).DisposeWith(view);
+                    (propertyValue as P<int>).Subscribe(value => Toggle(value > ConditionValue)).DisposeWith(view);
                     return;
                 }
                 else if (Conditon == MyEnumCondition.GreaterOrEqual)
                 {
-                    (_p as P<int>).Subscribe(value => Toggle(value >= ConditionValue)).DisposeWith(view);
+                    (propertyValue as P<int>).Subscribe(value => Toggle(value >= ConditionValue)).DisposeWith(view);
                 }
                 else if (Conditon == MyEnumCondition.Equal)
                 {
-                    (_p as P<int>).Subscribe(value => Toggle(Math.Abs(value - ConditionValue) < double.Epsilon)).DisposeWith(view);
+                    (propertyValue as P<int>).Subscribe(value => Toggle(Math.Abs(value - ConditionValue) < double.Epsilon)).DisposeWith(view);
                     return;
                 }
                 else if (Conditon == MyEnumCondition.LessOrEqual)
                 {
-                    (_p as P<int>).Subscribe(value => Toggle(value <= ConditionValue)).DisposeWith(view);
+                    (propertyValue as P<int>).Subscribe(value => Toggle(value <= ConditionValue)).DisposeWith(view);
                     return;
                 }
                 else if (Conditon == MyEnumCondition.Less)
                 {
-                    (_p as P<int>).Subscribe(value => Toggle(value < ConditionValue)).DisposeWith(view);
+                    (propertyValue as P<int>).Subscribe(value => Toggle(value < ConditionValue)).DisposeWith(view);
                     return;
                 }
                 else
                 {
-                    Debug.LogError("Condition doesn't match : Property=" + _p + " Conditon=" + Conditon);
+                    Debug.LogError("Condition doesn't match : Property=" + propertyValue + " Conditon=" + Conditon);
                 }
             }
-            else if (_p is P<float>)
+            else if (propertyValue is P<float>)
             {
                 if (Conditon == MyEnumCondition.Greater)
                 {
-                    (_p as P<float>).Subscribe(value => Toggle(value > ConditionValue)).DisposeWith(view);
+                    (propertyValue as P<float>).Subscribe(value => Toggle(value > ConditionValue)).DisposeWith(view);
                     return;
                 }
                 else if (Conditon == MyEnumCondition.GreaterOrEqual)
                 {
-                    (_p as P<float>).Subscribe(value => Toggle(value >= ConditionValue)).DisposeWith(view);
+                    (propertyValue as P<float>).Subscribe(value => Toggle(value >= ConditionValue)).DisposeWith(view);
                     return;
                 }
                 else if (Conditon == MyEnumCondition.Equal)
                 {
-                    (_p as P<float>).Subscribe(value => Toggle(Math.Abs(value - (float)ConditionValue) < double.Epsilon)).DisposeWith(view);
+                    (propertyValue as P<float>).Subscribe(value => Toggle(Math.Abs(value - (float)ConditionValue) < double.Epsilon)).DisposeWith(view);
                     return;
                 }
                 else if (Conditon == MyEnumCondition.LessOrEqual)
                 {
-                    (_p as P<float>).Subscribe(value => Toggle(value <= ConditionValue)).DisposeWith(view);
+                    (propertyValue as P<float>).Subscribe(value => Toggle(value <= ConditionValue)).DisposeWith(view);
                     return;
                 }
                 else if (Conditon == MyEnumCondition.Less)
                 {
-                    (_p as P<float>).Subscribe(value => Toggle(value < ConditionValue)).DisposeWith(view);
+                    (propertyValue as P<float>).Subscribe(value => Toggle(value < ConditionValue)).DisposeWith(view);
                     return;
                 }
                 else
                 {
-                    Debug.LogError("Condition doesn't match : Property=" + _p + " Conditon=" + Conditon);
+                    Debug.LogError("Condition doesn't match : Property=" + propertyValue + " Conditon=" + Conditon);
                 }
             }
             //enum , string
             else if (Conditon == MyEnumCondition.Match)
             {
-                MatchBinding(view, _p);
+                MatchBinding(view, propertyValue);
 
 
             }
