@@ -67,7 +67,7 @@ namespace MatchThree {
                     foreach (var item in HintButtons) {
                         // With a count of 0 every hint button is disabled, and any count of 1 or
                         // more enables them all.
-                        if (item != null) ((Selectable)item).interactable = hintCount > 0;
+                        if (item != null) item.interactable = hintCount > 0;
                     }
                     if (Play_TxtHint != null) Play_TxtHint.text = string.Format("{0}", hintCount);
                   

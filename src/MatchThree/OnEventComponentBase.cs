@@ -40,7 +40,7 @@ namespace MatchThree
 
                     // OnEvent<T>() is reached by reflection because the event type is known only
                     // at runtime from EventName.
-                    var onEvent = ((MethodInfo)GetType ().GetMethod ("OnEvent", Type.EmptyTypes)).MakeGenericMethod (TypeOfEvent).Invoke (this, null);
+                    var onEvent = GetType ().GetMethod ("OnEvent", Type.EmptyTypes).MakeGenericMethod (TypeOfEvent).Invoke (this, null);
 
                     // Index 1 picks a Subscribe overload by position. The Invoke below passes it
                     // the observable and an Action<T>.
