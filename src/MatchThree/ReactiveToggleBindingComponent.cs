@@ -218,8 +218,7 @@ namespace MatchThree
             {
                 (property as P<string>).Subscribe(value => {
 
-                    bool v = value == MatchValue;
-                    this.Toggle(v);
+                    this.Toggle(value == MatchValue);
                 }).DisposeWith(view);
                
             }

@@ -99,7 +99,7 @@ namespace MatchThree
         public override void Handler<T>(T data)
         {
             base.Handler(data);
-            var value = (object) null;
+            object value = null;
             if (UpdateFrom == UpdateFrom.Event)
             {
                 // For the Event source, the property is read from the published event object
